@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+
+namespace UnityStandardAssets.Effects
+{
+	public class FireLight : MonoBehaviour
+	{
+		private void Start()
+		{
+			// A random offset keeps several fires from flickering in step.
+			this.m_Rnd = UnityEngine.Random.value * 100f;
+			this.m_Light = base.GetComponent<Light>();
+		}
+
+
+		private void Update()
+		{
+			if (!this.m_Burning)
+			{
+				return;
+			}
+			// PerlinNoise is roughly 0..1, so intensity ranges roughly 0..2.
+			this.m_Light.intensity = 2f * Mathf.PerlinNoise(this.m_Rnd + Time.time, this.m_Rnd + 1f + Time.time * 3f);
+			float x = Mathf.PerlinNoise(this.m_Rnd + Time.time * 2f, this.m_Rnd + 1f + Time.time * 2f) - 0.5f;
+			float y = Mathf.PerlinNoise(this.m_Rnd + 2f + Time.time * 2f, this.m_Rnd + 3f + Time.time * 2f) - 0.5f;
+			float z = Mathf.PerlinNoise(this.m_Rnd + 4f + Time.time * 2f, this.m_Rnd + 5f + Time.time * 2f) - 0.5f;
+		}
+
+
+		/// <summary>
+		/// Once extinguished, Update leaves the light alone for good.
+		/// </summary>
+		public void Extinguish()
+		{
+			this.m_Burning = false;
+			this.m_Light.enabled = false;
+		}
+
+
+		private float m_Rnd;
+
+
+		private Light m_Light;
+
+
+		private bool m_Burning = true;
+	}
+}
