@@ -30,12 +30,58 @@ namespace UnityEngine.StandIn
         /// <summary>When set, logs are also written to the console.</summary>
         public static bool Echo { get; set; }
 
-        // Hooks of the other parts of the stand-in (physics, input, rendering, scenes).
-        internal static event Action FixedStep;
-        internal static event Action BeforeUpdate;
-        internal static event Action Render;
-        internal static event Action EndOfFrame;
-        internal static event Action Resetting;
+        static Touch[] s_PendingTouches = new Touch[0];
+        static bool s_MouseHeld, s_MouseWasHeld;
+        static readonly HashSet<KeyCode> s_PendingKeys = new HashSet<KeyCode>();
+
+        /// <summary>The screen's size in pixels.</summary>
+        public static void SetScreen(int width, int height)
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
+
+        /// <summary>The touches the next frame sees (as Unity, the first one also drives the mouse).</summary>
+        public static void SetTouches(params Touch[] touches) => s_PendingTouches = (Touch[])touches.Clone();
+
+        /// <summary>The mouse from the next frame on: where it is and whether button 0 is held.</summary>
+        public static void SetMouse(Vector3 position, bool held)
+        {
+            Input.s_MousePosition = position;
+            s_MouseHeld = held;
+        }
+
+        /// <summary>A key pressed during the next frame.</summary>
+        public static void PressKey(KeyCode key) => s_PendingKeys.Add(key);
+
+        static void BeginInput()
+        {
+            Input.s_Touches = s_PendingTouches;
+            Input.s_KeysDown.UnionWith(s_PendingKeys);
+            if (s_PendingTouches.Length > 0)
+            {
+                Touch t = s_PendingTouches[0];
+                Input.s_MousePosition = t.position;
+                Input.s_MouseDown = t.phase == TouchPhase.Began;
+                Input.s_MouseUp = t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled;
+                Input.s_MouseHeld = !Input.s_MouseUp;
+            }
+            else
+            {
+                Input.s_MouseDown = s_MouseHeld && !s_MouseWasHeld;
+                Input.s_MouseUp = !s_MouseHeld && s_MouseWasHeld;
+                Input.s_MouseHeld = s_MouseHeld;
+            }
+            s_MouseWasHeld = Input.s_MouseHeld;
+        }
+
+        static void EndInput()
+        {
+            s_PendingTouches = Input.s_Touches = new Touch[0];
+            s_PendingKeys.Clear();
+            Input.s_KeysDown.Clear();
+            Input.s_MouseDown = Input.s_MouseUp = false;
+        }
 
         public static void Run(int frames)
         {
@@ -56,18 +102,18 @@ namespace UnityEngine.StandIn
                 s_FixedAccumulator -= Time.fixedDeltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
                 Broadcast("FixedUpdate");
-                FixedStep?.Invoke();
+                Physics.Step();
             }
             Time.deltaTime = dt;
-            BeforeUpdate?.Invoke();
+            BeginInput();
             Broadcast("Update");
             ResumeCoroutines(false);
             Broadcast("LateUpdate");
-            Render?.Invoke();
+            Camera.RenderAll();
             Broadcast("OnGUI");
             ResumeCoroutines(true);
             ProcessDestroys();
-            EndOfFrame?.Invoke();
+            EndInput();
         }
 
         /// <summary>Forgets every object and all time, between tests.</summary>
@@ -90,7 +136,20 @@ namespace UnityEngine.StandIn
             Logs.Clear();
             Errors.Clear();
             Random.Seed(0);
-            Resetting?.Invoke();
+            Physics.Reset();
+            EndInput();
+            SetMouse(Vector3.zero, false);
+            s_MouseWasHeld = false;
+            SetScreen(1080, 1920);
+        }
+
+        /// <summary>Takes an object and its children out of the scene, as a prefab asset to instantiate.</summary>
+        public static GameObject MakeAsset(GameObject go)
+        {
+            go.m_IsAsset = true;
+            s_Objects.Remove(go);
+            foreach (Transform child in go.transform.m_Children) MakeAsset(child.gameObject);
+            return go;
         }
 
         /// <summary>Sends a message (e.g. OnApplicationPause) to every active behaviour.</summary>
