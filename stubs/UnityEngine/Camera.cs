@@ -14,6 +14,22 @@ namespace UnityEngine
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
+        public RenderTexture targetTexture { get; set; }
+        readonly List<(Rendering.CameraEvent, Rendering.CommandBuffer)> m_Buffers = new List<(Rendering.CameraEvent, Rendering.CommandBuffer)>();
+
+        public void AddCommandBuffer(Rendering.CameraEvent evt, Rendering.CommandBuffer buffer) => m_Buffers.Add((evt, buffer));
+        public void RemoveCommandBuffer(Rendering.CameraEvent evt, Rendering.CommandBuffer buffer) => m_Buffers.Remove((evt, buffer));
+        public Rendering.CommandBuffer[] GetCommandBuffers(Rendering.CameraEvent evt) =>
+            m_Buffers.Where(b => b.Item1 == evt).Select(b => b.Item2).ToArray();
+
+        // Draws nothing: the target is filled with the background colour, then the command buffers run.
+        public void Render()
+        {
+            foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>())
+                if (mb.isActiveAndEnabled) Engine.Call(mb, "OnPreRender");
+            targetTexture?.Fill(backgroundColor);
+            foreach ((Rendering.CameraEvent _, Rendering.CommandBuffer buffer) in m_Buffers) buffer.Execute(targetTexture);
+        }
 
         public int pixelWidth => Screen.width;
         public int pixelHeight => Screen.height;
@@ -64,9 +80,7 @@ namespace UnityEngine
         // Rendering draws nothing; the app's OnPreRender still runs for each enabled camera.
         internal static void RenderAll()
         {
-            foreach (Camera cam in allCameras)
-                foreach (MonoBehaviour mb in cam.GetComponents<MonoBehaviour>())
-                    if (mb.isActiveAndEnabled) Engine.Call(mb, "OnPreRender");
+            foreach (Camera cam in allCameras) cam.Render();
         }
     }
 
@@ -197,7 +211,27 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
+        Material m_Material;
+        bool m_Instanced;
+
         public bool enabled { get; set; } = true;
+        public Material sharedMaterial { get => m_Material; set { m_Material = value; m_Instanced = false; } }
+
+        // The first read gives this renderer its own copy of the shared material, as in Unity.
+        public Material material
+        {
+            get
+            {
+                if (!m_Instanced && m_Material != null)
+                {
+                    m_Material = (Material)Instantiate(m_Material);
+                    m_Material.name += " (Instance)";
+                }
+                m_Instanced = true;
+                return m_Material;
+            }
+            set { m_Material = value; m_Instanced = true; }
+        }
     }
 
     public class MeshRenderer : Renderer

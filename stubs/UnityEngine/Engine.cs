@@ -51,6 +51,15 @@ namespace UnityEngine.StandIn
             s_MouseHeld = held;
         }
 
+        /// <summary>A click of the next frame's OnGUI, in GUI space (origin top-left).</summary>
+        public static void ClickGUI(Vector2 point) => GUI.Click(point);
+
+        /// <summary>The builder of an engine scene: it makes the scene's objects when the scene loads.</summary>
+        public static void RegisterScene(string name, Action builder) => UnityEngine.SceneManagement.SceneManager.Register(name, builder);
+
+        /// <summary>Loads a scene at once, as the player does with its first scene.</summary>
+        public static void LoadScene(string name) => UnityEngine.SceneManagement.SceneManager.LoadNow(name);
+
         /// <summary>A key pressed during the next frame.</summary>
         public static void PressKey(KeyCode key) => s_PendingKeys.Add(key);
 
@@ -80,6 +89,7 @@ namespace UnityEngine.StandIn
             s_PendingTouches = Input.s_Touches = new Touch[0];
             s_PendingKeys.Clear();
             Input.s_KeysDown.Clear();
+            GUI.EndFrame();
             Input.s_MouseDown = Input.s_MouseUp = false;
         }
 
@@ -113,6 +123,7 @@ namespace UnityEngine.StandIn
             Broadcast("OnGUI");
             ResumeCoroutines(true);
             ProcessDestroys();
+            UnityEngine.SceneManagement.SceneManager.EndFrame();
             EndInput();
         }
 
@@ -141,6 +152,11 @@ namespace UnityEngine.StandIn
             SetMouse(Vector3.zero, false);
             s_MouseWasHeld = false;
             SetScreen(1080, 1920);
+            UnityEngine.SceneManagement.SceneManager.Reset();
+            AndroidJavaObject.Reset();
+            Shader.s_GlobalTextures.Clear();
+            RenderTexture.active = null;
+            Application.quitRequested = false;
         }
 
         /// <summary>Takes an object and its children out of the scene, as a prefab asset to instantiate.</summary>
@@ -178,7 +194,7 @@ namespace UnityEngine.StandIn
 
         internal static void ComponentAdded(Component c)
         {
-            if (!(c is Behaviour b)) return;
+            if (!(c is Behaviour b) || c.gameObject.m_IsAsset) return;
             s_Behaviours.Add(b);
             RefreshBehaviour(b);
         }
