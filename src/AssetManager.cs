@@ -43,6 +43,14 @@ public class AssetManager : SingletonMonoBehaviour<AssetManager> {
         return assets.Length > 0 ? (T)assets[0] : null;
     }
 
+    /// <summary>
+    /// The asset of that name from a bundle of the scene's content folder (Util.AppContentsPath).
+    /// </summary>
+    public T LoadAsset<T>(string bundleName, string assetName) where T : Object {
+        Object[] assets = Load<T>(LuaFramework.Util.AppContentsPath + bundleName, assetName);
+        return assets.Length > 0 ? (T)assets[0] : null;
+    }
+
     public void LoadAsset<T>(string path, string assetName, Action<Object[]> callback) where T : Object {
         callback(Load<T>(path, assetName));
     }

@@ -321,7 +321,7 @@ public class UnityEngine_UI_RawImageWrap
 			UnityEngine.UI.RawImage rawImage = (UnityEngine.UI.RawImage)obj;
 			string text = LuaInterface.ToLua.ToString(L, 2);
 			string assetPath = LuaInterface.ToLua.ToString(L, 3);
-			var x = UIResourceManager.Instance.LoadAsset<UnityEngine.Texture>(text, assetPath);
+			var x = AssetManager.Instance.LoadAsset<UnityEngine.Texture>(text, assetPath);
 			// Unity's == null also catches a destroyed texture. Either way the "BaseTexture/green"
 			// texture from Resources stands in. If that load fails too, the image ends up with a
 			// null texture.

@@ -178,6 +178,24 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         public float length { get; internal set; }
+
+        public delegate void PCMReaderCallback(float[] data);
+        public delegate void PCMSetPositionCallback(int position);
+    }
+
+    // Plays nothing; keeps what it was told to play and whether it is playing.
+    public sealed class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool isPlaying { get; private set; }
+
+        public void Play() => isPlaying = clip != null;
+        public void Pause() => isPlaying = false;
+        public void UnPause() => isPlaying = clip != null;
+        public void Stop() => isPlaying = false;
     }
 
     public sealed class Shader : Object

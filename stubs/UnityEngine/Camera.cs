@@ -31,6 +31,8 @@ namespace UnityEngine
             foreach ((Rendering.CameraEvent _, Rendering.CommandBuffer buffer) in m_Buffers) buffer.Execute(targetTexture);
         }
 
+        public delegate void CameraCallback(Camera cam);
+
         public int pixelWidth => Screen.width;
         public int pixelHeight => Screen.height;
         public float aspect => pixelWidth / (float)pixelHeight;

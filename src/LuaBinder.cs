@@ -1,0 +1,12 @@
+using LuaInterface;
+
+/// <summary>
+/// Registers the wraps with a Lua state.
+/// </summary>
+public static class LuaBinder {
+    public static void Bind(LuaState L) {
+        UnityEngine_UI_RawImageWrap.Register(L);
+        UnityEngine_UI_RadioGroupWrap.Register(L);
+        ScrollComWrap.Register(L);
+    }
+}

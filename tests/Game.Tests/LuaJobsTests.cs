@@ -1,0 +1,178 @@
+using System;
+using System.IO;
+using System.Linq;
+using LuaFramework;
+using LuaInterface;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Each test starts the framework the way the app does (UIManager.Init) over Lua content it writes.
+    public class LuaJobsTests : EngineTest
+    {
+        readonly string content;
+        UIManager ui;
+
+        public LuaJobsTests()
+        {
+            AppFacade.Instance.Dispose();
+            content = Path.Combine(Path.GetTempPath(), "luacontent-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(content, "UIDemo"));
+            Write("Main", "Main = {} entered = (entered or 0) + 1 function Main.Init() inited = (inited or 0) + 1 end");
+        }
+
+        void Write(string chunk, string lua) => File.WriteAllText(Path.Combine(content, chunk + ".lua"), lua);
+
+        LuaManager Start()
+        {
+            ui = new GameObject("UI").AddComponent<UIManager>();
+            ui.SetContentPath(content);
+            ui.Init();
+            return AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua);
+        }
+
+        static object Eval(LuaManager lua, string expr) => lua.State.DoString("return " + expr, "eval")[0];
+
+        [Fact]
+        public void StartUpRunsTheContentThenReEntersAndShutsDown()
+        {
+            LuaManager lua = Start();
+            Assert.NotNull(ui.PanelMangager);
+            Assert.NotNull(ui.GameMangager);
+            Assert.Same(AssetManager.Instance, ui.ResManager);
+            Assert.Equal(1.0, Eval(lua, "inited"));
+            ui.Init();
+            Assert.Equal(2.0, Eval(lua, "entered"));
+            Assert.Equal(2.0, Eval(lua, "inited"));
+
+            lua.State.DoString("Panel = {} function Panel.Show(name, n, v) shown = name .. n .. ':' .. v.x end", "panel");
+            Util.CallMethod("Panel", "Show", "info", 3, new Vector2(7, 8));
+            Assert.Equal("info3:7.0", Eval(lua, "shown"));
+            Assert.Null(Util.CallMethod("Nobody", "Show"));
+            lua.State.DoString("function Panel.Fail() error('boom') end", "fail");
+            Assert.Contains("boom", Assert.Throws<LuaException>(() => Util.CallMethod("Panel", "Fail")).Message);
+
+            AppFacade.Instance.Dispose();
+            foreach (string name in new[] { ManagerName.Lua, ManagerName.Panel, ManagerName.Sound, ManagerName.Resource, ManagerName.Game })
+                Assert.Null(AppFacade.Instance.GetManager<object>(name));
+            Assert.Contains("Log: Unity Call ShutDown Command", Engine.Logs);
+        }
+
+        [Fact]
+        public void LuaBuildsRadioItemsAndDrivesRawImagesAndScrollViews()
+        {
+            var canvas = new GameObject("Canvas");
+            LuaManager lua = Start();
+            GameObject group = UISystemCreator.Instance.createRadioGroup(new Vector2(10, 20));
+            RawImage image = UISystemCreator.Instance.createRawImage().GetComponent<RawImage>();
+            var scroll = new GameObject("Scroll").AddComponent<ScrollCom>();
+            for (int i = 0; i < 3; i++) new GameObject("View" + i).transform.SetParent(scroll.transform);
+            File.WriteAllText(Path.Combine(content, "pics.unity3d"), "{\"assets\":[{\"type\":\"Texture2D\",\"name\":\"logo\",\"width\":64,\"height\":32}]}");
+
+            lua.State.DoString(@"
+                Test = {}
+                function Test.Run(group, img, scroll)
+                  items = {}
+                  for i = 1, 3 do items[i] = UnityEngine_UI_RadioGroupWrap.AddRadioItem(group) end
+                  img:SetSize(Vector2.New(100, 50))
+                  img:SetPosition(Vector2.New(30, 40))
+                  size, pos = img:GetSize(), img:GetPostion()
+                  img.color = Color.New(1, 0, 0, 0.5)
+                  red = img.color.r
+                  img:SetTexture('pics.unity3d', 'logo')
+                  width = img.texture
+                  scroll.id = 7
+                  id = scroll.id
+                  scroll:SetViewCom(1)
+                  ok, err = pcall(img.SetSize, img)
+                end", "test");
+            Util.CallMethod("Test", "Run", group, image, scroll);
+
+            Toggle[] toggles = group.GetComponentsInChildren<Toggle>();
+            Assert.Equal(new[] { -50f, -100f, -150f }, toggles.Select(t => t.GetComponent<RectTransform>().anchoredPosition.y));
+            Assert.Equal(new[] { true, false, false }, toggles.Select(t => t.isOn));
+            toggles[2].isOn = true;
+            Assert.Equal(new[] { false, false, true }, toggles.Select(t => t.isOn));
+            Assert.Equal(new Vector2(100, 50), (Vector2)Eval(lua, "size"));
+            Assert.Equal(new Vector2(30, 40), (Vector2)Eval(lua, "pos"));
+            Assert.Equal(1.0, Eval(lua, "red"));
+            Assert.Equal(0.5f, image.color.a);
+            Assert.Equal(64, image.texture.width);
+            Assert.Equal(7.0, Eval(lua, "id"));
+            Assert.Equal(new[] { false, true, false }, Enumerable.Range(0, 3).Select(i => scroll.transform.GetChild(i).gameObject.activeSelf));
+            Assert.False((bool)Eval(lua, "ok"));
+            Assert.Contains("no overload for method takes '1' arguments", (string)Eval(lua, "err"));
+
+            lua.State.DoString("Test.Run2 = function(img) img:SetTexture('pics.unity3d', 'missing') end", "t2");
+            Util.CallMethod("Test", "Run2", image);
+            Assert.Equal(4, image.texture.width);
+        }
+
+        [Fact]
+        public void ShowDemoClearsThePanelAndRunsTheDemo()
+        {
+            new GameObject("Canvas");
+            LuaManager lua = Start();
+            Write("UIDemo/TextDemo", "TextDemo = {} function TextDemo.Init() demo = 'text' end");
+            UISystemCreator.Instance.ui_screen_rate = 1.5f;
+            GameObject button = UISystemCreator.Instance.createButton(new Vector2(100, -40), new Vector2(70, 20));
+            UISystemCreator.Instance.ui_screen_rate = 1f;
+            Assert.Equal(new Vector2(150, -60), button.GetComponent<RectTransform>().anchoredPosition);
+            Assert.Equal(new Vector2(105, 30), button.GetComponent<RectTransform>().sizeDelta);
+            Assert.Same(GameObject.Find("Canvas").transform, button.transform.parent.parent);
+            UISystemCreator.Instance.ShowDemo(2);
+            Engine.Frame();
+            Assert.True(button == null);
+            Assert.Equal("text", Eval(lua, "demo"));
+            GameObject text = UISystemCreator.Instance.createText();
+            UISystemCreator.Instance.ShowDemo(9);
+            Engine.Frame();
+            Assert.True(text == null);
+        }
+
+        [Fact]
+        public void LuaFunctionsBecomeDelegates()
+        {
+            LuaManager lua = Start();
+            lua.State.DoString("calls = 0 function f() calls = calls + 1 end obj = {} function obj:m() calls = calls + 10 end", "d");
+            LuaFunction f = lua.State.GetFunction("f");
+            var a = (Action)DelegateFactory.CreateDelegate(typeof(Action), f);
+            var b = (Action)DelegateFactory.CreateDelegate(typeof(Action), lua.State.GetFunction("f"));
+            Assert.Same(a.Target, b.Target);
+            a();
+            LuaTable self = (LuaTable)Eval(lua, "obj");
+            var m = (Action)DelegateFactory.CreateDelegate(typeof(Action), lua.State.GetFunction("obj.m"), self);
+            Assert.Same(m.Target, DelegateFactory.CreateDelegate(typeof(Action), lua.State.GetFunction("obj.m"), self).Target);
+            m();
+            Assert.Equal(11.0, Eval(lua, "calls"));
+            Assert.Equal("Delegate System.Action<System.Int32> not register",
+                Assert.Throws<LuaException>(() => DelegateFactory.CreateDelegate(typeof(Action<int>), f)).Message);
+            Action both = a + m;
+            both = (Action)DelegateFactory.RemoveDelegate(both, f);
+            both();
+            Assert.Equal(21.0, Eval(lua, "calls"));
+        }
+
+        [Fact]
+        public void AudioPlaysClipsFromTheContentsBundle()
+        {
+            Start();
+            File.WriteAllText(Path.Combine(content, "gamescene_asset_audio.unity3d"),
+                "{\"assets\":[{\"type\":\"AudioClip\",\"name\":\"click\"},{\"type\":\"AudioClip\",\"name\":\"theme\"}]}");
+            ui.PlayAudio("click", 0.5f, 1.2f);
+            AudioSource sound = AudioManager.Instance.Sound, bgm = AudioManager.Instance.Bgm;
+            Assert.Equal(("click", 0.5f, 1.2f, false, true), (sound.clip.name, sound.volume, sound.pitch, sound.loop, sound.isPlaying));
+            ui.PlayBgm("theme");
+            Assert.Equal(("theme", true, true), (bgm.clip.name, bgm.loop, bgm.isPlaying));
+            ui.PlayAudio("nothing");
+            Assert.Equal("click", sound.clip.name);
+            ui.PauseBgm();
+            Assert.False(bgm.isPlaying);
+            ui.ResumeBgm();
+            Assert.True(bgm.isPlaying);
+        }
+    }
+}
