@@ -176,14 +176,14 @@ public class CreatureModel : BaseModel
     {
         // Numeric UIDs register with their number, others without an id.
         if (int.TryParse(UID, out int outNum))
-            PickObjectManager.Instance.AddPickObject(newModel, dipan, outNum);
-        else PickObjectManager.Instance.AddPickObject(newModel, dipan);
+            PickModelManager.Instance.AddPickObject(newModel, dipan, outNum);
+        else PickModelManager.Instance.AddPickObject(newModel, dipan);
 
-        PickObjectManager.Instance.EnableTouchMove = touchMoveEnabled;
-        PickObjectManager.Instance.EnableTouchEnlarge = touchEnlargeEnabled;
-        PickObjectManager.Instance.EnableTouchRotate = touchRotaeEnabled;
+        PickModelManager.Instance.EnableTouchMove = touchMoveEnabled;
+        PickModelManager.Instance.EnableTouchEnlarge = touchEnlargeEnabled;
+        PickModelManager.Instance.EnableTouchRotate = touchRotaeEnabled;
         // The most recently added model becomes the current pick.
-        PickObjectManager.Instance.CurrentPickObject = PickObjectManager.Instance.FindPickObject(newModel);
+        PickModelManager.Instance.CurrentPickObject = PickModelManager.Instance.FindPickObject(newModel);
     }
 
     public void AddEldavelComponent(GameObject newModel, string UID)

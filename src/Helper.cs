@@ -366,7 +366,7 @@ public static class Helper
         RaycastHit hit;
         if (Physics.Raycast(ray, out hit, float.PositiveInfinity, layerMask))
         {
-            pickObj = PickManager.Instance.FindPickObject(hit.transform.gameObject);
+            pickObj = PickModelManager.Instance.FindPickObject(hit.transform.gameObject);
         }
         return pickObj;
     }
@@ -421,7 +421,7 @@ public static class Helper
         if (Physics.Raycast(ray, out hit, float.PositiveInfinity, layerMask))
         {
             GameObject topObj = hit.transform.gameObject.FindRootByChild();
-            pickObj = PickObjectManager.Instance.FindPickObject(topObj);
+            pickObj = PickModelManager.Instance.FindPickObject(topObj);
         }
         return pickObj;
     }

@@ -427,7 +427,20 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        static readonly JsonSerializerOptions s_Options = new JsonSerializerOptions { IncludeFields = true };
+        // Fields only, as Unity's serializer: properties are left out.
+        static readonly JsonSerializerOptions s_Options = new JsonSerializerOptions
+        {
+            IncludeFields = true,
+            TypeInfoResolver = new System.Text.Json.Serialization.Metadata.DefaultJsonTypeInfoResolver
+            {
+                Modifiers = { info =>
+                {
+                    if (info.Kind != System.Text.Json.Serialization.Metadata.JsonTypeInfoKind.Object) return;
+                    for (int i = info.Properties.Count - 1; i >= 0; i--)
+                        if (!(info.Properties[i].AttributeProvider is FieldInfo)) info.Properties.RemoveAt(i);
+                } }
+            }
+        };
 
         public static string ToJson(object obj) => obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), s_Options);
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, s_Options);

@@ -207,3 +207,42 @@ namespace UnityEngine.UI
         public float matchWidthOrHeight { get; set; }
     }
 }
+
+namespace UnityEngine.EventSystems
+{
+    // Hit-tests the UI for a pointer: a Graphic is under it when its rect, placed with the
+    // canvas's origin at the screen's centre, holds the pointer.
+    public class EventSystem : MonoBehaviour
+    {
+        public static EventSystem current { get; private set; }
+
+        void OnEnable() => current = this;
+
+        void OnDisable()
+        {
+            if (current == this) current = null;
+        }
+
+        public bool IsPointerOverGameObject(int pointerId)
+        {
+            Vector2 point;
+            if (pointerId < 0) point = Input.mousePosition;
+            else
+            {
+                Touch[] touches = Input.touches.Where(t => t.fingerId == pointerId).ToArray();
+                if (touches.Length == 0) return false;
+                point = touches[0].position;
+            }
+            Vector2 local = point - new Vector2(Screen.width / 2f, Screen.height / 2f);
+            foreach (UI.Graphic g in FindObjectsOfType(typeof(UI.Graphic)))
+            {
+                RectTransform rt = g.rectTransform;
+                if (!g.isActiveAndEnabled || rt == null) continue;
+                Vector3 p = rt.position, s = rt.lossyScale;
+                var rect = new Rect(p.x - rt.sizeDelta.x * s.x / 2, p.y - rt.sizeDelta.y * s.y / 2, rt.sizeDelta.x * s.x, rt.sizeDelta.y * s.y);
+                if (rect.Contains(local)) return true;
+            }
+            return false;
+        }
+    }
+}

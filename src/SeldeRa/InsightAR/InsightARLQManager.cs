@@ -103,7 +103,7 @@ namespace SeldeRa.InsightAR
     {
       if (Application.isPlaying)
       {
-        PickObject pickObject = PickManager.Instance.CurrentPickObject;
+        PickObject pickObject = PickModelManager.Instance.CurrentPickObject;
         if (pickObject != null)
         {
           Unity2Ios.MoveModelInfo(pickObject.GameObjectPick.name, pickObject.modelID, Helper.GetPickObjectScreenPosition(pickObject.GameObjectPick), Helper.GetPickObjectChangeTextureUIButtonScreenPosition(pickObject.GameObjectPick));

@@ -176,10 +176,18 @@ namespace SeldeRa.InsightAR
             // Registers the static callbacks above with the engine; the handler pointer passed is
             // IntPtr.Zero.
             InsightARNativePluginStatic.iarInit(algPath,
-                (InsightARFrameUpdate)InsightARPluginFunctions.FrameUpdate, (internal_ARAnchorAdded)InsightARPluginFunctions.AnchorAdded,
-                (internal_ARAnchorUpdated)InsightARPluginFunctions.AnchorUpdated, (internal_ARAnchorRemoved)InsightARPluginFunctions.AnchorRemoved,
-                (InsightARFaceUpdate)InsightARPluginFunctions.FaceUpdated, System.IntPtr.Zero);
+                s_frameUpdate, s_anchorAdded,
+                s_anchorUpdated, s_anchorRemoved,
+                s_faceUpdated, System.IntPtr.Zero);
         }
+
+        // The device keeps these callbacks, so they are held here for as long as it may call them.
+        static readonly InsightARFrameUpdate s_frameUpdate = FrameUpdate;
+        static readonly internal_ARAnchorAdded s_anchorAdded = AnchorAdded;
+        static readonly internal_ARAnchorUpdated s_anchorUpdated = AnchorUpdated;
+        static readonly internal_ARAnchorRemoved s_anchorRemoved = AnchorRemoved;
+        static readonly InsightARFaceUpdate s_faceUpdated = FaceUpdated;
+        static readonly InsightARCaptureRecordCallback s_recordUpdated = RecordUpdated;
 
         public static void StopAR()
         {
@@ -334,7 +342,7 @@ namespace SeldeRa.InsightAR
         public static void InitRecording(string path, int width, int height)
         {
             // Recorder results arrive through InsightARCaptureRecordEvent via RecordUpdated.
-            InsightARNativePluginStatic.iarInitRecord(path, width, height, (InsightARCaptureRecordCallback)InsightARPluginFunctions.RecordUpdated);
+            InsightARNativePluginStatic.iarInitRecord(path, width, height, s_recordUpdated);
         }
 
         public static void StartRecording()
