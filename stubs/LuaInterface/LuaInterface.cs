@@ -321,6 +321,11 @@ value('Vector3', { 'x', 'y', 'z' })
 value('Vector4', { 'x', 'y', 'z', 'w' })
 value('Quaternion', { 'x', 'y', 'z', 'w' })
 value('Color', { 'r', 'g', 'b', 'a' })
+function print(...)
+  local parts = {}
+  for i = 1, select('#', ...) do parts[i] = tostring((select(i, ...))) end
+  tolua.log(table.concat(parts, '\t'))
+end
 ";
 
         public LuaState()
@@ -336,6 +341,11 @@ value('Color', { 'r', 'g', 'b', 'a' })
             m_Lua.SetField(-2, "__tostring");
             Push(m_Lua, CallDelegate);
             m_Lua.SetField(-2, "__call");
+            m_Lua.SetTop(0);
+            // Lua's print goes to the engine's log, as ToLua sends it to Debug.Log.
+            m_Lua.GetGlobal("tolua");
+            Push(m_Lua, ptr => { Debug.Log("LUA: " + LuaOf(ptr).ToString(1, false)); return 0; });
+            m_Lua.SetField(-2, "log");
             m_Lua.SetTop(0);
         }
 

@@ -157,6 +157,7 @@ namespace UnityEngine.StandIn
             Shader.s_GlobalTextures.Clear();
             RenderTexture.active = null;
             Application.quitRequested = false;
+            ARDevice.Reset();
         }
 
         /// <summary>Takes an object and its children out of the scene, as a prefab asset to instantiate.</summary>
