@@ -157,6 +157,9 @@ namespace Example
             mask.txtFileMissing = Child(mask.tranFileMissing.gameObject, "Text", typeof(Text)).GetComponent<Text>();
             mask.tranCameraAllow = Child(maskObject, "CameraAllow").transform;
             mask.buttonItem = Child(maskObject, AppStatic.strExitItem, typeof(Button), typeof(ButtonItem)).GetComponent<ButtonItem>();
+            // The scan hint shows at first; the others, and the camera mask, wait for their state.
+            foreach (Transform hidden in new[] { mask.imgCameramask.transform, mask.transSuccess, mask.tranFailure, mask.tranLost, mask.tranFileMissing, mask.tranCameraAllow })
+                hidden.gameObject.SetActive(false);
             maskObject.SetActive(true);
             Child(canvas, "Confirm", typeof(ConfirmCom));
             Child(canvas, "InitLog", typeof(InitLogEvCom));

@@ -21,6 +21,6 @@ public class InitLogEvCom : MonoBehaviour
         yield return new WaitForEndOfFrame();
         var ev = LoadingSceneManager.evDone;
         ev?.Invoke();
-        ev = null;
+        LoadingSceneManager.evDone = null;
     }
 }

@@ -297,6 +297,7 @@ function tolua.class(name)
   return cls
 end
 tolua.object = tolua.class('object')
+tolua.array = { __name = 'array' }
 local function value(name, fields)
   local mt = { __name = name }
   mt.__index = mt
@@ -342,11 +343,26 @@ end
             Push(m_Lua, CallDelegate);
             m_Lua.SetField(-2, "__call");
             m_Lua.SetTop(0);
+            // C# arrays index from 0, as in ToLua, and know their Length.
+            m_Lua.GetGlobal("tolua");
+            m_Lua.GetField(-1, "array");
+            Push(m_Lua, ArrayIndex);
+            m_Lua.SetField(-2, "__index");
+            m_Lua.SetTop(0);
             // Lua's print goes to the engine's log, as ToLua sends it to Debug.Log.
             m_Lua.GetGlobal("tolua");
             Push(m_Lua, ptr => { Debug.Log("LUA: " + LuaOf(ptr).ToString(1, false)); return 0; });
             m_Lua.SetField(-2, "log");
             m_Lua.SetTop(0);
+        }
+
+        static int ArrayIndex(IntPtr L)
+        {
+            Lua lua = LuaOf(L);
+            var array = (Array)ToLua.ToObject(L, 1);
+            if (lua.Type(2) == LuaType.String && lua.ToString(2, false) == "Length") ToLua.Push(L, array.Length);
+            else ToLua.Push(L, array.GetValue((int)LuaDLL.luaL_checknumber(L, 2)));
+            return 1;
         }
 
         // Lua calls a C# delegate as a function: delegate(args...).
@@ -556,7 +572,7 @@ end
                 else
                 {
                     lua.GetGlobal("tolua");
-                    lua.GetField(-1, "object");
+                    lua.GetField(-1, o is Array ? "array" : "object");
                     lua.Remove(-2);
                 }
                 lua.SetMetaTable(-2);
