@@ -27,14 +27,21 @@ local function module(name)
   m.FirstShowModel = function(anim) print(name .. '.FirstShowModel ' .. tostring(anim)) end
   m.UpdateTrackState = function(state, reason) print(name .. '.UpdateTrackState ' .. state .. ' ' .. reason) end
   m.UpdateTrackPos = function(a, b, c, t) print(string.format('%s.UpdateTrackPos %.1f %.1f %.1f %d', name, a[0], a[1], a[2], t)) end
+  m.UpdateView = function(model, pos) print(name .. '.UpdateView ' .. model .. (pos and string.format(' %.0f %.0f', pos.x, pos.y) or '')) end
+  m.UpdatePosition = function(pos) print(string.format('%s.UpdatePosition %.0f %.0f', name, pos.x, pos.y)) end
+  m.UpdateMouthAndEyeOpen = function(mouth, eye) print(name .. '.UpdateMouthAndEyeOpen ' .. mouth .. ' ' .. eye) end
+  m.UpdateModelPos = function(go, pos, rot, rect) print(string.format('%s.UpdateModelPos %.2f %.2f %.2f %.0f', name, pos.x, pos.y, pos.z, rect.z)) end
 end
-for _, n in ipairs({ 'SceneCtrl', 'RobotCtrl', 'CarCtrl', 'PineappleCtrl', 'ChuangyiCtrl', 'RecognitionImuCtrl', 'car_anim_1', 'huanxing_anim' }) do module(n) end
+for _, n in ipairs({ 'SceneCtrl', 'RobotCtrl', 'CarCtrl', 'PineappleCtrl', 'ChuangyiCtrl', 'RecognitionImuCtrl', 'car_anim_1', 'huanxing_anim',
+  'ScenePanel', 'ScanImageCtrl', 'ScanImagePanel', 'ModelInfoPanel', 'ChangeMatCtrl', 'Sticker1Ctrl' }) do module(n) end
 ";
 
         protected SceneTest()
         {
             LuaFramework.Util.AppContentsPath = null;
             AppFacade.Instance.Dispose();
+            PickModelManager.Instance.CurrentPickObject = null;
+            PickModelManager.Instance.pickObjectList.Clear();
             content = Path.Combine(Path.GetTempPath(), "scene-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(content, "ui"));
             Directory.CreateDirectory(Path.Combine(content, "models"));

@@ -1,0 +1,215 @@
+using System.IO;
+using System.Linq;
+using LuaFramework;
+using SeldeRa.InsightAR;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using S = SeldeRa.InsightAR.InsightARState;
+
+namespace Game.Tests
+{
+    public class OtherModesTests : SceneTest
+    {
+        [Fact]
+        public void SlamTracksAndReportsToTheSceneUI()
+        {
+            scene.sceneName = "UnderWater";
+            Open();
+            Camera cam = Camera.main;
+            Frame(S.InsightARState_Detecting, new Vector3(0, 1, -1));
+            Assert.Equal(45f, cam.fieldOfView);
+            Assert.Equal(Vector3.zero, cam.transform.position);
+            Assert.Contains("SceneCtrl.UpdateTrackState 0 0", Lua);
+            Frame(S.InsightARState_Track_Limited, new Vector3(0, 1, -1));
+            Assert.Equal(new Vector3(0, 1, 1), cam.transform.position);
+            Frame(S.InsightARState_Tracking, new Vector3(0, 2, -1), frames: 2);
+            Assert.Equal(new Vector3(0, 2, 1), cam.transform.position);
+            Assert.Single(Lua, l => l == "RobotCtrl.CreateUI");
+            Assert.Contains("SceneCtrl.UpdateTrackState 1 0", Lua);
+
+            InsightARKitManager.Instance.ResetAR();
+            Frame(S.InsightARState_Tracking);
+            Assert.Equal(2, Lua.Count(l => l == "RobotCtrl.CreateUI"));
+            InsightARKitManager.Instance.StopAR();
+            Assert.False(ARDevice.Running);
+        }
+
+        [Fact]
+        public void ImageScanShowsTheScanUIThenTheSceneAndFollowsThePick()
+        {
+            scene.sceneName = "main";
+            scene.sceneUIName = "MainUI";
+            Open();
+            Assert.Equal(new[] { "Main.Init", "ScenePanel.ClosePanel", "ScanImageCtrl.CreateUI" }, Lua.Take(3));
+            Frame(S.InsightARState_Tracking, frames: 2);
+            Assert.Single(Lua, l => l == "SceneCtrl.CreateUI" );
+            Assert.Single(Lua, l => l == "ScanImagePanel.ClosePanel");
+
+            var sofa = new GameObject("sofa_ar");
+            sofa.AddComponent<BoxCollider>();
+            sofa.AddComponent<PickSizeShow>();
+            sofa.transform.position = new Vector3(0, 0, 3);
+            PickModelManager.Instance.CurrentPickObject = new PickObject(sofa) { modelID = 4 };
+            Engine.Frame();
+            Vector3 at = Helper.GetPickObjectScreenPosition(sofa);
+            Assert.NotEqual(Vector3.zero, at);
+            Assert.Equal($"ModelInfoPanel.UpdateView sofa {at.x:F0} {at.y:F0}", Lua.Last(l => l.StartsWith("ModelInfoPanel")));
+            Assert.Equal($"ChangeMatCtrl.UpdatePosition {at.x:F0} {at.y:F0}", Lua.Last(l => l.StartsWith("ChangeMatCtrl")));
+            PickModelManager.Instance.CurrentPickObject = null;
+
+            var placed = new GameObject("Placed");
+            LQSceneManager.Instance.GetCurrentScene().ObjList.Add(new SceneObj { name = "Placed", gameObject = placed });
+            Engine.SendToAll("OnApplicationPause", true);
+            Assert.False(ARDevice.Running);
+            Engine.SendToAll("OnApplicationPause", false);
+            Assert.True(ARDevice.Running);
+            Engine.Frame();
+            Assert.True(placed == null);
+
+            Engine.PressKey(KeyCode.Escape);
+            Engine.Frame();
+            Assert.True(Application.quitRequested);
+            Assert.False(ARDevice.Running);
+            Engine.SendToAll("OnApplicationPause", true);
+            Engine.SendToAll("OnApplicationPause", false);
+            Assert.False(ARDevice.Running);
+        }
+
+        [Fact]
+        public void PreviewRunsTheTemplatesLuaOnEachModel()
+        {
+            scene.sceneName = "Preview";
+            File.WriteAllText(Path.Combine(content, "ui", "template1.json"),
+                "{\"clickScreenAction\":3,\"modelMoveSpeed\":2,\"modelRotateSpeed\":90,\"acceleration\":0.5,\"shadowDistance\":12,\"rotateEnabled\":0}");
+            Directory.CreateDirectory(Path.Combine(content, "ui", "Model"));
+            File.WriteAllText(Path.Combine(content, "ui", "Model", "ModelScreenMove.lua"), @"
+                local M = {}
+                function M:New(go, move, rot, acc)
+                  print(string.format('New %s %.1f %.0f %.1f', tostring(go), move, rot, acc))
+                  return { Start = function(self) print('Start') end, Update = function(self) self.updates = (self.updates or 0) + 1 end }
+                end
+                return M");
+            Open();
+            var preview = (ARPreviewScene)ARSceneManager.Instance.CurrentScene;
+            Assert.Equal("ModelScreenMove", preview.GetPreviewTemplateName());
+            Assert.Equal("Sticker1Ctrl", preview.GetSceneUIName());
+            Assert.Equal(12f, QualitySettings.shadowDistance);
+            Assert.Equal((1, 1, 0), (preview.m_globalConfig.oneFingerR, preview.m_globalConfig.twoFingerM, preview.m_globalConfig.twoFingerR));
+            Assert.Contains("Sticker1Ctrl.CreateUI", Lua);
+
+            Frame(S.InsightARState_Detecting);
+            Assert.Single(Activity("UnityFinishLoad").Skip(1));
+            Frame(S.InsightARState_Tracking, frames: 4);
+            Assert.Equal(new[] { "Sticker1Ctrl.StartLoading", "Sticker1Ctrl.StartUI", "New Robot (UnityEngine.GameObject) 2.0 90 0.5", "Start" },
+                Lua.SkipWhile(l => l != "Sticker1Ctrl.StartLoading"));
+            var robot = GameObject.Find("Robot");
+            Assert.NotNull(robot.GetComponent<LuaRunner>());
+
+            ARSceneManager.Instance.ReEnterScene();
+            Assert.Equal(2, Lua.Count(l => l == "Sticker1Ctrl.CreateUI"));
+            ARSceneManager.Instance.CurrentScene.StopScene();
+            Engine.Frame();
+            Assert.True(robot == null);
+            Assert.False(ARDevice.Running);
+        }
+
+        [Fact]
+        public void FaceTrackingDrivesTheModelUIFromTheFace()
+        {
+            scene.sceneName = "Face";
+            File.WriteAllText(Path.Combine(content, "models", "robot.unity3d"),
+                "{\"assets\":[{\"name\":\"Robot\",\"children\":[{\"name\":\"Mask\",\"components\":[{\"type\":\"MeshRenderer\",\"sharedMaterial\":\"Unlit/FaceMask\"}]}]}]}");
+            Open();
+            Frame(S.InsightARState_Tracking);
+            Assert.Contains("SceneCtrl.UpdateTrackState 3 0", Lua);
+            Assert.Null(GameObject.Find("Robot"));
+
+            ARDevice.PushFace("{\"status\":0,\"faces\":[" +
+                "{\"rect\":[0,0,10,10]}," +
+                "{\"rect\":[100,200,240,320],\"leftEye\":[180,320],\"rightEye\":[300,320],\"nose\":[240,400],\"mouthOpen\":95,\"blink\":3}]}");
+            Frame(S.InsightARState_Tracking, frames: 4);
+            Assert.NotNull(GameObject.Find("Robot"));
+            Assert.Contains("RobotCtrl.UpdateMouthAndEyeOpen 80 1", Lua);
+            Assert.Contains(Lua, l => l.StartsWith("RobotCtrl.UpdateModelPos") && l.EndsWith(" 240"));
+            Material mask = GameObject.Find("Robot").transform.Find("Mask").GetComponent<MeshRenderer>().material;
+            Vector4 eyes = mask.GetVector("_EyePosition");
+            Assert.Equal(180f / 480, eyes.x, 3);
+            Assert.Equal(1 - 320f / 640, eyes.y, 3);
+            Assert.Same(InsightARCamera.Instance.CameraRenderTexture, mask.GetTexture("_MainTex"));
+            Assert.Single(Lua, l => l == "RobotCtrl.CreateUI");
+
+            ARDevice.PushFace("{\"status\":-1,\"faces\":[]}");
+            Frame(S.InsightARState_Tracking);
+            Assert.Equal("SceneCtrl.UpdateTrackState 3 0", Lua.Last());
+        }
+
+        [Fact]
+        public void DetectedPlanesComeAndGoAsObjects()
+        {
+            Open();
+            InsightARPlaneManager planes = InsightARPlaneManager.Instance;
+            Engine.Frame();
+            ARDevice.PushAnchor(ARDevice.AnchorEvent.Added, 7, Matrix4x4.TRS(new Vector3(1, 0, -2), Quaternion.identity, Vector3.one), Vector3.zero, new Vector3(2, 0, 3));
+            Engine.Frame();
+            GameObject plane = planes.GetCurrentPlaneAnchors().Single().gameObject;
+            Assert.Equal("7", plane.name);
+            Assert.False(plane.activeSelf);
+            Assert.Equal(new Vector3(1, 0, 2), plane.transform.position);
+            Assert.Equal(new Vector3(2, 1, 3), plane.transform.localScale);
+            planes.ShowPlanes = true;
+            Engine.Frame();
+            Assert.True(plane.activeSelf);
+
+            ARDevice.PushAnchor(ARDevice.AnchorEvent.Updated, 7, Matrix4x4.TRS(new Vector3(4, 0, -2), Quaternion.identity, Vector3.one), Vector3.zero, new Vector3(2, 0, 3));
+            Engine.Frame();
+            Assert.Equal(new Vector3(4, 0, 2), plane.transform.position);
+            ARDevice.PushAnchor(ARDevice.AnchorEvent.Removed, 7, Matrix4x4.identity, Vector3.zero, Vector3.zero);
+            Engine.Frame();
+            Assert.True(plane == null);
+
+            ARDevice.PushAnchor(ARDevice.AnchorEvent.Added, 8, Matrix4x4.identity, Vector3.zero, Vector3.one);
+            Engine.Frame();
+            plane = planes.GetCurrentPlaneAnchors().Single().gameObject;
+            planes.Reset();
+            Engine.Frame();
+            Assert.True(plane == null);
+            Assert.Equal(0, planes.GetCurrentPlaneCount());
+        }
+
+        [Fact]
+        public void RecordingWritesFramesAndSavesTheVideo()
+        {
+            string videos = Path.Combine(content, "videos");
+            AndroidJavaObject.Answers["getVideoStoragePath"] = videos + "/";
+            Open();
+            Frame(S.InsightARState_Tracking, frames: 3);
+            var recorder = InsightARCaptureRecordManager.Instance;
+            recorder.StartRecording(true);
+            Engine.Run(5);
+            Assert.True(recorder.IsRecording);
+            Assert.Equal(InsightARCaptureRecordResult.InsightARRecordStart, recorder.RecordResultState);
+            Assert.InRange(ARDevice.RecordedFrames, 4, 5);
+
+            LuaManager lua = AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua);
+            lua.State.DoString("function saved() print('saved') end", "saved");
+            recorder.StopRecording(lua.State.GetFunction("saved"));
+            Engine.Run(3);
+            Assert.Single(Lua, l => l == "saved");
+            string video = recorder.GetVideoPath();
+            Assert.StartsWith(videos + "/insight_", video);
+            Assert.Equal(ARDevice.RecordedFrames * 360L * 640 * 4, new FileInfo(video).Length);
+            Assert.Equal(video, Activity("scanFile").Single()[0]);
+            Assert.Equal(video, Activity("SaveVideoPath").Single()[0]);
+
+            recorder.StartRecording();
+            Engine.Run(2);
+            Engine.SendToAll("OnApplicationPause", true);
+            Assert.True(recorder.IsRecording);
+            Assert.Equal("SceneCtrl.StopRecordHandler", Lua.Last());
+            recorder.StartRecording(true);
+            Engine.SendToAll("OnApplicationPause", true);
+            Assert.True(recorder.IsRecording);
+        }
+    }
+}
