@@ -213,6 +213,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RoomBuildsItsPlanesAndKeepsThingsInside()
+        {
+            var shell = new GameObject("Room");
+            new GameObject("Up").transform.SetParent(shell.transform);
+            Room room = shell.AddComponent<Room>();
+            Assert.Same(room, Room.Instance);
+            Assert.Equal(0f, room.GetPlane((int)TargetPlane.Ground).dis);
+            Assert.Equal(new Vector3(0, 30, 0), shell.transform.Find("Up").GetComponent<BoxCollider>().center);
+
+            room.CreateRoom(new[] { new Vector3(0, 0, 0), new Vector3(4, 0, 0), new Vector3(0, 0, 5), new Vector3(0, 3, 0),
+                new Vector3(4, 3, 5), Vector3.zero, Vector3.zero, Vector3.zero });
+            Assert.Equal(new Vector3(2, 1.5f, 2.5f), room.BoundBox.center);
+            Assert.Equal(new Vector3(4, 3, 5), room.BoundBox.size);
+            RoomPlane ceiling = room.GetPlane((int)TargetPlane.Ceiling);
+            Assert.Equal(TargetPlane.Ceiling, ceiling.planeType);
+            Assert.Equal(3f, ceiling.dis);
+            Assert.Equal(new Vector2(4, 5), ceiling.rect.max);
+            Assert.Equal(1f, Mathf.Abs(ceiling.plane.normal.y));
+
+            room.CreateRoom("1 2 3");
+            Assert.Equal(new Vector3(4, 3, 5), room.BoundBox.size);
+            room.CreateRoom("[0,0,0, 2,0,0, 0,0,2, 0,2,0, 2,2,2, 0,0,0, 0,0,0, 0,0,0]");
+            Assert.Equal(new Vector3(1, 1, 1), room.BoundBox.center);
+            Assert.True(room.isInRoom(new Bounds(new Vector3(1, 1, 1), Vector3.one)));
+            Assert.False(room.isInRoom(new Bounds(new Vector3(1.8f, 1, 1), Vector3.one)));
+
+            var chair = new GameObject("Chair");
+            chair.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
+            chair.AddComponent<ProcessCollision>();
+            var pick = new PickObject(chair);
+            Assert.True(room.IsInRoom(pick, new Vector3(1, 1, 1)));
+            Assert.False(room.IsInRoom(pick, new Vector3(1.8f, 1, 1)));
+        }
+
+        [Fact]
         public void SlamPoseStringsPlaceTheMainCamera()
         {
             Camera cam = MainCamera(Vector3.zero);
