@@ -8,5 +8,6 @@ public static class LuaBinder {
         UnityEngine_UI_RawImageWrap.Register(L);
         UnityEngine_UI_RadioGroupWrap.Register(L);
         ScrollComWrap.Register(L);
+        EasyJoystickWrap.Register(L);
     }
 }

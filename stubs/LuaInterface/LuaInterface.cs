@@ -49,6 +49,8 @@ namespace LuaInterface
     {
         public int reference = -1;
         protected LuaState luaState;
+        // One LuaFunction stands for one Lua function: each holder counts, as in ToLua.
+        internal int m_Count = 1;
 
         public LuaState GetLuaState() => luaState;
         public bool IsAlive => reference > 0;
@@ -57,7 +59,12 @@ namespace LuaInterface
 
         public virtual void Dispose()
         {
-            if (reference > 0 && luaState != null && !luaState.m_Closed) luaState.m_Lua.Unref(LuaRegistry.Index, reference);
+            if (--m_Count > 0) return;
+            if (reference > 0 && luaState != null && !luaState.m_Closed)
+            {
+                luaState.Forget(this);
+                luaState.m_Lua.Unref(LuaRegistry.Index, reference);
+            }
             reference = -1;
         }
     }
@@ -76,8 +83,8 @@ namespace LuaInterface
             PushSelf(lua);
             lua.PushString(key);
             lua.RawGet(-2);
-            LuaFunction f = lua.Type(-1) == LuaType.Function ? new LuaFunction(lua.Ref(LuaRegistry.Index), luaState) : null;
-            lua.SetTop(-2 - (f == null ? 1 : 0));
+            LuaFunction f = lua.Type(-1) == LuaType.Function ? luaState.NewFunction(lua, -1) : null;
+            lua.SetTop(-3);
             return f;
         }
 
@@ -298,6 +305,7 @@ function tolua.class(name)
 end
 tolua.object = tolua.class('object')
 tolua.array = { __name = 'array' }
+tolua.event = { __name = 'event' }
 local function value(name, fields)
   local mt = { __name = name }
   mt.__index = mt
@@ -349,11 +357,28 @@ end
             Push(m_Lua, ArrayIndex);
             m_Lua.SetField(-2, "__index");
             m_Lua.SetTop(0);
+            // event + func and event - func, for the event setters.
+            m_Lua.GetGlobal("tolua");
+            m_Lua.GetField(-1, "event");
+            Push(m_Lua, ptr => EventOperation(ptr, EventOp.Add));
+            m_Lua.SetField(-2, "__add");
+            Push(m_Lua, ptr => EventOperation(ptr, EventOp.Sub));
+            m_Lua.SetField(-2, "__sub");
+            m_Lua.SetTop(0);
             // Lua's print goes to the engine's log, as ToLua sends it to Debug.Log.
             m_Lua.GetGlobal("tolua");
             Push(m_Lua, ptr => { Debug.Log("LUA: " + LuaOf(ptr).ToString(1, false)); return 0; });
             m_Lua.SetField(-2, "log");
             m_Lua.SetTop(0);
+        }
+
+        static int EventOperation(IntPtr L, EventOp op)
+        {
+            var ev = (EventObject)ToLua.ToObject(L, 1);
+            ev.op = op;
+            ev.func = ToLua.CheckLuaFunction(L, 2);
+            ToLua.Push(L, ev);
+            return 1;
         }
 
         static int ArrayIndex(IntPtr L)
@@ -431,7 +456,7 @@ end
                 m_Lua.RawGet(-2);
                 m_Lua.Remove(-2);
             }
-            LuaFunction f = m_Lua.Type(-1) == LuaType.Function ? new LuaFunction(m_Lua.Ref(LuaRegistry.Index), this) : null;
+            LuaFunction f = m_Lua.Type(-1) == LuaType.Function ? NewFunction(m_Lua, -1) : null;
             m_Lua.SetTop(top);
             return f;
         }
@@ -572,7 +597,7 @@ end
                 else
                 {
                     lua.GetGlobal("tolua");
-                    lua.GetField(-1, o is Array ? "array" : "object");
+                    lua.GetField(-1, o is Array ? "array" : o is EventObject ? "event" : "object");
                     lua.Remove(-2);
                 }
                 lua.SetMetaTable(-2);
@@ -590,10 +615,25 @@ end
             return handle > 0 && handle < m_Objects.Count ? m_Objects[handle] : null;
         }
 
+        readonly Dictionary<IntPtr, LuaFunction> m_Functions = new Dictionary<IntPtr, LuaFunction>();
+
         internal LuaFunction NewFunction(Lua lua, int index)
         {
+            IntPtr key = lua.ToPointer(index);
+            if (m_Functions.TryGetValue(key, out LuaFunction known) && known.IsAlive)
+            {
+                known.m_Count++;
+                return known;
+            }
             lua.PushCopy(index);
-            return new LuaFunction(lua.Ref(LuaRegistry.Index), this);
+            var f = new LuaFunction(lua.Ref(LuaRegistry.Index), this);
+            m_Functions[key] = f;
+            return f;
+        }
+
+        internal void Forget(LuaBaseRef r)
+        {
+            foreach (var pair in m_Functions.Where(p => p.Value == r).ToArray()) m_Functions.Remove(pair.Key);
         }
 
         internal LuaTable NewTable(Lua lua, int index)

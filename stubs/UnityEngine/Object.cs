@@ -64,7 +64,14 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) => Engine.KeepOnLoad(target);
 
         public static Object FindObjectOfType(Type type) => Engine.FindObjectsOfType(type).FirstOrDefault();
-        public static Object[] FindObjectsOfType(Type type) => Engine.FindObjectsOfType(type).ToArray();
+        // The array's own type is type[], so `as T[]` works on it, as in Unity.
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            Object[] found = Engine.FindObjectsOfType(type).ToArray();
+            var typed = (Object[])Array.CreateInstance(type, found.Length);
+            Array.Copy(found, typed, found.Length);
+            return typed;
+        }
     }
 
     public class ScriptableObject : Object

@@ -266,7 +266,8 @@ namespace Game.Tests
                 function Dialog.Awake(go) print('Dialog.Awake ' .. tostring(go)) end
                 function Dialog.Start() print('Dialog.Start') end
                 function Dialog.OnDestroy() print('Dialog.OnDestroy') end
-                function clicked(go) print('clicked ' .. tostring(go)) end", "dialog");
+                function clicked(go) print('clicked ' .. tostring(go)) end
+                function clickedOk(go) clicked(go) end", "dialog");
             var dialog = new GameObject("Dialog").AddComponent<LuaBehaviour>();
             Engine.Frame();
             Assert.Contains("Dialog.Awake Dialog (UnityEngine.GameObject)", Lua);
@@ -279,7 +280,7 @@ namespace Game.Tests
             var hold = new GameObject("Hold");
             var press = hold.AddComponent<com.jalvator.alpha.LongPressEventTrigger>();
             var toggle = new GameObject("Sound").AddComponent<Toggle>();
-            dialog.AddClick(ok, lua.State.GetFunction("clicked"));
+            dialog.AddClick(ok, lua.State.GetFunction("clickedOk"));
             dialog.AddClick(share, lua.State.GetFunction("clicked"), "share");
             dialog.AddLongPress(hold, lua.State.GetFunction("clicked"));
             dialog.AddToggleClick(toggle.gameObject, lua.State.GetFunction("clicked"));
