@@ -21,6 +21,8 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.Android;
         /// <summary>Set by the host; the build output's StreamingAssets folder by default.</summary>
         public static string streamingAssetsPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        /// <summary>Set by the host; the build output's PersistentData folder by default.</summary>
+        public static string persistentDataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "PersistentData");
         public static bool quitRequested { get; internal set; }
 
         public static void Quit()

@@ -437,7 +437,8 @@ namespace UnityEngine
                 {
                     if (info.Kind != System.Text.Json.Serialization.Metadata.JsonTypeInfoKind.Object) return;
                     for (int i = info.Properties.Count - 1; i >= 0; i--)
-                        if (!(info.Properties[i].AttributeProvider is FieldInfo)) info.Properties.RemoveAt(i);
+                        if (!(info.Properties[i].AttributeProvider is FieldInfo f) || f.IsDefined(typeof(NonSerializedAttribute), false))
+                            info.Properties.RemoveAt(i);
                 } }
             }
         };

@@ -550,6 +550,7 @@ namespace UnityEngine.StandIn
         static object Remap(object value, Dictionary<Object, Object> map)
         {
             if (value is Object o) return map.TryGetValue(o, out Object m) ? m : o;
+            if (value is Events.UnityEventBase e) return e.CloneFor(x => (Object)Remap(x, map));
             if (value is Array a)
             {
                 var copy = (Array)a.Clone();

@@ -56,6 +56,14 @@ namespace UnityEngine.Events
 
         public abstract void RemoveAllListeners();
 
+        // A copy for an instantiated object: the persistent listeners, aimed at the copy's objects.
+        internal UnityEventBase CloneFor(Func<Object, Object> remap)
+        {
+            var copy = (UnityEventBase)Activator.CreateInstance(GetType());
+            foreach ((Object target, string method) in m_Persistent) copy.m_Persistent.Add((remap(target), method));
+            return copy;
+        }
+
         protected void InvokePersistent(object[] args)
         {
             foreach ((Object target, string method) in m_Persistent.ToArray())
