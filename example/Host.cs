@@ -157,6 +157,9 @@ namespace Example
             mask.txtFileMissing = Child(mask.tranFileMissing.gameObject, "Text", typeof(Text)).GetComponent<Text>();
             mask.tranCameraAllow = Child(maskObject, "CameraAllow").transform;
             mask.buttonItem = Child(maskObject, AppStatic.strExitItem, typeof(Button), typeof(ButtonItem)).GetComponent<ButtonItem>();
+            // The hints overlay the view and let touches through; the exit button sits in a corner.
+            foreach (Graphic g in maskObject.GetComponentsInChildren<Graphic>(true)) g.raycastTarget = false;
+            mask.buttonItem.GetComponent<RectTransform>().anchoredPosition = new Vector2(-500, -900);
             // The scan hint shows at first; the others, and the camera mask, wait for their state.
             foreach (Transform hidden in new[] { mask.imgCameramask.transform, mask.transSuccess, mask.tranFailure, mask.tranLost, mask.tranFileMissing, mask.tranCameraAllow })
                 hidden.gameObject.SetActive(false);

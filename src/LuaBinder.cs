@@ -9,5 +9,8 @@ public static class LuaBinder {
         UnityEngine_UI_RadioGroupWrap.Register(L);
         ScrollComWrap.Register(L);
         EasyJoystickWrap.Register(L);
+        PickObjectWrap.Register(L);
+        PickModelManagerWrap.Register(L);
+        LQSceneWrap.Register(L);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -86,6 +87,115 @@ public class PickModelManager {
 
     public PickObject FindPickObject(GameObject go) {
         return pickObjectList.Find(p => p.GameObjectPick == go);
+    }
+
+    public void RemovePickObject(GameObject go) {
+        PickObject pick = FindPickObject(go);
+        if (pick == null) {
+            return;
+        }
+        if (pick == currentPickObject) {
+            HideInfo();
+            CurrentPickObject = null;
+        }
+        pickObjectList.Remove(pick);
+    }
+
+    public void Init() {
+        Reset();
+        EnableTouchMove = EnableTouchEnlarge = EnableTouchRotate = true;
+    }
+
+    public void Reset() {
+        HideInfo();
+        CurrentPickObject = null;
+        pickObjectList.Clear();
+    }
+
+    /// <summary>
+    /// Degrees the pick turns for each pixel the finger moves sideways.
+    /// </summary>
+    public float rotateSpeed = 0.5f;
+    private Vector2 lastTouch;
+
+    static Vector2 TouchPosition {
+        get { return Input.touchCount > 0 ? Input.GetTouch(0).position : (Vector2)Input.mousePosition; }
+    }
+
+    /// <summary>
+    /// A press starts: where it is, and the model under it, if any, becomes the pick.
+    /// </summary>
+    public void TouchBegin(object sender, EventArgs args) {
+        lastTouch = TouchPosition;
+        PickObject pick = Helper.PickModel(lastTouch);
+        if (pick != null) {
+            CurrentPickObject = pick;
+        }
+    }
+
+    /// <summary>
+    /// After a hold: picks the model under the finger and shows its info, or lets the pick go.
+    /// </summary>
+    public void DelayPickModel(object sender, EventArgs args) {
+        PickObject pick = Helper.PickModel(TouchPosition);
+        if (pick == null) {
+            HideInfo();
+        }
+        CurrentPickObject = pick;
+        if (pick != null) {
+            ShowInfo();
+        }
+    }
+
+    /// <summary>
+    /// Moves the pick on its floor (the plane at its height) to where the finger points.
+    /// </summary>
+    public void MovePick(object sender, EventArgs args) {
+        if (currentPickObject == null || !EnableTouchMove) {
+            return;
+        }
+        Transform t = currentPickObject.GameObjectPick.transform;
+        currentPickObject.State = PickState.Moving;
+        t.position = Helper.GetHitTerrainWorldPos(t.position, TouchPosition, t.position.y, Camera.main.nearClipPlane);
+        ProcessCollision collision = t.GetComponent<ProcessCollision>();
+        if (collision != null) {
+            collision.UpdateSphereAndBound();
+        }
+    }
+
+    /// <summary>
+    /// Turns the pick about the vertical by the finger's sideways movement.
+    /// </summary>
+    public void RotPick(object sender, EventArgs args) {
+        Vector2 touch = TouchPosition;
+        if (currentPickObject != null && EnableTouchRotate) {
+            currentPickObject.State = PickState.Rotating;
+            currentPickObject.GameObjectPick.transform.Rotate(0, -(touch.x - lastTouch.x) * rotateSpeed, 0);
+        }
+        lastTouch = touch;
+    }
+
+    /// <summary>
+    /// The pick's size labels and its info panel.
+    /// </summary>
+    public void ShowInfo() {
+        if (currentPickObject == null) {
+            return;
+        }
+        GameObject go = currentPickObject.GameObjectPick;
+        foreach (SizeFont label in go.GetComponentsInChildren<SizeFont>()) {
+            label.SetFontPos();
+        }
+        Unity2Ios.ShowModelInfo(go.name, Helper.GetPickObjectScreenPosition(go), Helper.GetPickObjectChangeTextureUIButtonScreenPosition(go));
+    }
+
+    public void HideInfo() {
+        if (currentPickObject == null || currentPickObject.GameObjectPick == null) {
+            return;
+        }
+        foreach (SizeFont label in currentPickObject.GameObjectPick.GetComponentsInChildren<SizeFont>()) {
+            label.Reset();
+        }
     }
 }
 

@@ -9,15 +9,39 @@ public class ModelData {
 }
 
 /// <summary>
-/// The UI's data of the models, by icon name.
+/// The UI's data of the models, by icon name, from the content's UIData.json:
+/// {"models": [{"iconName": "Icon_sofa", "texDatas": ["oak", "walnut"]}]}.
 /// </summary>
 public class UIData {
+    [System.Serializable]
+    class Entry {
+        public string iconName;
+        public List<string> texDatas = new List<string>();
+    }
+
+    [System.Serializable]
+    class Entries {
+        public List<Entry> models = new List<Entry>();
+    }
+
     private static UIData _instance;
     private readonly Dictionary<string, ModelData> modelDatas = new Dictionary<string, ModelData>();
+    private readonly string contentPath = LuaFramework.Util.AppContentsPath;
+
+    UIData() {
+        string json = Helper.ReadJson("UIData");
+        if (string.IsNullOrEmpty(json)) {
+            return;
+        }
+        foreach (Entry e in JsonUtility.FromJson<Entries>(json).models) {
+            modelDatas[e.iconName] = new ModelData { texDatas = e.texDatas.ConvertAll(t => (object)t) };
+        }
+    }
 
     public static UIData Instance {
         get {
-            if (_instance == null) {
+            // Each scene's content has its own data.
+            if (_instance == null || _instance.contentPath != LuaFramework.Util.AppContentsPath) {
                 _instance = new UIData();
             }
             return _instance;
@@ -29,11 +53,7 @@ public class UIData {
     /// </summary>
     public ModelData GetModelData(string iconName) {
         ModelData data;
-        if (!modelDatas.TryGetValue(iconName, out data)) {
-            data = new ModelData();
-            modelDatas[iconName] = data;
-        }
-        return data;
+        return modelDatas.TryGetValue(iconName, out data) ? data : new ModelData();
     }
 }
 

@@ -910,6 +910,8 @@ end
             Lua lua = LuaState.LuaOf(L);
             for (int i = 0; i < types.Length; i++)
             {
+                // Overloads are told apart strictly: a number is no string here.
+                if (types[i] == typeof(string) && lua.Type(begin + i) == LuaType.Number) return false;
                 if (!ToLua.Fits(lua, begin + i, types[i], out object v)) return false;
                 (v as LuaBaseRef)?.Dispose();
             }

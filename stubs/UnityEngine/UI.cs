@@ -112,6 +112,7 @@ namespace UnityEngine.UI
     public abstract class Graphic : MonoBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
+        public bool raycastTarget { get; set; } = true;
         public virtual Texture mainTexture => null;
         public RectTransform rectTransform => GetComponent<RectTransform>();
     }
@@ -245,7 +246,7 @@ namespace UnityEngine.EventSystems
             foreach (UI.Graphic g in FindObjectsOfType(typeof(UI.Graphic)))
             {
                 RectTransform rt = g.rectTransform;
-                if (!g.isActiveAndEnabled || rt == null) continue;
+                if (!g.isActiveAndEnabled || !g.raycastTarget || rt == null) continue;
                 Vector3 p = rt.position, s = rt.lossyScale;
                 var rect = new Rect(p.x - rt.sizeDelta.x * s.x / 2, p.y - rt.sizeDelta.y * s.y / 2, rt.sizeDelta.x * s.x, rt.sizeDelta.y * s.y);
                 if (rect.Contains(local)) return true;

@@ -20,7 +20,8 @@ namespace Game.Tests
 Main = {} function Main.Init() print('Main.Init') end
 local function module(name)
   local m = {} _G[name] = m
-  for _, f in ipairs({ 'CreateUI', 'CloseUI', 'ClosePanel', 'StartLoading', 'StartUI', 'StopRecordHandler' }) do
+  for _, f in ipairs({ 'CreateUI', 'CloseUI', 'ClosePanel', 'StartLoading', 'StartUI', 'StopRecordHandler',
+      'ShowModelInfoAndDeleteButtons', 'ShowChangeMatButton', 'HideChangeMatButton' }) do
     m[f] = function() print(name .. '.' .. f) end
   end
   m.PlayAnim = function(ev) print(name .. '.PlayAnim') if ev then ev() end end
