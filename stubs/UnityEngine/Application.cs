@@ -120,20 +120,12 @@ namespace UnityEngine.Rendering
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public class SceneManager
     {
         static readonly Dictionary<string, Action> s_Builders = new Dictionary<string, Action>();
         static readonly List<(string, AsyncOperation)> s_Pending = new List<(string, AsyncOperation)>();
-        static string s_Active = "";
 
         internal static void Register(string name, Action builder) => s_Builders[name] = builder;
-
-        public static Scene GetActiveScene() => new Scene { name = s_Active };
 
         /// <summary>Loads at the end of this frame: what is not kept on load goes, the scene's builder runs.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
@@ -152,7 +144,6 @@ namespace UnityEngine.SceneManagement
         {
             foreach (GameObject root in Engine.Objects.Where(o => o.transform.parent is null && !o.m_KeepOnLoad).ToArray())
                 Object.DestroyImmediate(root);
-            s_Active = sceneName;
             s_Builders[sceneName]();
         }
 
@@ -171,7 +162,6 @@ namespace UnityEngine.SceneManagement
         {
             s_Pending.Clear();
             s_Builders.Clear();
-            s_Active = "";
         }
     }
 }

@@ -62,7 +62,6 @@ namespace UnityEngine
             new Texture2D(width, height, format, mipChain) { m_Native = nativeTex };
 
         public void UpdateExternalTexture(IntPtr nativeTex) => m_Native = nativeTex;
-        public IntPtr GetNativeTexturePtr() => m_Native;
 
         int Index(int x, int y)
         {
@@ -140,7 +139,6 @@ namespace UnityEngine
     {
         public static RenderTexture active { get; set; }
         public int depth { get; }
-        public bool IsCreated() => m_Created;
         bool m_Created;
 
         public RenderTexture(int width, int height, int depth)
@@ -210,7 +208,6 @@ namespace UnityEngine
         }
 
         public static void SetGlobalTexture(string name, Texture value) => s_GlobalTextures[name] = value;
-        public static Texture GetGlobalTexture(string name) => s_GlobalTextures.TryGetValue(name, out Texture t) ? t : null;
     }
 
     public class Material : Object
@@ -237,7 +234,6 @@ namespace UnityEngine
         T Get<T>(string name) => m_Values.TryGetValue(name, out object v) && v is T t ? t : default;
         public bool HasProperty(string name) => m_Values.ContainsKey(name);
         public float GetFloat(string name) => Get<float>(name);
-        public int GetInt(string name) => (int)Get<float>(name);
         public Matrix4x4 GetMatrix(string name) => Get<Matrix4x4>(name);
         public Texture GetTexture(string name) => Get<Texture>(name);
         public Vector4 GetVector(string name) => Get<Vector4>(name);

@@ -124,7 +124,6 @@ namespace UnityEngine
         public static Vector3 mousePosition => s_MousePosition;
         public static bool GetMouseButtonDown(int button) => button == 0 && s_MouseDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && s_MouseUp;
-        public static bool GetMouseButton(int button) => button == 0 && s_MouseHeld;
         public static bool GetKeyDown(KeyCode key) => s_KeysDown.Contains(key);
     }
 
@@ -184,7 +183,6 @@ namespace UnityEngine
         }
 
         public void SetIndices(int[] indices, MeshTopology topology, int submesh) => m_Indices[submesh] = ((int[])indices.Clone(), topology);
-        public int[] GetIndices(int submesh) => m_Indices.TryGetValue(submesh, out var i) ? (int[])i.Item1.Clone() : new int[0];
 
         public void RecalculateBounds()
         {

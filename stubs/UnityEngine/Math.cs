@@ -286,8 +286,6 @@ namespace UnityEngine
 
         public Vector4 GetColumn(int index) =>
             new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
-        public Vector4 GetRow(int index) =>
-            new Vector4(this[index, 0], this[index, 1], this[index, 2], this[index, 3]);
 
         public void SetColumn(int index, Vector4 column)
         {
@@ -413,16 +411,6 @@ namespace UnityEngine
             m.SetColumn(1, q * new Vector3(0, s.y, 0));
             m.SetColumn(2, q * new Vector3(0, 0, s.z));
             m.SetColumn(3, new Vector4(pos.x, pos.y, pos.z, 1));
-            return m;
-        }
-
-        public static Matrix4x4 Perspective(float fov, float aspect, float zNear, float zFar)
-        {
-            float f = 1f / (float)Math.Tan(fov * Mathf.Deg2Rad / 2);
-            Matrix4x4 m = new Matrix4x4();
-            m.m00 = f / aspect; m.m11 = f;
-            m.m22 = -(zFar + zNear) / (zFar - zNear); m.m23 = -2 * zFar * zNear / (zFar - zNear);
-            m.m32 = -1;
             return m;
         }
 

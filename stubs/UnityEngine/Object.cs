@@ -103,7 +103,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public int layer { get; set; }
         public string tag { get => m_Tag; set => m_Tag = value; }
-        public bool CompareTag(string tag) => m_Tag == tag;
         public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy =>
             m_ActiveSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
@@ -198,8 +197,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name) => Engine.Find(name);
         public static GameObject FindGameObjectWithTag(string tag) => Engine.FindWithTag(tag).FirstOrDefault();
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.FindWithTag(tag).ToArray();
     }
 
     public class Component : Object
@@ -210,7 +207,6 @@ namespace UnityEngine
         public Transform transform => m_GameObject.transform;
         public override string name { get => m_GameObject.name; set => m_GameObject.name = value; }
         public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
-        public bool CompareTag(string tag) => m_GameObject.CompareTag(tag);
 
         public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
@@ -306,8 +302,6 @@ namespace UnityEngine
 
         public Vector3 TransformPoint(Vector3 position) => localToWorldMatrix.MultiplyPoint3x4(position);
         public Vector3 InverseTransformPoint(Vector3 position) => worldToLocalMatrix.MultiplyPoint3x4(position);
-        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
 
         public Transform parent
         {
@@ -341,13 +335,6 @@ namespace UnityEngine
 
         public int childCount => m_Children.Count;
         public Transform GetChild(int index) => m_Children[index];
-        public int GetSiblingIndex() => m_Parent is null ? 0 : m_Parent.m_Children.IndexOf(this);
-        public void SetAsLastSibling()
-        {
-            if (m_Parent is null) return;
-            m_Parent.m_Children.Remove(this);
-            m_Parent.m_Children.Add(this);
-        }
 
         // A name, or a path of names separated by '/', below this transform.
         public Transform Find(string n)
@@ -370,9 +357,6 @@ namespace UnityEngine
             position = point + q * (position - point);
             rotation = q * rotation;
         }
-
-        public void LookAt(Vector3 worldPosition) =>
-            rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);
 
         public IEnumerator GetEnumerator() => m_Children.ToList().GetEnumerator();
     }
@@ -415,7 +399,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Engine.Log("Log", message);
-        public static void LogWarning(object message) => Engine.Log("Warning", message);
         public static void LogError(object message) => Engine.Log("Error", message);
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
@@ -446,7 +429,5 @@ namespace UnityEngine
     public sealed class CreateAssetMenuAttribute : Attribute
     {
         public string menuName { get; set; }
-        public string fileName { get; set; }
-        public int order { get; set; }
     }
 }

@@ -114,11 +114,9 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public bool isKinematic { get; set; }
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
         public void MoveRotation(Quaternion rot) => transform.rotation = rot;
-        public void MovePosition(Vector3 position) => transform.position = position;
     }
 
     public struct RaycastHit
@@ -164,7 +162,7 @@ namespace UnityEngine
         internal static void Step()
         {
             foreach (Rigidbody rb in Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Rigidbody>()).ToArray())
-                if (!rb.isKinematic) rb.transform.position += rb.velocity * Time.fixedDeltaTime;
+                rb.transform.position += rb.velocity * Time.fixedDeltaTime;
 
             Collider[] all = Colliders().ToArray();
             var now = new HashSet<(Collider, Collider)>();

@@ -52,7 +52,6 @@ namespace UnityEngine.Events
         readonly List<(Object target, string method)> m_Persistent = new List<(Object, string)>();
 
         public void AddPersistentListener(Object target, string methodName) => m_Persistent.Add((target, methodName));
-        public int GetPersistentEventCount() => m_Persistent.Count;
 
         public abstract void RemoveAllListeners();
 
@@ -81,7 +80,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> m_Calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => m_Calls.Add(call);
-        public void RemoveListener(UnityAction call) => m_Calls.Remove(call);
         public override void RemoveAllListeners() => m_Calls.Clear();
 
         public void Invoke()
@@ -96,7 +94,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) => m_Calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => m_Calls.Remove(call);
         public override void RemoveAllListeners() => m_Calls.Clear();
 
         public void Invoke(T0 arg0)
@@ -207,7 +204,6 @@ namespace UnityEngine.UI
                 }
         }
 
-        public IEnumerable<Toggle> ActiveToggles() => m_Toggles.Where(t => t.isOn);
     }
 
     public class CanvasScaler : MonoBehaviour
