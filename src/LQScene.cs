@@ -63,8 +63,8 @@ public class LQScene {
         go.transform.localRotation = rot;
         go.transform.localScale = scale;
         go.transform.AddBoxColliderWhenRootColliderNone();
-        go.AddMissingComponent<ModelInfoConfig>().plane = plane;
-        go.GetComponent<ModelInfoConfig>().curPlane = plane;
+        ModelInfoConfig config = go.AddMissingComponent<ModelInfoConfig>();
+        config.plane = config.curPlane = plane;
         go.AddMissingComponent<ProcessCollision>().UpdateSphereAndBound();
         if (pickable) {
             go.layer = PickLayer;

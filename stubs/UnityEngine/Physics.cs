@@ -165,13 +165,14 @@ namespace UnityEngine
                 rb.transform.position += rb.velocity * Time.fixedDeltaTime;
 
             Collider[] all = Colliders().ToArray();
+            Rigidbody[] bodies = all.Select(c => c.attachedRigidbody).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (!(a.isTrigger || b.isTrigger) || (a.attachedRigidbody == null && b.attachedRigidbody == null)) continue;
-                    if (a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody) continue;
+                    if (!(a.isTrigger || b.isTrigger) || (bodies[i] == null && bodies[j] == null)) continue;
+                    if (bodies[i] != null && bodies[i] == bodies[j]) continue;
                     if (Overlap(a, b)) now.Add((a, b));
                 }
             foreach ((Collider a, Collider b) in now.Where(p => !s_Overlaps.Contains(p)).ToArray())

@@ -20,7 +20,6 @@ namespace Game.Tests
 
         static byte[] Png(int w, int h)
         {
-            var tex = new Texture2D(w, h);
             using var ms = new MemoryStream();
             void Chunk(string type, byte[] data)
             {

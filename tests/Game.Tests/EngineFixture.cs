@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -11,5 +12,8 @@ namespace Game.Tests
     {
         protected EngineTest() { Engine.Reset(); }
         public void Dispose() { Engine.Reset(); }
+
+        protected static Touch T(TouchPhase phase, float x, float y, int finger = 0, float dx = 0, float dy = 0) =>
+            new Touch { fingerId = finger, phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy) };
     }
 }

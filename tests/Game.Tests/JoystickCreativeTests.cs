@@ -11,8 +11,6 @@ namespace Game.Tests
 {
     public class JoystickCreativeTests : SceneTest
     {
-        static Touch T(TouchPhase phase, float x, float y) => new Touch { fingerId = 0, phase = phase, position = new Vector2(x, y) };
-
         [Fact]
         public void TheMoveJoystickDrivesEveryAnimal()
         {

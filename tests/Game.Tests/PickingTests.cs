@@ -49,14 +49,14 @@ namespace Game.Tests
             return go;
         }
 
-        static Touch T(TouchPhase phase, float x, float y) => new Touch { fingerId = 0, phase = phase, position = new Vector2(x, y) };
+        // A sofa where the camera's centre ray meets the floor.
+        static GameObject SofaAtCentre() => Model("sofa", new Vector3(0, 0, 3 / Mathf.Tan(30 * Mathf.Deg2Rad)), new Vector3(2, 1, 1));
 
         [Fact]
         public void LuaPicksMovesAndTurnsModels()
         {
             OpenMain();
-            float hitZ = 3 / Mathf.Tan(30 * Mathf.Deg2Rad);
-            GameObject sofa = Model("sofa", new Vector3(0, 0, hitZ), new Vector3(2, 1, 1));
+            GameObject sofa = SofaAtCentre();
             GameObject plate = new GameObject("plate");
             lua.State.DoString(@"
                 Picks = {}
@@ -117,10 +117,9 @@ namespace Game.Tests
         public void HelperPicksSkipTheUIAndFindRoots()
         {
             OpenMain();
-            float hitZ = 3 / Mathf.Tan(30 * Mathf.Deg2Rad);
-            GameObject sofa = Model("sofa", new Vector3(0, 0, hitZ), new Vector3(2, 1, 1));
+            GameObject sofa = SofaAtCentre();
             GameObject table = new GameObject("table");
-            Model("leg", new Vector3(0, 0, hitZ), new Vector3(3, 1, 1), layer: 0).transform.SetParent(table.transform);
+            Model("leg", sofa.transform.position, new Vector3(3, 1, 1), layer: 0).transform.SetParent(table.transform);
             PickModelManager.Instance.AddPickObject(sofa, 1);
             PickModelManager.Instance.AddPickObject(table, 2);
             Vector2 centre = new Vector2(540, 960);

@@ -15,9 +15,6 @@ namespace Game.Tests
             return go.AddComponent<Camera>();
         }
 
-        static Touch T(TouchPhase phase, float x, float y, int finger = 0, float dx = 0, float dy = 0) =>
-            new Touch { fingerId = finger, phase = phase, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy) };
-
         [Fact]
         public void FlockSpawnsInsideItsBoxAndKeepsFishWithinTheirSpeeds()
         {
