@@ -45,6 +45,7 @@ public class LQScene {
     public LQScene(string sceneName) {
         Name = sceneName;
         _mainCamera = Camera.main;
+        LQSceneManager.Instance.currentScene = this;
     }
 
     static GameObject LoadAsset(string assetName) {
@@ -183,8 +184,8 @@ public class LQScene {
 
     /// <summary>
     /// Moves the picked object into the combine group of that name (tagged "Combine"), whose box
-    /// then holds all its parts; with isCombineMaterialAndTexture the parts share the first part's
-    /// material.
+    /// then holds all its parts; with isCombineMaterialAndTexture the parts share the group's first
+    /// part's material.
     /// </summary>
     public void AddCombineObject(string gameObjName, bool isCombineMaterialAndTexture) {
         PickObject pick = PickModelManager.Instance.CurrentPickObject;
@@ -206,7 +207,8 @@ public class LQScene {
             ObjList.Add(group);
             PickModelManager.Instance.AddPickObject(go, group.id);
         }
-        Material shared = null;
+        Renderer first = group.gameObject.GetComponentInChildren<Renderer>();
+        Material shared = first != null ? first.sharedMaterial : null;
         foreach (GameObject part in parts) {
             part.transform.SetParent(group.gameObject.transform);
             Renderer r = part.GetComponentInChildren<Renderer>();
@@ -281,11 +283,11 @@ public class LQScene {
 }
 
 /// <summary>
-/// Holds the LQ scene being edited.
+/// Holds the LQ scene being edited: the one made last.
 /// </summary>
 public class LQSceneManager {
     private static LQSceneManager _instance;
-    private LQScene currentScene;
+    internal LQScene currentScene;
 
     public static LQSceneManager Instance {
         get {
@@ -297,9 +299,6 @@ public class LQSceneManager {
     }
 
     public LQScene GetCurrentScene() {
-        if (currentScene == null) {
-            currentScene = new LQScene(Scenes.main.ToString());
-        }
         return currentScene;
     }
 }

@@ -53,6 +53,9 @@ public class PickModelManager {
     public PickObject CurrentPickObject {
         get { return currentPickObject; }
         set {
+            if (value != currentPickObject) {
+                HideInfo();
+            }
             if (currentPickObject != null) {
                 currentPickObject.State = PickState.Normal;
             }
@@ -95,7 +98,6 @@ public class PickModelManager {
             return;
         }
         if (pick == currentPickObject) {
-            HideInfo();
             CurrentPickObject = null;
         }
         pickObjectList.Remove(pick);
@@ -107,7 +109,6 @@ public class PickModelManager {
     }
 
     public void Reset() {
-        HideInfo();
         CurrentPickObject = null;
         pickObjectList.Clear();
     }
@@ -138,9 +139,6 @@ public class PickModelManager {
     /// </summary>
     public void DelayPickModel(object sender, EventArgs args) {
         PickObject pick = Helper.PickModel(TouchPosition);
-        if (pick == null) {
-            HideInfo();
-        }
         CurrentPickObject = pick;
         if (pick != null) {
             ShowInfo();

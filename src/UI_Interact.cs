@@ -270,7 +270,7 @@ public class UI_Interact : MonoBehaviour
                             newObj.name = item.name;
                             newObj.transform.Find("Name/Text").GetComponent<Text>().text = item.name;
                             Texture2D newTex = new Texture2D(1, 1);
-                            newTex.LoadImage(DynamicDownloadAssetManager.Instance.GetAsset("Material_Icon_" + item.tid));
+                            newTex.LoadImage(DynamicDownloadAssetManager.Instance.GetAsset("Texture_Icon_" + (item.name == "default" ? itm.model.name + "_" : "") + item.name));
                             newObj.GetComponent<RawImage>().texture = newTex;
                             newObj.GetComponent<Button>().onClick.AddListener(() => { Page_3D_ModelInfo_ChangeMaterial_Panel_Item_Click(item.tid, newObj.transform); });
                             textureIconGroupInfos.Add(new TextureIconGroupInfo(itm.pid, item.tid, newObj));

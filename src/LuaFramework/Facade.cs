@@ -21,7 +21,7 @@ namespace LuaFramework {
 
     /// <summary>
     /// The framework's front: commands by message name, and managers by name. Managers that are
-    /// components live on the one "GameManager" object, which survives scene loads.
+    /// components live on the one "GameManager" object, or on their own; all survive scene loads.
     /// </summary>
     public class Facade {
         class Message : IMessage {
@@ -73,6 +73,10 @@ namespace LuaFramework {
 
         public void AddManager(string typeName, object obj) {
             m_managers[typeName] = obj;
+            Component component = obj as Component;
+            if (component != null) {
+                UnityEngine.Object.DontDestroyOnLoad(component.gameObject);
+            }
         }
 
         public T AddManager<T>(string typeName) where T : Component {

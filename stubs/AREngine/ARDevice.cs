@@ -8,7 +8,8 @@ namespace UnityEngine.StandIn
 {
     public static class ARDevice
     {
-        [DllImport("AREngine")] static extern void arHostPushFrame(int state, int reason, int sceneType, int width, int height, float fovX, float fovY, float[] position, float[] rotation);
+        [DllImport("AREngine")] static extern void arHostPushFrame(int state, int reason, int sceneType, int width, int height, float fovX, float fovY,
+            float aperture, float exposure, float iso, float[] position, float[] rotation);
         [DllImport("AREngine")] static extern void arHostPushAnchor(int kind, IntPtr identifier, float[] matrix, float[] center, float[] extent);
         [DllImport("AREngine")] static extern void arHostPushFace(string json);
         [DllImport("AREngine")] static extern void arHostSetHit(float x, float y, float z, int isValid, string identifier);
@@ -20,12 +21,12 @@ namespace UnityEngine.StandIn
         [DllImport("recorderNative")] static extern int recHostFrames();
 
         /// <summary>
-        /// One tracking frame: the state, the video's size and field of view, and the camera's pose in
-        /// the tracker's right-handed frame.
+        /// One tracking frame: the state, the video's size, field of view and exposure, and the camera's
+        /// pose in the tracker's right-handed frame.
         /// </summary>
         public static void PushFrame(int state, Vector3 position, Quaternion rotation, int reason = 0, int sceneType = 0,
-            int width = 640, int height = 480, float fovX = 60, float fovY = 45) =>
-            arHostPushFrame(state, reason, sceneType, width, height, fovX, fovY,
+            int width = 640, int height = 480, float fovX = 60, float fovY = 45, float aperture = 0, float exposure = 0, float iso = 0) =>
+            arHostPushFrame(state, reason, sceneType, width, height, fovX, fovY, aperture, exposure, iso,
                 new[] { position.x, position.y, position.z }, new[] { rotation.x, rotation.y, rotation.z, rotation.w });
 
         public enum AnchorEvent { Added = 0, Updated = 1, Removed = 2 }

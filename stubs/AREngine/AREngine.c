@@ -107,7 +107,7 @@ CameraParam iarGetCameraParam(void) { return last_param; }
 /* ---- the host's side ---- */
 
 void arHostPushFrame(int state, int reason, int sceneType, int width, int height, float fovX, float fovY,
-                     const float *position, const float *rotation)
+                     float aperture, float exposure, float iso, const float *position, const float *rotation)
 {
     Result result;
     memset(&result, 0, sizeof result);
@@ -118,6 +118,9 @@ void arHostPushFrame(int state, int reason, int sceneType, int width, int height
     result.param.height = height;
     result.param.fov[0] = fovX;
     result.param.fov[1] = fovY;
+    result.param.lensAperture = aperture;
+    result.param.exposureDuration = exposure;
+    result.param.iso = iso;
     result.camera.position.x = position[0];
     result.camera.position.y = position[1];
     result.camera.position.z = position[2];

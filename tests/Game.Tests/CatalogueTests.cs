@@ -225,6 +225,7 @@ namespace Game.Tests
             Assert.True(ui.page_3D_ModelInfo_ChangeMaterial_List.activeSelf);
             Assert.Equal(new[] { "oak" }, Names(ui.page_3D_ModelInfo_ChangeMaterial_List_Content));
             Transform oak = ui.page_3D_ModelInfo_ChangeMaterial_List_Content.transform.GetChild(0);
+            Assert.Equal(16, oak.GetComponent<RawImage>().texture.width);
             Click(oak);
             Assert.Equal(7, tid);
             Assert.Equal("selected", oak.Find("ForeGround").GetComponent<Image>().sprite.name);

@@ -44,8 +44,12 @@ namespace Game.Tests
             Assert.Empty(Engine.Errors);
 
             scene.sceneName = "Preview";
+            Engine.RegisterScene("Preview", () => Example.Host.BuildARScene("Preview"));
             NativeMessageCtrl.Instance.OpenScene(JsonUtility.ToJson(new ResourcePathsJSONiOS { scenes = { scene } }));
             Assert.IsType<ARPreviewScene>(ARSceneManager.Instance.CurrentScene);
+            Engine.Run(4);
+            ((CtrlMgr)Object.FindObjectOfType(typeof(CtrlMgr))).uiManager.PlayAudio("click");
+            Assert.Same(AssetManager.Instance, AppFacade.Instance.GetManager<AssetManager>(ManagerName.Resource));
         }
 
         string WriteMessage()
@@ -136,6 +140,10 @@ namespace Game.Tests
             Frame(S.InsightARState_Tracking, new Vector3(1, 2, -3), sceneType: 7);
             Assert.Contains("SceneCtrl.UpdateTrackState 1 0", Lua);
             Assert.Contains("SceneCtrl.UpdateTrackPos 1.0 2.0 3.0 7", Lua);
+            ARDevice.PushFrame((int)S.InsightARState_Tracking, Vector3.zero, Quaternion.identity, aperture: 1.8f, exposure: 0.01f, iso: 200);
+            Engine.Frame();
+            Callback.UnityScreenShotCallback("/shot.jpg", null);
+            Assert.Equal("{n=1.8, t=0.01, iso=200}", Activity("algorithmRequest").Single()[1].ToString());
         }
 
         [Fact]

@@ -58,8 +58,10 @@ namespace Game.Tests
             Assert.Equal($"ChangeMatCtrl.UpdatePosition {at.x:F0} {at.y:F0}", Lua.Last(l => l.StartsWith("ChangeMatCtrl")));
             PickModelManager.Instance.CurrentPickObject = null;
 
-            var placed = new GameObject("Placed");
-            LQSceneManager.Instance.GetCurrentScene().ObjList.Add(new SceneObj { name = "Placed", gameObject = placed });
+            File.WriteAllText(Path.Combine(content, "ui", "sofa.unity3d"), "{\"assets\":[{\"name\":\"sofa\"}]}");
+            AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua).State.DoString(
+                "LQScene.New('main'):AddGameObject('sofa', Vector3.New(0, 0, 2), Quaternion.New(0, 0, 0, 1))", "place");
+            GameObject placed = GameObject.Find("sofa");
             Engine.SendToAll("OnApplicationPause", true);
             Assert.False(ARDevice.Running);
             Engine.SendToAll("OnApplicationPause", false);

@@ -26,7 +26,8 @@ namespace Game.Tests
             scene.sceneName = "main";
             scene.sceneUIName = "MainUI";
             File.WriteAllText(Path.Combine(content, "ui", "sofa.unity3d"),
-                "{\"assets\":[{\"name\":\"sofa\",\"components\":[{\"type\":\"BoxCollider\",\"size\":[2,1,1],\"center\":[0,0.5,0]}]}]}");
+                "{\"assets\":[{\"name\":\"sofa\",\"components\":[{\"type\":\"BoxCollider\",\"size\":[2,1,1],\"center\":[0,0.5,0]}," +
+                "{\"type\":\"MeshRenderer\",\"sharedMaterial\":\"Fabric\"}]}]}");
             Open();
             Pose(new Vector3(0, 3, 0), Quaternion.Euler(30, 0, 0));
             lua = AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua);
@@ -171,7 +172,7 @@ namespace Game.Tests
             Assert.Equal(bed.transform.TransformPoint(corners[4]), bed.GetComponent<PickSizeShow>().GetNewCorners(4));
             Assert.Equal((0.8f - 0.5f) / 2 + 0.06f, height.transform.localPosition.y, 4);
             Assert.Contains("SceneCtrl.ShowModelInfoAndDeleteButtons", Lua);
-            PickModelManager.Instance.HideInfo();
+            PickModelManager.Instance.CurrentPickObject = new PickObject(new GameObject("chair"));
             Assert.Equal("", length.text);
 
             var group = new GameObject("group") { tag = "Combine" };
@@ -238,6 +239,13 @@ namespace Game.Tests
             scene.AddCombineObject("set", true);
             Assert.Equal("set", left.transform.parent.name);
             Assert.Equal("Combine", left.transform.parent.tag);
+            File.WriteAllText(Path.Combine(content, "ui", "table.unity3d"), "{\"assets\":[{\"name\":\"table\",\"components\":[{\"type\":\"MeshRenderer\",\"sharedMaterial\":\"Wood\"}]}]}");
+            scene.AddGameObject("table", Vector3.zero, Quaternion.identity);
+            GameObject table = scene.ObjList.Last().gameObject;
+            PickModelManager.Instance.CurrentPickObject = PickModelManager.Instance.FindPickObject(table);
+            scene.AddCombineObject("set", true);
+            Assert.Same(left.GetComponent<Renderer>().sharedMaterial, table.GetComponent<Renderer>().sharedMaterial);
+            PickModelManager.Instance.CurrentPickObject = PickModelManager.Instance.FindPickObject(left);
             scene.RemoveCurrentPickObj();
             Engine.Frame();
             Assert.True(left == null);
