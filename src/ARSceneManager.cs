@@ -81,4 +81,15 @@ public class NativeMessageCtrl : SingletonMonoBehaviour<NativeMessageCtrl> {
     public void UnityFinishPreviewCallback() {
         Callback.UnityLoadFinishCallback();
     }
+
+    /// <summary>
+    /// The activity's recording: saved into its video folder, then handed back to it.
+    /// </summary>
+    public void StartRecording(string message) {
+        SeldeRa.InsightAR.InsightARCaptureRecordManager.Instance.StartRecording(true);
+    }
+
+    public void StopRecording(string message) {
+        SeldeRa.InsightAR.InsightARCaptureRecordManager.Instance.StopRecording();
+    }
 }

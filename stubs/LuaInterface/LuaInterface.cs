@@ -82,7 +82,7 @@ namespace LuaInterface
             Lua lua = luaState.m_Lua;
             PushSelf(lua);
             lua.PushString(key);
-            lua.RawGet(-2);
+            lua.GetTable(-2);
             LuaFunction f = lua.Type(-1) == LuaType.Function ? luaState.NewFunction(lua, -1) : null;
             lua.SetTop(-3);
             return f;

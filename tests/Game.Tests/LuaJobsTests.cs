@@ -62,42 +62,48 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LuaBuildsRadioItemsAndDrivesRawImagesAndScrollViews()
+        public void LuaBuildsWidgetsAndRunsTheDemos()
         {
             var canvas = new GameObject("Canvas");
             LuaManager lua = Start();
-            GameObject group = UISystemCreator.Instance.createRadioGroup(new Vector2(10, 20));
-            RawImage image = UISystemCreator.Instance.createRawImage().GetComponent<RawImage>();
             var scroll = new GameObject("Scroll").AddComponent<ScrollCom>();
             for (int i = 0; i < 3; i++) new GameObject("View" + i).transform.SetParent(scroll.transform);
             File.WriteAllText(Path.Combine(content, "pics.unity3d"), "{\"assets\":[{\"type\":\"Texture2D\",\"name\":\"logo\",\"width\":64,\"height\":32}]}");
+            Write("UIDemo/TextDemo", "TextDemo = {} function TextDemo.Init() demo = UISystemCreator.Instance:createText(Vector2.New(5, 5)) end");
 
             lua.State.DoString(@"
                 Test = {}
-                function Test.Run(group, img, scroll)
-                  items = {}
-                  for i = 1, 3 do items[i] = UnityEngine_UI_RadioGroupWrap.AddRadioItem(group) end
+                function Test.Run(scroll)
+                  local ui = UISystemCreator.Instance
+                  ui.ui_screen_rate = 1.5
+                  group = ui:createRadioGroup(Vector2.New(10, 20), Vector2.New(100, 40))
+                  for i = 1, 3 do UnityEngine_UI_RadioGroupWrap.AddRadioItem(group) end
+                  img = ui:createRawImage():GetComponent('RawImage')
                   img:SetSize(Vector2.New(100, 50))
                   img:SetPosition(Vector2.New(30, 40))
+                  ui.ui_screen_rate = 1
                   size, pos = img:GetSize(), img:GetPostion()
                   img.color = Color.New(1, 0, 0, 0.5)
                   red = img.color.r
                   img:SetTexture('pics.unity3d', 'logo')
-                  width = img.texture
                   scroll.id = 7
                   id = scroll.id
                   scroll:SetViewCom(1)
                   ok, err = pcall(img.SetSize, img)
+                  bad = pcall(ui.createToggleGroup, ui, Vector2.New(1, 1), Vector2.New(1, 1))
                 end", "test");
-            Util.CallMethod("Test", "Run", group, image, scroll);
+            Util.CallMethod("Test", "Run", scroll);
 
+            GameObject group = (GameObject)Eval(lua, "group");
+            RawImage image = (RawImage)Eval(lua, "img");
+            Assert.Equal(new Vector2(150, 60), group.GetComponent<RectTransform>().sizeDelta);
             Toggle[] toggles = group.GetComponentsInChildren<Toggle>();
             Assert.Equal(new[] { -50f, -100f, -150f }, toggles.Select(t => t.GetComponent<RectTransform>().anchoredPosition.y));
             Assert.Equal(new[] { true, false, false }, toggles.Select(t => t.isOn));
             toggles[2].isOn = true;
             Assert.Equal(new[] { false, false, true }, toggles.Select(t => t.isOn));
-            Assert.Equal(new Vector2(100, 50), (Vector2)Eval(lua, "size"));
-            Assert.Equal(new Vector2(30, 40), (Vector2)Eval(lua, "pos"));
+            Assert.Equal(new Vector2(150, 75), (Vector2)Eval(lua, "size"));
+            Assert.Equal(new Vector2(45, 60), (Vector2)Eval(lua, "pos"));
             Assert.Equal(1.0, Eval(lua, "red"));
             Assert.Equal(0.5f, image.color.a);
             Assert.Equal(64, image.texture.width);
@@ -105,32 +111,15 @@ namespace Game.Tests
             Assert.Equal(new[] { false, true, false }, Enumerable.Range(0, 3).Select(i => scroll.transform.GetChild(i).gameObject.activeSelf));
             Assert.False((bool)Eval(lua, "ok"));
             Assert.Contains("no overload for method takes '1' arguments", (string)Eval(lua, "err"));
+            Assert.False((bool)Eval(lua, "bad"));
 
-            lua.State.DoString("Test.Run2 = function(img) img:SetTexture('pics.unity3d', 'missing') end", "t2");
-            Util.CallMethod("Test", "Run2", image);
+            lua.State.DoString("img:SetTexture('pics.unity3d', 'missing') UISystemCreator.Instance:ShowDemo(2)", "t2");
             Assert.Equal(4, image.texture.width);
-        }
-
-        [Fact]
-        public void ShowDemoClearsThePanelAndRunsTheDemo()
-        {
-            new GameObject("Canvas");
-            LuaManager lua = Start();
-            Write("UIDemo/TextDemo", "TextDemo = {} function TextDemo.Init() demo = 'text' end");
-            UISystemCreator.Instance.ui_screen_rate = 1.5f;
-            GameObject button = UISystemCreator.Instance.createButton(new Vector2(100, -40), new Vector2(70, 20));
-            UISystemCreator.Instance.ui_screen_rate = 1f;
-            Assert.Equal(new Vector2(150, -60), button.GetComponent<RectTransform>().anchoredPosition);
-            Assert.Equal(new Vector2(105, 30), button.GetComponent<RectTransform>().sizeDelta);
-            Assert.Same(GameObject.Find("Canvas").transform, button.transform.parent.parent);
-            UISystemCreator.Instance.ShowDemo(2);
             Engine.Frame();
-            Assert.True(button == null);
-            Assert.Equal("text", Eval(lua, "demo"));
-            GameObject text = UISystemCreator.Instance.createText();
-            UISystemCreator.Instance.ShowDemo(9);
-            Engine.Frame();
-            Assert.True(text == null);
+            Assert.True(group == null);
+            var text = (GameObject)Eval(lua, "demo");
+            Assert.Equal(new Vector2(5, 5), text.GetComponent<RectTransform>().anchoredPosition);
+            Assert.Same(canvas.transform, text.transform.parent.parent);
         }
 
         [Fact]

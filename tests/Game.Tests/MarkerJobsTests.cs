@@ -265,46 +265,47 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LuaBehaviourForwardsToItsModuleAndHandlesClicks()
+        public void APanelsLuaHandlesItsButtons()
         {
             Open();
             LuaManager lua = AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(content, "ui", "dialog.unity3d"), "{\"assets\":[{\"name\":\"Dialog\",\"children\":[" +
+                "{\"name\":\"Ok\",\"components\":[{\"type\":\"Button\"}]},{\"name\":\"Share\",\"components\":[{\"type\":\"Button\"}]}," +
+                "{\"name\":\"Hold\",\"components\":[{\"type\":\"LongPressEventTrigger\"}]},{\"name\":\"Sound\",\"components\":[{\"type\":\"Toggle\"}]}]}]}");
             lua.State.DoString(@"
                 Dialog = {}
-                function Dialog.Awake(go) print('Dialog.Awake ' .. tostring(go)) end
+                function Dialog.Awake(go)
+                  print('Dialog.Awake ' .. tostring(go))
+                  panel = go:GetComponent('LuaBehaviour')
+                  local t = go.transform
+                  panel:AddClick(t:Find('Ok').gameObject, function(ok) Dialog.Clicked(ok) end)
+                  panel:AddClick(t:Find('Share').gameObject, Dialog.Clicked, 'share')
+                  panel:AddLongPress(t:Find('Hold').gameObject, Dialog.Clicked)
+                  panel:AddToggleClick(t:Find('Sound').gameObject, Dialog.Clicked)
+                  twice = pcall(panel.AddClick, panel, t:Find('Ok').gameObject, Dialog.Clicked)
+                end
+                function Dialog.Clicked(go) print('clicked ' .. go.name) end
                 function Dialog.Start() print('Dialog.Start') end
-                function Dialog.OnDestroy() print('Dialog.OnDestroy') end
-                function clicked(go) print('clicked ' .. tostring(go)) end
-                function clickedOk(go) clicked(go) end", "dialog");
-            var dialog = new GameObject("Dialog").AddComponent<LuaBehaviour>();
+                function Dialog.OnDestroy() print('Dialog.OnDestroy') end", "dialog");
+            var dialog = Object.Instantiate(AssetManager.Instance.LoadAsset<GameObject>("dialog.unity3d", "Dialog"));
+            dialog.name = "Dialog";
+            dialog.AddComponent<LuaBehaviour>();
             Engine.Frame();
-            Assert.Contains("Dialog.Awake Dialog (UnityEngine.GameObject)", Lua);
-            Assert.Contains("Dialog.Start", Lua);
+            Assert.Equal(new[] { "Dialog.Awake Dialog (UnityEngine.GameObject)", "Dialog.Start" }, Lua.Skip(2));
+            Assert.False((bool)lua.State.DoString("return twice", "twice")[0]);
 
-            var ok = new GameObject("Ok");
-            ok.AddComponent<Button>();
-            var share = new GameObject("Share");
-            share.AddComponent<Button>();
-            var hold = new GameObject("Hold");
-            var press = hold.AddComponent<com.jalvator.alpha.LongPressEventTrigger>();
-            var toggle = new GameObject("Sound").AddComponent<Toggle>();
-            dialog.AddClick(ok, lua.State.GetFunction("clickedOk"));
-            dialog.AddClick(share, lua.State.GetFunction("clicked"), "share");
-            dialog.AddLongPress(hold, lua.State.GetFunction("clicked"));
-            dialog.AddToggleClick(toggle.gameObject, lua.State.GetFunction("clicked"));
-            Assert.Throws<System.ArgumentException>(() => dialog.AddClick(ok, lua.State.GetFunction("clicked")));
-
-            ok.GetComponent<Button>().onClick.Invoke();
-            share.GetComponent<Button>().onClick.Invoke();
-            press.OnPointerDown();
+            Transform t = dialog.transform;
+            t.Find("Ok").GetComponent<Button>().onClick.Invoke();
+            t.Find("Share").GetComponent<Button>().onClick.Invoke();
+            t.Find("Hold").GetComponent<com.jalvator.alpha.LongPressEventTrigger>().OnPointerDown();
             Engine.Run(60);
-            toggle.isOn = true;
+            t.Find("Sound").GetComponent<Toggle>().isOn = true;
             Assert.Equal(new[] { "Ok", "Share", "Hold", "Sound" }, Lua.Where(l => l.StartsWith("clicked")).Select(l => l.Split(' ')[1]));
             Assert.Contains(Activity("trackEvent"), a => (string)a[0] == "share");
 
-            dialog.RemoveClick(ok);
-            Assert.Throws<LuaInterface.LuaException>(() => ok.GetComponent<Button>().onClick.Invoke());
-            Object.Destroy(dialog.gameObject);
+            lua.State.DoString("panel:RemoveClick(panel.transform:Find('Ok').gameObject)", "remove");
+            Assert.Throws<LuaInterface.LuaException>(() => t.Find("Ok").GetComponent<Button>().onClick.Invoke());
+            Object.Destroy(dialog);
             Engine.Frame();
             Assert.Equal("Dialog.OnDestroy", Lua.Last());
         }

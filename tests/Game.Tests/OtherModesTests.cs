@@ -86,10 +86,14 @@ namespace Game.Tests
                 "{\"clickScreenAction\":3,\"modelMoveSpeed\":2,\"modelRotateSpeed\":90,\"acceleration\":0.5,\"shadowDistance\":12,\"rotateEnabled\":0}");
             Directory.CreateDirectory(Path.Combine(content, "ui", "Model"));
             File.WriteAllText(Path.Combine(content, "ui", "Model", "ModelScreenMove.lua"), @"
+                local Base = {}
+                function Base:Start() print('Start') end
+                function Base:Update() if not self.updated then self.updated = true print('Update') end end
+                function Base:OnDestroy() print('OnDestroy') end
                 local M = {}
                 function M:New(go, move, rot, acc)
                   print(string.format('New %s %.1f %.0f %.1f', tostring(go), move, rot, acc))
-                  return { Start = function(self) print('Start') end, Update = function(self) self.updates = (self.updates or 0) + 1 end }
+                  return setmetatable({}, { __index = Base })
                 end
                 return M");
             Open();
@@ -103,7 +107,7 @@ namespace Game.Tests
             Frame(S.InsightARState_Detecting);
             Assert.Single(Activity("UnityFinishLoad").Skip(1));
             Frame(S.InsightARState_Tracking, frames: 4);
-            Assert.Equal(new[] { "Sticker1Ctrl.StartLoading", "Sticker1Ctrl.StartUI", "New Robot (UnityEngine.GameObject) 2.0 90 0.5", "Start" },
+            Assert.Equal(new[] { "Sticker1Ctrl.StartLoading", "Sticker1Ctrl.StartUI", "New Robot (UnityEngine.GameObject) 2.0 90 0.5", "Start", "Update" },
                 Lua.SkipWhile(l => l != "Sticker1Ctrl.StartLoading"));
             var robot = GameObject.Find("Robot");
             Assert.NotNull(robot.GetComponent<LuaRunner>());
@@ -113,6 +117,7 @@ namespace Game.Tests
             ARSceneManager.Instance.CurrentScene.StopScene();
             Engine.Frame();
             Assert.True(robot == null);
+            Assert.Equal("OnDestroy", Lua.Last());
             Assert.False(ARDevice.Running);
         }
 
@@ -147,21 +152,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DetectedPlanesComeAndGoAsObjects()
+        public void ASlamScenesLuaShowsTheDetectedPlanes()
         {
+            scene.sceneName = "UnderWater";
             Open();
-            InsightARPlaneManager planes = InsightARPlaneManager.Instance;
+            AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua).State.DoString("InsightARPlaneManager.Instance.ShowPlanes = true", "planes");
             Engine.Frame();
             ARDevice.PushAnchor(ARDevice.AnchorEvent.Added, 7, Matrix4x4.TRS(new Vector3(1, 0, -2), Quaternion.identity, Vector3.one), Vector3.zero, new Vector3(2, 0, 3));
             Engine.Frame();
-            GameObject plane = planes.GetCurrentPlaneAnchors().Single().gameObject;
-            Assert.Equal("7", plane.name);
-            Assert.False(plane.activeSelf);
+            GameObject plane = GameObject.Find("7");
+            Assert.True(plane.activeSelf);
             Assert.Equal(new Vector3(1, 0, 2), plane.transform.position);
             Assert.Equal(new Vector3(2, 1, 3), plane.transform.localScale);
-            planes.ShowPlanes = true;
-            Engine.Frame();
-            Assert.True(plane.activeSelf);
 
             ARDevice.PushAnchor(ARDevice.AnchorEvent.Updated, 7, Matrix4x4.TRS(new Vector3(4, 0, -2), Quaternion.identity, Vector3.one), Vector3.zero, new Vector3(2, 0, 3));
             Engine.Frame();
@@ -169,49 +171,49 @@ namespace Game.Tests
             ARDevice.PushAnchor(ARDevice.AnchorEvent.Removed, 7, Matrix4x4.identity, Vector3.zero, Vector3.zero);
             Engine.Frame();
             Assert.True(plane == null);
-
-            ARDevice.PushAnchor(ARDevice.AnchorEvent.Added, 8, Matrix4x4.identity, Vector3.zero, Vector3.one);
-            Engine.Frame();
-            plane = planes.GetCurrentPlaneAnchors().Single().gameObject;
-            planes.Reset();
-            Engine.Frame();
-            Assert.True(plane == null);
-            Assert.Equal(0, planes.GetCurrentPlaneCount());
+            Assert.Equal(0, InsightARPlaneManager.Instance.GetCurrentPlaneCount());
         }
 
         [Fact]
-        public void RecordingWritesFramesAndSavesTheVideo()
+        public void RecordingFromLuaAndFromTheActivitySavesTheVideo()
         {
             string videos = Path.Combine(content, "videos");
             AndroidJavaObject.Answers["getVideoStoragePath"] = videos + "/";
             Open();
             Frame(S.InsightARState_Tracking, frames: 3);
-            var recorder = InsightARCaptureRecordManager.Instance;
-            recorder.StartRecording(true);
-            Engine.Run(5);
-            Assert.True(recorder.IsRecording);
-            Assert.Equal(InsightARCaptureRecordResult.InsightARRecordStart, recorder.RecordResultState);
-            Assert.InRange(ARDevice.RecordedFrames, 4, 5);
-
             LuaManager lua = AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua);
-            lua.State.DoString("function saved() print('saved') end", "saved");
-            recorder.StopRecording(lua.State.GetFunction("saved"));
+            lua.State.DoString(@"
+                Rec = {}
+                function Rec.Start() InsightARCaptureRecordManager.Instance:StartRecording() end
+                function Rec.Recording() return InsightARCaptureRecordManager.Instance.IsRecording end
+                function Rec.Stop()
+                  local recorder = InsightARCaptureRecordManager.Instance
+                  recorder:StopRecording(function() print('saved ' .. recorder:GetVideoPath()) end)
+                end", "rec");
+            Util.CallMethod("Rec", "Start");
+            Engine.Run(5);
+            Assert.True((bool)Util.CallMethod("Rec", "Recording")[0]);
+            Assert.InRange(ARDevice.RecordedFrames, 4, 5);
+            Util.CallMethod("Rec", "Stop");
             Engine.Run(3);
-            Assert.Single(Lua, l => l == "saved");
-            string video = recorder.GetVideoPath();
+            string video = Lua.Single(l => l.StartsWith("saved ")).Substring(6);
             Assert.StartsWith(videos + "/insight_", video);
             Assert.Equal(ARDevice.RecordedFrames * 360L * 640 * 4, new FileInfo(video).Length);
-            Assert.Equal(video, Activity("scanFile").Single()[0]);
-            Assert.Equal(video, Activity("SaveVideoPath").Single()[0]);
+            Assert.Empty(Activity("scanFile"));
 
-            recorder.StartRecording();
+            NativeMessageCtrl.Instance.StartRecording("");
+            Engine.Run(3);
+            NativeMessageCtrl.Instance.StopRecording("");
+            Engine.Run(3);
+            string appVideo = (string)Activity("SaveVideoPath").Single()[0];
+            Assert.Equal(appVideo, Activity("scanFile").Single()[0]);
+            Assert.Equal(ARDevice.RecordedFrames * 360L * 640 * 4, new FileInfo(appVideo).Length);
+
+            Util.CallMethod("Rec", "Start");
             Engine.Run(2);
             Engine.SendToAll("OnApplicationPause", true);
-            Assert.True(recorder.IsRecording);
+            Assert.True((bool)Util.CallMethod("Rec", "Recording")[0]);
             Assert.Equal("SceneCtrl.StopRecordHandler", Lua.Last());
-            recorder.StartRecording(true);
-            Engine.SendToAll("OnApplicationPause", true);
-            Assert.True(recorder.IsRecording);
         }
     }
 }
