@@ -46,10 +46,8 @@ public class AnimCom : MonoBehaviour {
     /// Seconds one animation lasts at speed 1.
     /// </summary>
     public float animLength = 1f;
-    public string currentAnim;
 
     public void PlayAnim(string animName, float speed, bool loop, Action ev) {
-        currentAnim = animName;
         Animator animator = GetComponent<Animator>();
         if (animator != null) {
             animator.speed = speed;

@@ -10,19 +10,13 @@ public class CameraParas {
 }
 
 /// <summary>
-/// The scene's environment: the camera parameters the tracker reports, and the environment cubemap
-/// of the scene's render folder, lit onto the models.
+/// The scene's environment: the environment cubemap of the scene's render folder, lit onto the
+/// models. The camera parameters the tracker reports are handed in and not kept: nothing reads them.
 /// </summary>
 public class EnvironmentManager : SingletonMonoBehaviour<EnvironmentManager> {
-    private CameraParas cameraParas;
     private Texture2D cubeMap;
 
-    public CameraParas Paras {
-        get { return cameraParas; }
-    }
-
     public void InitEnvironmentParameters(CameraParas paras) {
-        cameraParas = paras;
     }
 
     /// <summary>
@@ -50,7 +44,6 @@ public class EnvironmentManager : SingletonMonoBehaviour<EnvironmentManager> {
     }
 
     public void Reset() {
-        cameraParas = null;
         cubeMap = null;
         Shader.SetGlobalTexture(AppStatic.strCubeMap, null);
     }
@@ -76,23 +69,13 @@ public class PostProcessingCtrl : MonoBehaviour {
 }
 
 /// <summary>
-/// Counts the frames and time since the last reset.
+/// The scene's runtime profiler. It keeps no figures here, so a reset has nothing to clear.
 /// </summary>
 public class RuntimeProfiler : SingletonMonoBehaviour<RuntimeProfiler> {
     public static RuntimeProfiler instance {
         get { return Instance; }
     }
 
-    public int frames;
-    public float seconds;
-
-    void Update() {
-        frames++;
-        seconds += Time.deltaTime;
-    }
-
     public void Reset() {
-        frames = 0;
-        seconds = 0;
     }
 }

@@ -25,9 +25,5 @@ namespace com.jalvator.alpha {
             isPointerDown = true;
             longPressTriggered = false;
         }
-
-        public void OnPointerUp() {
-            isPointerDown = false;
-        }
     }
 }

@@ -1,7 +1,5 @@
 /// <summary>
-/// A notification handed to Lua: its name and its parameter.
+/// A notification handed to Lua (the type of DelegateFactory's Action&lt;NotiData&gt;).
 /// </summary>
 public class NotiData {
-    public string evName;
-    public object evParam;
 }

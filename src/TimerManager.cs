@@ -9,18 +9,14 @@ namespace DJ {
     /// </summary>
     public class TimerManager : MonoBehaviour {
         public class Timer {
-            public int id;
             public float duration;
             public int loop;
-            public bool ignoreTimeScale;
             public Action callback;
             public float elapsed;
 
             public Timer(int id, float duration, int loop, bool ignoreTimeScale, Action callback) {
-                this.id = id;
                 this.duration = duration;
                 this.loop = loop;
-                this.ignoreTimeScale = ignoreTimeScale;
                 this.callback = callback;
             }
         }

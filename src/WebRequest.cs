@@ -179,9 +179,10 @@ public class WebRequest {
 
     /// <summary>
     /// Sends json to the url key (POST) or asks for it (GET); callback gets (urlKey, answer,
-    /// identifier). A failed request is logged and answers nothing.
+    /// identifier). A failed request is logged and answers nothing. The callers pass null for the
+    /// last two arguments, and nothing reads them.
     /// </summary>
-    public void Create(string urlKey, string json, RequestMode mode, string identifier, Action<string, string, string> callback, object a6 = null, object a7 = null) {
+    public void Create(string urlKey, string json, RequestMode mode, string identifier, Action<string, string, string> callback, object unusedFirst = null, object unusedSecond = null) {
         MainThreadRunner.Ensure();
         string url = serverUrl + urlKey;
         System.Threading.Tasks.Task<HttpResponseMessage> request = mode == RequestMode.POST
@@ -208,9 +209,10 @@ public class WebRequest {
 
     /// <summary>
     /// Downloads the queued items; callback gets every answer (empty when a download failed) with
-    /// its identifier, once all have come back.
+    /// its identifier, once all have come back. The callers pass null for the first argument, and
+    /// nothing reads it.
     /// </summary>
-    public void CreateBatch(object a1, Action<byte[][], string[]> callback) {
+    public void CreateBatch(object unused, Action<byte[][], string[]> callback) {
         MainThreadRunner.Ensure();
         KeyValuePair<string, string>[] items = batch.ToArray();
         batch.Clear();

@@ -14,14 +14,6 @@ namespace LuaFramework {
             bgm = gameObject.AddComponent<AudioSource>();
         }
 
-        public AudioSource Sound {
-            get { return sound; }
-        }
-
-        public AudioSource Bgm {
-            get { return bgm; }
-        }
-
         static void Play(AudioSource source, AudioClip clip, float volume, float pitch, bool loop) {
             source.clip = clip;
             source.volume = volume;

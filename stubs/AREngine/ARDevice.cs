@@ -16,7 +16,6 @@ namespace UnityEngine.StandIn
         [DllImport("AREngine")] static extern void arHostSetCameraAccess(int access);
         [DllImport("AREngine")] static extern int arHostIsRunning();
         [DllImport("AREngine")] static extern int arHostRenderEvents();
-        [DllImport("AREngine")] static extern IntPtr arHostAlgPath();
         [DllImport("AREngine")] static extern void arHostReset();
         [DllImport("recorderNative")] static extern int recHostFrames();
 
@@ -45,7 +44,6 @@ namespace UnityEngine.StandIn
         public static void SetCameraAccess(int access) => arHostSetCameraAccess(access);
         public static bool Running => arHostIsRunning() != 0;
         public static int RenderEvents => arHostRenderEvents();
-        public static string AlgPath => Marshal.PtrToStringAnsi(arHostAlgPath());
         public static int RecordedFrames => recHostFrames();
         public static void Reset() => arHostReset();
     }

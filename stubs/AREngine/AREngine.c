@@ -37,21 +37,20 @@ static FaceUpdate face_cb;
 static void *handler;
 static int running, camera_access, camera_index, render_events;
 static intptr_t session, texture_id;
-static char alg_path[1024], app_key[256];
 static CameraParam last_param;
 static AnchorData hit;
 static char hit_id[256];
 
 void iarRegisterAppKey(const char *key, const char *secret)
 {
+    (void)key;
     (void)secret;
-    strncpy(app_key, key ? key : "", sizeof app_key - 1);
 }
 
 void iarInit(const char *path, FrameUpdate frameUpdate, AnchorEvent added, AnchorEvent updated,
              AnchorEvent removed, FaceUpdate faceUpdated, void *pHandler)
 {
-    strncpy(alg_path, path ? path : "", sizeof alg_path - 1);
+    (void)path;
     frame_cb = frameUpdate;
     anchor_cb[0] = added;
     anchor_cb[1] = updated;
@@ -65,8 +64,7 @@ void iarInit(const char *path, FrameUpdate frameUpdate, AnchorEvent added, Ancho
 
 void iarReset(const char *configFilePath)
 {
-    if (configFilePath && *configFilePath)
-        strncpy(alg_path, configFilePath, sizeof alg_path - 1);
+    (void)configFilePath;
     running = 1;
     texture_id = 0;
 }
@@ -173,7 +171,6 @@ void arHostSetHit(float x, float y, float z, int isValid, const char *identifier
 void arHostSetCameraAccess(int access) { camera_access = access; }
 int arHostIsRunning(void) { return running; }
 int arHostRenderEvents(void) { return render_events; }
-const char *arHostAlgPath(void) { return alg_path; }
 
 void arHostReset(void)
 {
@@ -182,6 +179,5 @@ void arHostReset(void)
     face_cb = 0;
     running = camera_access = camera_index = render_events = 0;
     texture_id = 0;
-    alg_path[0] = 0;
     memset(&hit, 0, sizeof hit);
 }

@@ -14,7 +14,6 @@ namespace DG.Tweening
     {
         internal float m_Elapsed;
         internal readonly float m_Duration;
-        internal TweenCallback m_OnComplete;
         public bool IsComplete { get; private set; }
 
         protected Tweener(float duration)
@@ -22,14 +21,6 @@ namespace DG.Tweening
             m_Duration = duration;
             TweenRunner.Add(this);
         }
-
-        public Tweener OnComplete(TweenCallback action)
-        {
-            m_OnComplete = action;
-            return this;
-        }
-
-        public void Kill() => IsComplete = true;
 
         internal abstract bool TargetAlive { get; }
         protected abstract void Apply(float eased);
@@ -43,7 +34,6 @@ namespace DG.Tweening
             Apply(1 - (1 - t) * (1 - t));
             if (t < 1) return true;
             IsComplete = true;
-            m_OnComplete?.Invoke();
             return false;
         }
     }

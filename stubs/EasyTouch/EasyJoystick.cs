@@ -9,7 +9,6 @@ public class MovingJoystick
 {
     public string joystickName;
     public Vector2 joystickAxis;
-    public Vector2 joystickValue;
 }
 
 public class EasyJoystick : MonoBehaviour
@@ -142,7 +141,7 @@ public class EasyJoystick : MonoBehaviour
         if (useFixedUpdate) UpdateJoystick();
     }
 
-    MovingJoystick Move() => new MovingJoystick { joystickName = name, joystickAxis = JoystickAxis, joystickValue = JoystickValue };
+    MovingJoystick Move() => new MovingJoystick { joystickName = name, joystickAxis = JoystickAxis };
 
     void UpdateJoystick()
     {

@@ -265,10 +265,11 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
-            if (!s_Loaded.TryGetValue(path, out Object asset) || asset == null)
+            string file = Path.Combine(Root, path);
+            if (!s_Loaded.TryGetValue(file, out Object asset) || asset == null)
             {
-                asset = AssetFile.Load(Path.Combine(Root, path));
-                if (asset != null) s_Loaded[path] = asset;
+                asset = AssetFile.Load(file);
+                if (asset != null) s_Loaded[file] = asset;
             }
             return asset != null && systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
         }
@@ -279,7 +280,6 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         readonly List<Object> m_Assets;
-        static readonly List<AssetBundle> s_Open = new List<AssetBundle>();
 
         AssetBundle(List<Object> assets) { m_Assets = assets; }
 
@@ -292,9 +292,7 @@ namespace UnityEngine
             try
             {
                 using JsonDocument doc = JsonDocument.Parse(binary);
-                var bundle = new AssetBundle(doc.RootElement.GetProperty("assets").EnumerateArray().Select(AssetFile.FromJson).ToList());
-                s_Open.Add(bundle);
-                return bundle;
+                return new AssetBundle(doc.RootElement.GetProperty("assets").EnumerateArray().Select(AssetFile.FromJson).ToList());
             }
             catch (Exception e) when (e is JsonException || e is KeyNotFoundException || e is InvalidOperationException)
             {
@@ -310,7 +308,6 @@ namespace UnityEngine
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects) foreach (Object a in m_Assets) a.m_Destroyed = true;
-            s_Open.Remove(this);
             m_Destroyed = true;
         }
     }

@@ -231,7 +231,7 @@ namespace UnityEngine.StandIn
                 Call(b, "OnDisable");
             }
             // Deactivating the object stops its coroutines; disabling the behaviour does not.
-            if (!active && b is MonoBehaviour mb) StopCoroutines(mb, null);
+            if (!active && b is MonoBehaviour mb) StopCoroutines(mb);
         }
 
         static MethodInfo FindMethod(Type type, string name, int argc)
@@ -303,10 +303,10 @@ namespace UnityEngine.StandIn
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, Coroutine only)
+        internal static void StopCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine co in s_Coroutines.ToArray())
-                if (co.m_Owner == (Object)owner && (only == null || co == only)) Finish(co);
+                if (co.m_Owner == (Object)owner) Finish(co);
         }
 
         static void Finish(Coroutine co)
@@ -403,7 +403,7 @@ namespace UnityEngine.StandIn
                     Call(b, "OnDisable");
                 }
                 if (b.m_Awoken) Call(b, "OnDestroy");
-                if (b is MonoBehaviour mb) StopCoroutines(mb, null);
+                if (b is MonoBehaviour mb) StopCoroutines(mb);
                 s_Behaviours.Remove(b);
             }
             c.m_Destroyed = true;

@@ -312,12 +312,6 @@ namespace UnityEngine
             return r;
         }
 
-        public Vector3 MultiplyPoint(Vector3 p)
-        {
-            Vector4 r = this * new Vector4(p.x, p.y, p.z, 1);
-            return new Vector3(r.x, r.y, r.z) / r.w;
-        }
-
         public Vector3 MultiplyPoint3x4(Vector3 p)
         {
             Vector4 r = this * new Vector4(p.x, p.y, p.z, 1);

@@ -18,44 +18,6 @@ namespace Game.Tests
         readonly CatalogueServer server = new CatalogueServer();
         UI_Interact ui;
 
-        static byte[] Png(int w, int h)
-        {
-            using var ms = new MemoryStream();
-            void Chunk(string type, byte[] data)
-            {
-                byte[] t = Encoding.ASCII.GetBytes(type);
-                ms.Write(BitConverter.GetBytes(System.Buffers.Binary.BinaryPrimitives.ReverseEndianness(data.Length)));
-                ms.Write(t);
-                ms.Write(data);
-                ms.Write(BitConverter.GetBytes(System.Buffers.Binary.BinaryPrimitives.ReverseEndianness(Crc(t.Concat(data).ToArray()))));
-            }
-            ms.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
-            var ihdr = new byte[13];
-            System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(ihdr, w);
-            System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(ihdr.AsSpan(4), h);
-            ihdr[8] = 8; ihdr[9] = 6;
-            Chunk("IHDR", ihdr);
-            var raw = new byte[h * (w * 4 + 1)];
-            using (var z = new MemoryStream())
-            {
-                using (var d = new System.IO.Compression.ZLibStream(z, System.IO.Compression.CompressionLevel.Fastest, true)) d.Write(raw);
-                Chunk("IDAT", z.ToArray());
-            }
-            Chunk("IEND", new byte[0]);
-            return ms.ToArray();
-        }
-
-        static uint Crc(byte[] data)
-        {
-            uint c = 0xffffffff;
-            foreach (byte b in data)
-            {
-                c ^= b;
-                for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xedb88320 ^ (c >> 1) : c >> 1;
-            }
-            return ~c;
-        }
-
         public CatalogueTests()
         {
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "catalogue-" + Guid.NewGuid().ToString("N"));

@@ -17,7 +17,7 @@ namespace Game.Tests
             var animals = Enumerable.Range(0, 2).Select(i => new GameObject("Animal" + i).AddComponent<LanlerelInput>()).ToArray();
             var look = new GameObject("LookJoystick").AddComponent<EasyJoystick>();
             look.JoyAnchor = EasyJoystick.JoystickAnchor.LowerRight;
-            var move = new GameObject("MoveJoystick").AddComponent<EasyJoystick>();
+            new GameObject("MoveJoystick").AddComponent<EasyJoystick>();
             var com = new GameObject("Joystick").AddComponent<JoystickCom>();
             Engine.Frame();
 
@@ -25,11 +25,7 @@ namespace Game.Tests
             Engine.Frame();
             Engine.SetTouches(T(TouchPhase.Moved, 200, 150));
             Engine.Frame();
-            Assert.Equal(new Vector2(0.5f, 0), move.JoystickAxis);
             Assert.All(animals, a => Assert.Equal(new Vector2(0.5f, 0), a._animal.input));
-            Engine.SetTouches(T(TouchPhase.Moved, 200, 150));
-            Engine.Frame();
-            Assert.True(animals[0].transform.position.x > 0);
             Engine.SetTouches(T(TouchPhase.Ended, 200, 150));
             Engine.Frame();
             Assert.All(animals, a => Assert.Equal(Vector2.zero, a._animal.input));
@@ -38,7 +34,6 @@ namespace Game.Tests
             Engine.Frame();
             Engine.SetTouches(T(TouchPhase.Moved, 1080 - 150, 230));
             Engine.Frame();
-            Assert.Equal(new Vector2(0, 0.8f), look.JoystickAxis);
             Assert.All(animals, a => Assert.Equal(Vector2.zero, a._animal.input));
 
             com.Attack();

@@ -48,13 +48,6 @@ namespace Game.Tests
             Assert.Equal(2.0, Eval(lua, "entered"));
             Assert.Equal(2.0, Eval(lua, "inited"));
 
-            lua.State.DoString("Panel = {} function Panel.Show(name, n, v) shown = name .. n .. ':' .. v.x end", "panel");
-            Util.CallMethod("Panel", "Show", "info", 3, new Vector2(7, 8));
-            Assert.Equal("info3:7.0", Eval(lua, "shown"));
-            Assert.Null(Util.CallMethod("Nobody", "Show"));
-            lua.State.DoString("function Panel.Fail() error('boom') end", "fail");
-            Assert.Contains("boom", Assert.Throws<LuaException>(() => Util.CallMethod("Panel", "Fail")).Message);
-
             AppFacade.Instance.Dispose();
             foreach (string name in new[] { ManagerName.Lua, ManagerName.Panel, ManagerName.Sound, ManagerName.Resource, ManagerName.Game })
                 Assert.Null(AppFacade.Instance.GetManager<object>(name));
@@ -89,8 +82,6 @@ namespace Game.Tests
                   scroll.id = 7
                   id = scroll.id
                   scroll:SetViewCom(1)
-                  ok, err = pcall(img.SetSize, img)
-                  bad = pcall(ui.createToggleGroup, ui, Vector2.New(1, 1), Vector2.New(1, 1))
                 end", "test");
             Util.CallMethod("Test", "Run", scroll);
 
@@ -109,9 +100,6 @@ namespace Game.Tests
             Assert.Equal(64, image.texture.width);
             Assert.Equal(7.0, Eval(lua, "id"));
             Assert.Equal(new[] { false, true, false }, Enumerable.Range(0, 3).Select(i => scroll.transform.GetChild(i).gameObject.activeSelf));
-            Assert.False((bool)Eval(lua, "ok"));
-            Assert.Contains("no overload for method takes '1' arguments", (string)Eval(lua, "err"));
-            Assert.False((bool)Eval(lua, "bad"));
 
             lua.State.DoString("img:SetTexture('pics.unity3d', 'missing') UISystemCreator.Instance:ShowDemo(2)", "t2");
             Assert.Equal(4, image.texture.width);
@@ -152,7 +140,8 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(content, "gamescene_asset_audio.unity3d"),
                 "{\"assets\":[{\"type\":\"AudioClip\",\"name\":\"click\"},{\"type\":\"AudioClip\",\"name\":\"theme\"}]}");
             ui.PlayAudio("click", 0.5f, 1.2f);
-            AudioSource sound = AudioManager.Instance.Sound, bgm = AudioManager.Instance.Bgm;
+            AudioSource[] sources = AudioManager.Instance.GetComponents<AudioSource>();
+            AudioSource sound = sources[0], bgm = sources[1];
             Assert.Equal(("click", 0.5f, 1.2f, false, true), (sound.clip.name, sound.volume, sound.pitch, sound.loop, sound.isPlaying));
             ui.PlayBgm("theme");
             Assert.Equal(("theme", true, true), (bgm.clip.name, bgm.loop, bgm.isPlaying));

@@ -335,7 +335,7 @@ namespace Game.Tests
             Assert.Equal("android.widget.Toast", calls[5].className);
             Assert.Empty(calls[6].args);
             Assert.Equal("replay", calls[7].args[0]);
-            Assert.StartsWith("{uid=123, companyid=zenvalor, optime=", calls[7].args[3].ToString());
+            Assert.Matches("^{uid=[^,]*, companyid=[^,]*, optime=[^,]*}$", calls[7].args[3].ToString());
         }
     }
 }

@@ -177,8 +177,16 @@ namespace Game.Tests
         [Fact]
         public void RecordingFromLuaAndFromTheActivitySavesTheVideo()
         {
-            string videos = Path.Combine(content, "videos");
+            string videos = Path.Combine(content, "videos"), resources = Path.Combine(content, "Resources"), shipped = Resources.Root;
             AndroidJavaObject.Answers["getVideoStoragePath"] = videos + "/";
+            foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(resources, Path.GetRelativePath(shipped, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            File.WriteAllBytes(Path.Combine(resources, "Texture", "rec_insight_logo_93x20.png"), Png(93, 20, 255, 0, 0, 255));
+            Resources.Root = resources;
             Open();
             Frame(S.InsightARState_Tracking, frames: 3);
             LuaManager lua = AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua);
@@ -199,6 +207,10 @@ namespace Game.Tests
             string video = Lua.Single(l => l.StartsWith("saved ")).Substring(6);
             Assert.StartsWith(videos + "/insight_", video);
             Assert.Equal(ARDevice.RecordedFrames * 360L * 640 * 4, new FileInfo(video).Length);
+            byte[] frame = File.ReadAllBytes(video);
+            Resources.Root = shipped;
+            Assert.Equal(new byte[] { 255, 0, 0, 255 }, frame.Skip((15 * 360 + 20) * 4).Take(4));
+            Assert.Equal(new byte[] { 48, 76, 120, 0 }, frame.Skip((300 * 360 + 200) * 4).Take(4));
             Assert.Empty(Activity("scanFile"));
 
             NativeMessageCtrl.Instance.StartRecording("");

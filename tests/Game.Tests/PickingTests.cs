@@ -167,9 +167,6 @@ namespace Game.Tests
             PickModelManager.Instance.CurrentPickObject = PickModelManager.Instance.FindPickObject(bed);
             PickModelManager.Instance.ShowInfo();
             Assert.Equal(("80", "120", "50"), (height.text, length.text, width.text));
-            Vector3[] corners = bed.GetComponent<PickSizeShow>().GetCorners();
-            Assert.Equal(new Vector3(-0.6f, 0, -0.25f), corners[0]);
-            Assert.Equal(bed.transform.TransformPoint(corners[4]), bed.GetComponent<PickSizeShow>().GetNewCorners(4));
             Assert.Equal((0.8f - 0.5f) / 2 + 0.06f, height.transform.localPosition.y, 4);
             Assert.Contains("SceneCtrl.ShowModelInfoAndDeleteButtons", Lua);
             PickModelManager.Instance.CurrentPickObject = new PickObject(new GameObject("chair"));

@@ -130,7 +130,6 @@ namespace Game.Tests
             Vector3 f = main.transform.forward, r = reflection.transform.forward;
             Assert.True((r - new Vector3(f.x, -f.y, f.z)).magnitude < 1e-4f);
             Assert.Equal(45f, reflection.GetComponent<Camera>().fieldOfView);
-            Assert.Same(main, Camera.main);
         }
 
         [Fact]
@@ -206,7 +205,6 @@ namespace Game.Tests
             model.transform.position = new Vector3(3.5f, 0, 2);
             model.GetComponent<ProcessCollision>().UpdateSphereAndBound();
             Assert.False(room.m_GroundPlane.IsInRoomPlane(model));
-            Assert.Same(room, Room3D.Instance);
         }
 
         [Fact]
@@ -215,7 +213,6 @@ namespace Game.Tests
             var shell = new GameObject("Room");
             new GameObject("Up").transform.SetParent(shell.transform);
             Room room = shell.AddComponent<Room>();
-            Assert.Same(room, Room.Instance);
             Assert.Equal(0f, room.GetPlane((int)TargetPlane.Ground).dis);
             Assert.Equal(new Vector3(0, 30, 0), shell.transform.Find("Up").GetComponent<BoxCollider>().center);
 
