@@ -6,12 +6,16 @@ using UnityEngine.SceneManagement;
 /// Opens the scene the activity asks for, through the loading scene, and leaves, resets or
 /// re-enters it.
 /// </summary>
-public class ARSceneManager {
+public class ARSceneManager
+{
     private static ARSceneManager _instance;
 
-    public static ARSceneManager Instance {
-        get {
-            if (_instance == null) {
+    public static ARSceneManager Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
                 _instance = new ARSceneManager();
             }
             return _instance;
@@ -20,15 +24,20 @@ public class ARSceneManager {
 
     public BaseScene CurrentScene { get; private set; }
 
-    public void EnterScene(ResourcePathsJSONiOS paths) {
-        if (CurrentScene != null) {
+    public void EnterScene(ResourcePathsJSONiOS paths)
+    {
+        if (CurrentScene != null)
+        {
             CurrentScene.CloseScene();
         }
         MMUnityDeviceOrientaion orientation = (MMUnityDeviceOrientaion)paths.orientation;
         string sceneName = paths.scenes[paths.index].sceneName;
-        if (sceneName == Scenes.Preview.ToString()) {
+        if (sceneName == Scenes.Preview.ToString())
+        {
             CurrentScene = new ARPreviewScene(paths, paths.index, orientation);
-        } else {
+        }
+        else
+        {
             CurrentScene = new ARScene(paths, paths.index, orientation);
         }
         LoadingSceneManager.lastSceneName = sceneName;
@@ -36,8 +45,10 @@ public class ARSceneManager {
         SceneManager.LoadSceneAsync(LoadingSceneManager.loadingSceneName);
     }
 
-    public void Exit() {
-        if (CurrentScene == null) {
+    public void Exit()
+    {
+        if (CurrentScene == null)
+        {
             return;
         }
         CurrentScene.StopScene();
@@ -45,11 +56,13 @@ public class ARSceneManager {
         Callback.UnityExitCallback();
     }
 
-    public void ResetScene() {
+    public void ResetScene()
+    {
         CurrentScene.ResetScene();
     }
 
-    public void ReEnterScene() {
+    public void ReEnterScene()
+    {
         CurrentScene.ReEnterScene();
     }
 }
@@ -57,7 +70,8 @@ public class ARSceneManager {
 /// <summary>
 /// What the loading scene loads next, and what runs once that scene has started.
 /// </summary>
-public static class LoadingSceneManager {
+public static class LoadingSceneManager
+{
     public const string loadingSceneName = "Loading";
     public static string lastSceneName;
     public static Action evDone;
@@ -66,30 +80,36 @@ public static class LoadingSceneManager {
 /// <summary>
 /// Receives the activity's messages (sent to this object by name) and answers it.
 /// </summary>
-public class NativeMessageCtrl : SingletonMonoBehaviour<NativeMessageCtrl> {
-    void Start() {
+public class NativeMessageCtrl : SingletonMonoBehaviour<NativeMessageCtrl>
+{
+    void Start()
+    {
         DontDestroyOnLoad(gameObject);
     }
 
     /// <summary>
     /// The scene message: a ResourcePathsJSONiOS in JSON.
     /// </summary>
-    public void OpenScene(string json) {
+    public void OpenScene(string json)
+    {
         ARSceneManager.Instance.EnterScene(JsonUtility.FromJson<ResourcePathsJSONiOS>(json));
     }
 
-    public void UnityFinishPreviewCallback() {
+    public void UnityFinishPreviewCallback()
+    {
         Callback.UnityLoadFinishCallback();
     }
 
     /// <summary>
     /// The activity's recording: saved into its video folder, then handed back to it.
     /// </summary>
-    public void StartRecording(string message) {
+    public void StartRecording(string message)
+    {
         SeldeRa.InsightAR.InsightARCaptureRecordManager.Instance.StartRecording(true);
     }
 
-    public void StopRecording(string message) {
+    public void StopRecording(string message)
+    {
         SeldeRa.InsightAR.InsightARCaptureRecordManager.Instance.StopRecording();
     }
 }

@@ -9,12 +9,15 @@ using Object = UnityEngine.Object;
 /// The app's one asset loader. A path naming an asset-bundle file loads from that bundle (kept open
 /// for later loads); any other path is a Resources path.
 /// </summary>
-public class AssetManager : SingletonMonoBehaviour<AssetManager> {
+public class AssetManager : SingletonMonoBehaviour<AssetManager>
+{
     private readonly Dictionary<string, AssetBundle> _bundles = new Dictionary<string, AssetBundle>();
 
-    private AssetBundle GetBundle(string path) {
+    private AssetBundle GetBundle(string path)
+    {
         AssetBundle bundle;
-        if (!_bundles.TryGetValue(path, out bundle) || bundle == null) {
+        if (!_bundles.TryGetValue(path, out bundle) || bundle == null)
+        {
             bundle = File.Exists(path) ? AssetBundle.LoadFromFile(path) : null;
             _bundles[path] = bundle;
         }
@@ -25,20 +28,24 @@ public class AssetManager : SingletonMonoBehaviour<AssetManager> {
     /// The assets of type T in the bundle at path: the one named assetName, or all of them when it is
     /// null. A path that is no bundle file gives the Resources asset at that path.
     /// </summary>
-    private Object[] Load<T>(string path, string assetName) where T : Object {
+    private Object[] Load<T>(string path, string assetName) where T : Object
+    {
         AssetBundle bundle = GetBundle(path);
-        if (bundle == null) {
+        if (bundle == null)
+        {
             T resource = Resources.Load<T>(path);
             return resource == null ? new Object[0] : new Object[] { resource };
         }
-        if (assetName == null) {
+        if (assetName == null)
+        {
             return bundle.LoadAllAssets(typeof(T));
         }
         Object asset = bundle.LoadAsset(assetName, typeof(T));
         return asset == null ? new Object[0] : new Object[] { asset };
     }
 
-    public T LoadAsset<T>(string path) where T : Object {
+    public T LoadAsset<T>(string path) where T : Object
+    {
         Object[] assets = Load<T>(path, null);
         return assets.Length > 0 ? (T)assets[0] : null;
     }
@@ -46,28 +53,33 @@ public class AssetManager : SingletonMonoBehaviour<AssetManager> {
     /// <summary>
     /// The asset of that name from a bundle of the scene's content folder (Util.AppContentsPath).
     /// </summary>
-    public T LoadAsset<T>(string bundleName, string assetName) where T : Object {
+    public T LoadAsset<T>(string bundleName, string assetName) where T : Object
+    {
         Object[] assets = Load<T>(LuaFramework.Util.AppContentsPath + bundleName, assetName);
         return assets.Length > 0 ? (T)assets[0] : null;
     }
 
-    public void LoadAsset<T>(string path, string assetName, Action<Object[]> callback) where T : Object {
+    public void LoadAsset<T>(string path, string assetName, Action<Object[]> callback) where T : Object
+    {
         callback(Load<T>(path, assetName));
     }
 
     /// <summary>
     /// As LoadAsset, with the callback on a later frame, as a bundle loads in the background.
     /// </summary>
-    public void LoadAssetAsync<T>(string path, string assetName, Action<Object[]> callback) where T : Object {
+    public void LoadAssetAsync<T>(string path, string assetName, Action<Object[]> callback) where T : Object
+    {
         StartCoroutine(LoadLater<T>(path, assetName, callback));
     }
 
-    private IEnumerator LoadLater<T>(string path, string assetName, Action<Object[]> callback) where T : Object {
+    private IEnumerator LoadLater<T>(string path, string assetName, Action<Object[]> callback) where T : Object
+    {
         yield return null;
         callback(Load<T>(path, assetName));
     }
 
-    public T LoadResources<T>(string path) where T : Object {
+    public T LoadResources<T>(string path) where T : Object
+    {
         return Resources.Load<T>(path);
     }
 }

@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// A component that shows and hides the scene's models.
 /// </summary>
-public abstract class BaseModel : MonoBehaviour {
+public abstract class BaseModel : MonoBehaviour
+{
     public abstract void Show();
     public abstract void Hide();
 }
@@ -13,12 +14,14 @@ public abstract class BaseModel : MonoBehaviour {
 /// <summary>
 /// What a loaded model is: its id, name and bundle path.
 /// </summary>
-public class ObjectModel {
+public class ObjectModel
+{
     public string modelID;
     public string name;
     public string path;
 
-    public ObjectModel(string modelID, string name, string path) {
+    public ObjectModel(string modelID, string name, string path)
+    {
         this.modelID = modelID;
         this.name = name;
         this.path = path;
@@ -28,11 +31,14 @@ public class ObjectModel {
 /// <summary>
 /// Marks a loaded model; Init readies its animated parts for AnimCom.
 /// </summary>
-public class ObjectCom : MonoBehaviour {
+public class ObjectCom : MonoBehaviour
+{
     public ObjectModel objectModel;
 
-    public void Init() {
-        foreach (Animator animator in GetComponentsInChildren<Animator>()) {
+    public void Init()
+    {
+        foreach (Animator animator in GetComponentsInChildren<Animator>())
+        {
             animator.gameObject.AddMissingComponent<AnimCom>();
         }
     }
@@ -41,26 +47,32 @@ public class ObjectCom : MonoBehaviour {
 /// <summary>
 /// Plays a named animation on the object's animator and calls back when it has played.
 /// </summary>
-public class AnimCom : MonoBehaviour {
+public class AnimCom : MonoBehaviour
+{
     /// <summary>
     /// Seconds one animation lasts at speed 1.
     /// </summary>
     public float animLength = 1f;
 
-    public void PlayAnim(string animName, float speed, bool loop, Action ev) {
+    public void PlayAnim(string animName, float speed, bool loop, Action ev)
+    {
         Animator animator = GetComponent<Animator>();
-        if (animator != null) {
+        if (animator != null)
+        {
             animator.speed = speed;
         }
         StopAllCoroutines();
-        if (!loop) {
+        if (!loop)
+        {
             StartCoroutine(EndAnim(animLength / Mathf.Max(speed, 0.0001f), ev));
         }
     }
 
-    IEnumerator EndAnim(float seconds, Action ev) {
+    IEnumerator EndAnim(float seconds, Action ev)
+    {
         yield return new WaitForSeconds(seconds);
-        if (ev != null) {
+        if (ev != null)
+        {
             ev();
         }
     }
@@ -70,27 +82,34 @@ public class AnimCom : MonoBehaviour {
 /// The authoring tool's settings for a model, as JSON: the local position, rotation (Euler) and
 /// scale it gives replace the model's.
 /// </summary>
-public static class AuthorToolAPIData {
+public static class AuthorToolAPIData
+{
     [Serializable]
-    class Settings {
+    class Settings
+    {
         public float[] position;
         public float[] rotation;
         public float[] scale;
     }
 
-    static Vector3 ToVector(float[] v) {
+    static Vector3 ToVector(float[] v)
+    {
         return new Vector3(v[0], v[1], v[2]);
     }
 
-    public static void ParseAPIJson(GameObject model, string json) {
+    public static void ParseAPIJson(GameObject model, string json)
+    {
         Settings settings = JsonUtility.FromJson<Settings>(json);
-        if (settings.position != null) {
+        if (settings.position != null)
+        {
             model.transform.localPosition = ToVector(settings.position);
         }
-        if (settings.rotation != null) {
+        if (settings.rotation != null)
+        {
             model.transform.localEulerAngles = ToVector(settings.rotation);
         }
-        if (settings.scale != null) {
+        if (settings.scale != null)
+        {
             model.transform.localScale = ToVector(settings.scale);
         }
     }

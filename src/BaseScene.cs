@@ -9,7 +9,8 @@ using UnityEngine;
 /// The activity's scene message: the scenes it offers, the one to open and the device orientation.
 /// </summary>
 [Serializable]
-public class ResourcePathsJSONiOS {
+public class ResourcePathsJSONiOS
+{
     public int index;
     public int orientation;
     public List<SceneInfo> scenes = new List<SceneInfo>();
@@ -19,7 +20,8 @@ public class ResourcePathsJSONiOS {
 /// One scene of the message: where its content lies and how it runs.
 /// </summary>
 [Serializable]
-public class SceneInfo {
+public class SceneInfo
+{
     public string sceneName;
     public string uiPath;
     public string renderPath;
@@ -37,7 +39,8 @@ public class SceneInfo {
     public bool touchRotate;
     public List<ModelInfo> models = new List<ModelInfo>();
 
-    public string GetSceneUIName() {
+    public string GetSceneUIName()
+    {
         return sceneUIName;
     }
 }
@@ -46,7 +49,8 @@ public class SceneInfo {
 /// A model of the scene: its bundle and where it stands.
 /// </summary>
 [Serializable]
-public class ModelInfo {
+public class ModelInfo
+{
     public string path;
     public string assetName;
     public string modelID;
@@ -66,7 +70,8 @@ public class ModelInfo {
     public string GetAuthoringToolData() { return authoringToolData; }
 }
 
-public enum MMUnityDeviceOrientaion {
+public enum MMUnityDeviceOrientaion
+{
     UIDeviceOrientationPortrait = 1,
     UIDeviceOrientationPortraitUpsideDown = 2,
     UIDeviceOrientationLandscapeLeft = 3,
@@ -77,7 +82,8 @@ public enum MMUnityDeviceOrientaion {
 /// <summary>
 /// Scene names with their own AR manager; any other name is a marker scene.
 /// </summary>
-public enum Scenes {
+public enum Scenes
+{
     main,
     Face,
     UnderWater,
@@ -90,12 +96,14 @@ public enum Scenes {
 /// The scene's touch settings (1 on, 0 off): one-finger rotate, two-finger move and rotate.
 /// </summary>
 [Serializable]
-public class GlobalConfig {
+public class GlobalConfig
+{
     public int oneFingerR = 1;
     public int twoFingerM = 1;
     public int twoFingerR = 1;
 
-    public static GlobalConfig CreateFromJSON(string json) {
+    public static GlobalConfig CreateFromJSON(string json)
+    {
         return JsonUtility.FromJson<GlobalConfig>(json);
     }
 }
@@ -103,14 +111,16 @@ public class GlobalConfig {
 /// <summary>
 /// An opened scene: its message's settings, its models and its UI.
 /// </summary>
-public abstract class BaseScene {
+public abstract class BaseScene
+{
     public GlobalConfig m_globalConfig;
     public string m_globalConfigPath;
     public string m_uiPath;
     public SceneInfo m_sceneInfo;
     protected MMUnityDeviceOrientaion m_orientation;
 
-    public void InitScenePaths(ResourcePathsJSONiOS path, int index, MMUnityDeviceOrientaion orientation) {
+    public void InitScenePaths(ResourcePathsJSONiOS path, int index, MMUnityDeviceOrientaion orientation)
+    {
         m_sceneInfo = path.scenes[index];
         m_uiPath = m_sceneInfo.uiPath;
         m_globalConfigPath = m_sceneInfo.globalConfigPath;
@@ -126,18 +136,23 @@ public abstract class BaseScene {
     /// <summary>
     /// The AR manager that runs this scene, as InsightARCamera chooses it.
     /// </summary>
-    protected BaseManager GetARManager() {
+    protected BaseManager GetARManager()
+    {
         string sceneName = GetSceneName();
-        if (sceneName == Scenes.Face.ToString()) {
+        if (sceneName == Scenes.Face.ToString())
+        {
             return InsightARFaceManager.Instance;
         }
-        if (sceneName == Scenes.UnderWater.ToString() || sceneName == Scenes.Storm.ToString()) {
+        if (sceneName == Scenes.UnderWater.ToString() || sceneName == Scenes.Storm.ToString())
+        {
             return InsightARKitManager.Instance;
         }
-        if (sceneName == Scenes.main.ToString()) {
+        if (sceneName == Scenes.main.ToString())
+        {
             return InsightARLQManager.Instance;
         }
-        if (sceneName == Scenes.Preview.ToString()) {
+        if (sceneName == Scenes.Preview.ToString())
+        {
             return InsightARPreviewManager.Instance;
         }
         return InsightARManager.Instance;
@@ -146,55 +161,67 @@ public abstract class BaseScene {
     /// <summary>
     /// The scene's render settings: its environment lighting.
     /// </summary>
-    public void LoadSceneAssetBundles() {
+    public void LoadSceneAssetBundles()
+    {
         EnvironmentManager.Instance.SetEnvironmentLighting(GetRenderPath());
     }
 
-    public void DestroyScenePrefabs() {
+    public void DestroyScenePrefabs()
+    {
         CreatureModel.Instance.DestroyModels();
     }
 
-    public void CloseSceneData() {
+    public void CloseSceneData()
+    {
         DestroyScenePrefabs();
         m_globalConfig = null;
     }
 
-    public virtual void SetQualitySettings() {
+    public virtual void SetQualitySettings()
+    {
         QualitySettings.shadowDistance = m_sceneInfo.shadowDistance;
     }
 
-    public virtual string GetSceneUIName() {
+    public virtual string GetSceneUIName()
+    {
         return m_sceneInfo.GetSceneUIName();
     }
 
-    public virtual void ResetScene() {
+    public virtual void ResetScene()
+    {
         DestroyScenePrefabs();
     }
 
     /// <summary>
     /// Enters the scene's Lua and UI again and restarts tracking.
     /// </summary>
-    public virtual void ReEnterScene() {
+    public virtual void ReEnterScene()
+    {
         EnterUI();
         GetARManager().ResetAR();
     }
 
-    public void EnterUI() {
+    public void EnterUI()
+    {
         CtrlMgr.Instance.uiManager.SetContentPath(GetUIPath());
         CtrlMgr.Instance.uiManager.Init();
-        if (!string.IsNullOrEmpty(GetUIPath())) {
+        if (!string.IsNullOrEmpty(GetUIPath()))
+        {
             PanelManager.Instance.CreateUI(GetSceneUIName());
         }
     }
 
-    public virtual void StopScene() {
+    public virtual void StopScene()
+    {
         ResetScene();
         GetARManager().StopAR();
     }
 
-    public virtual GlobalConfig GetGlobalConfig() {
+    public virtual GlobalConfig GetGlobalConfig()
+    {
         string configJsonPath = m_globalConfigPath + "/" + "globalConfig.json";
-        if (File.Exists(configJsonPath)) {
+        if (File.Exists(configJsonPath))
+        {
             return GlobalConfig.CreateFromJSON(File.ReadAllText(configJsonPath));
         }
         return new GlobalConfig();
@@ -217,15 +244,20 @@ public abstract class BaseScene {
     /// <summary>
     /// Loads the scene's models; ev runs once the first one is placed.
     /// </summary>
-    public void LoadResources(Vector3 pos, int sceneType, Action ev) {
+    public void LoadResources(Vector3 pos, int sceneType, Action ev)
+    {
         CreatureModel.Instance.InitModels(m_sceneInfo.models, pos, sceneType, ev);
     }
 
-    public void ShowModelAndUI(bool show) {
-        if (show) {
+    public void ShowModelAndUI(bool show)
+    {
+        if (show)
+        {
             CreatureModel.Instance.Show();
             PanelManager.Instance.CreateUI(GetModelUIName());
-        } else {
+        }
+        else
+        {
             CreatureModel.Instance.Hide();
             PanelManager.Instance.CloseUI(GetModelUIName());
         }

@@ -6,7 +6,8 @@ using UnityEngine.UI;
 /// A button's description: its use, size and position as fractions of the screen.
 /// </summary>
 [Serializable]
-public class button {
+public class button
+{
     public string use;
     public float width;
     public float height;
@@ -16,21 +17,26 @@ public class button {
 /// <summary>
 /// A button of the scene that reports its clicks with its id and description.
 /// </summary>
-public class ButtonItem : MonoBehaviour {
+public class ButtonItem : MonoBehaviour
+{
     public string use;
     public int id;
     public button btn;
     public Action<int, button> evClickBtn;
 
-    void Start() {
+    void Start()
+    {
         Button b = GetComponent<Button>();
-        if (b != null) {
+        if (b != null)
+        {
             b.onClick.AddListener(OnClick);
         }
     }
 
-    public void OnClick() {
-        if (evClickBtn != null) {
+    public void OnClick()
+    {
+        if (evClickBtn != null)
+        {
             evClickBtn(id, btn);
         }
     }
@@ -40,7 +46,8 @@ public class ButtonItem : MonoBehaviour {
 /// A button event told to the activity.
 /// </summary>
 [Serializable]
-public class UnityButtonEvent {
+public class UnityButtonEvent
+{
     public int type;
     public int id;
     public string use;
@@ -52,7 +59,8 @@ public class UnityButtonEvent {
     public string from;
     public object data;
 
-    public UnityButtonEvent(int type, int id, string use, string url, object param, int index, string title, string desc, string from, object data) {
+    public UnityButtonEvent(int type, int id, string use, string url, object param, int index, string title, string desc, string from, object data)
+    {
         this.type = type;
         this.id = id;
         this.use = use;
@@ -70,16 +78,19 @@ public class UnityButtonEvent {
 /// The event message the activity receives (unityCallButtonPressEvent).
 /// </summary>
 [Serializable]
-public class UnityCallEvent {
+public class UnityCallEvent
+{
     public int type;
     public UnityButtonEvent buttonEvent;
 
-    public UnityCallEvent(int type, UnityButtonEvent buttonEvent) {
+    public UnityCallEvent(int type, UnityButtonEvent buttonEvent)
+    {
         this.type = type;
         this.buttonEvent = buttonEvent;
     }
 
-    public static string JSONTOString(UnityCallEvent ev) {
+    public static string JSONTOString(UnityCallEvent ev)
+    {
         return JsonUtility.ToJson(ev);
     }
 }

@@ -8,7 +8,8 @@ using Object = UnityEngine.Object;
 /// An object placed in an LQ scene, as the scene's JSON keeps it.
 /// </summary>
 [Serializable]
-public class SceneObj {
+public class SceneObj
+{
     public string name;
     public string assetName;
     public int id;
@@ -29,9 +30,11 @@ public class SceneObj {
 /// (name.unity3d holding the asset name); pickable ones join PickModelManager on layer 11. Save
 /// writes the scene's JSON as Name.json into the streaming assets.
 /// </summary>
-public class LQScene {
+public class LQScene
+{
     [Serializable]
-    class SceneJson {
+    class SceneJson
+    {
         public List<SceneObj> objects = new List<SceneObj>();
     }
 
@@ -42,19 +45,23 @@ public class LQScene {
     public string sceneJsonStr;
     public string Name;
 
-    public LQScene(string sceneName) {
+    public LQScene(string sceneName)
+    {
         Name = sceneName;
         _mainCamera = Camera.main;
         LQSceneManager.Instance.currentScene = this;
     }
 
-    static GameObject LoadAsset(string assetName) {
+    static GameObject LoadAsset(string assetName)
+    {
         return AssetManager.Instance.LoadAsset<GameObject>(assetName + ".unity3d", assetName);
     }
 
-    SceneObj Place(string assetName, Transform parent, Vector3 pos, Vector3 scale, Quaternion rot, TargetPlane plane, int id, bool pickable) {
+    SceneObj Place(string assetName, Transform parent, Vector3 pos, Vector3 scale, Quaternion rot, TargetPlane plane, int id, bool pickable)
+    {
         GameObject prefab = LoadAsset(assetName);
-        if (prefab == null) {
+        if (prefab == null)
+        {
             Debug.LogError(assetName + " is not in the content");
             return null;
         }
@@ -67,7 +74,8 @@ public class LQScene {
         ModelInfoConfig config = go.AddMissingComponent<ModelInfoConfig>();
         config.plane = config.curPlane = plane;
         go.AddMissingComponent<ProcessCollision>().UpdateSphereAndBound();
-        if (pickable) {
+        if (pickable)
+        {
             go.layer = PickLayer;
             go.AddMissingComponent<PickSizeShow>();
             PickModelManager.Instance.AddPickObject(go, id);
@@ -78,34 +86,42 @@ public class LQScene {
         return obj;
     }
 
-    public void AddGameObject(string name, Vector3 pos, Quaternion rot) {
+    public void AddGameObject(string name, Vector3 pos, Quaternion rot)
+    {
         Place(name, null, pos, Vector3.one, rot, TargetPlane.Ground, m_id, true);
     }
 
     /// <summary>
     /// Adds the object where the camera looks, on the room's plane it looks at.
     /// </summary>
-    public void AddGameObjectDelegateLua(string objName) {
+    public void AddGameObjectDelegateLua(string objName)
+    {
         SceneObj obj = Place(objName, null, Vector3.zero, Vector3.one, Quaternion.identity, TargetPlane.Ground, m_id, true);
-        if (obj != null) {
+        if (obj != null)
+        {
             obj.plane = Helper.GetCameraViewPos(obj.gameObject).Key;
         }
     }
 
-    public void AddPickObjectLua(string pickTargetName, Vector3 pickPos) {
+    public void AddPickObjectLua(string pickTargetName, Vector3 pickPos)
+    {
         Place(pickTargetName, null, pickPos, Vector3.one, Quaternion.identity, TargetPlane.Ground, m_id, true);
     }
 
-    public void AddSceneStaticObject(string assetName, Transform parent, TargetPlane planeInfo, Vector3 pos, Vector3 scale, Quaternion rot, int id, bool useLowPoly) {
-        if (useLowPoly && LoadAsset(assetName + "_low") != null) {
+    public void AddSceneStaticObject(string assetName, Transform parent, TargetPlane planeInfo, Vector3 pos, Vector3 scale, Quaternion rot, int id, bool useLowPoly)
+    {
+        if (useLowPoly && LoadAsset(assetName + "_low") != null)
+        {
             assetName += "_low";
         }
         Place(assetName, parent, pos, scale, rot, planeInfo, id, false);
     }
 
-    public void AddPickObject(string assetName, Transform parent, Vector3 pos, Vector3 scale, Quaternion rot, bool isCombineModel, string text, TargetPlane parentPlane, int instanceID, bool isReplaceable) {
+    public void AddPickObject(string assetName, Transform parent, Vector3 pos, Vector3 scale, Quaternion rot, bool isCombineModel, string text, TargetPlane parentPlane, int instanceID, bool isReplaceable)
+    {
         SceneObj obj = Place(assetName, parent, pos, scale, rot, parentPlane, instanceID, true);
-        if (obj != null) {
+        if (obj != null)
+        {
             obj.isCombine = isCombineModel;
             obj.text = text;
             obj.isReplaceable = isReplaceable;
@@ -115,53 +131,67 @@ public class LQScene {
     /// <summary>
     /// Makes an object already in the scene one of its objects; flag makes it pickable.
     /// </summary>
-    public void AddLoadedObject(string itemName, bool flag) {
+    public void AddLoadedObject(string itemName, bool flag)
+    {
         GameObject go = GameObject.Find(itemName);
-        if (go == null) {
+        if (go == null)
+        {
             return;
         }
-        if (flag) {
+        if (flag)
+        {
             go.layer = PickLayer;
             PickModelManager.Instance.AddPickObject(go, m_id);
         }
         ObjList.Add(new SceneObj { name = itemName, assetName = itemName, id = m_id++, isStatic = !flag, gameObject = go });
     }
 
-    public SceneObj GetSceneObject(GameObject pickGameObj) {
+    public SceneObj GetSceneObject(GameObject pickGameObj)
+    {
         return ObjList.Find(o => o.gameObject == pickGameObj);
     }
 
-    public void RemoveGameObject(string objName) {
+    public void RemoveGameObject(string objName)
+    {
         SceneObj obj = ObjList.Find(o => o.name == objName);
-        if (obj != null) {
+        if (obj != null)
+        {
             Remove(obj);
         }
     }
 
-    public void RemoveGameObject(GameObject pickTargetObj) {
+    public void RemoveGameObject(GameObject pickTargetObj)
+    {
         SceneObj obj = GetSceneObject(pickTargetObj);
-        if (obj != null) {
+        if (obj != null)
+        {
             Remove(obj);
         }
     }
 
-    public void RemoveCurrentPickObj() {
+    public void RemoveCurrentPickObj()
+    {
         PickObject pick = PickModelManager.Instance.CurrentPickObject;
-        if (pick != null) {
+        if (pick != null)
+        {
             RemoveGameObject(pick.GameObjectPick);
         }
     }
 
-    void Remove(SceneObj obj) {
+    void Remove(SceneObj obj)
+    {
         ObjList.Remove(obj);
-        if (obj.gameObject != null) {
+        if (obj.gameObject != null)
+        {
             PickModelManager.Instance.RemovePickObject(obj.gameObject);
             Object.Destroy(obj.gameObject);
         }
     }
 
-    public void RemoveAll() {
-        foreach (SceneObj obj in ObjList.ToArray()) {
+    public void RemoveAll()
+    {
+        foreach (SceneObj obj in ObjList.ToArray())
+        {
             Remove(obj);
         }
     }
@@ -169,14 +199,18 @@ public class LQScene {
     /// <summary>
     /// The picked object shows the texture of the image file.
     /// </summary>
-    public void ReplacePickObjectTexture(string texturePath) {
+    public void ReplacePickObjectTexture(string texturePath)
+    {
         PickObject pick = PickModelManager.Instance.CurrentPickObject;
-        if (pick == null || !File.Exists(texturePath)) {
+        if (pick == null || !File.Exists(texturePath))
+        {
             return;
         }
         Texture2D texture = Helper.GetTexture(texturePath);
-        foreach (Renderer r in pick.GameObjectPick.GetComponentsInChildren<Renderer>()) {
-            if (r.sharedMaterial != null) {
+        foreach (Renderer r in pick.GameObjectPick.GetComponentsInChildren<Renderer>())
+        {
+            if (r.sharedMaterial != null)
+            {
                 r.material.mainTexture = texture;
             }
         }
@@ -187,21 +221,26 @@ public class LQScene {
     /// then holds all its parts; with isCombineMaterialAndTexture the parts share the group's first
     /// part's material.
     /// </summary>
-    public void AddCombineObject(string gameObjName, bool isCombineMaterialAndTexture) {
+    public void AddCombineObject(string gameObjName, bool isCombineMaterialAndTexture)
+    {
         PickObject pick = PickModelManager.Instance.CurrentPickObject;
-        if (pick != null) {
+        if (pick != null)
+        {
             Combine(gameObjName, new[] { pick.GameObjectPick }, isCombineMaterialAndTexture);
         }
     }
 
-    public void AddAllCombineObject() {
+    public void AddAllCombineObject()
+    {
         List<GameObject> parts = ObjList.FindAll(o => !o.isStatic && o.gameObject != null).ConvertAll(o => o.gameObject);
         Combine(Name + "_Combine", parts, false);
     }
 
-    void Combine(string groupName, IList<GameObject> parts, bool shareMaterial) {
+    void Combine(string groupName, IList<GameObject> parts, bool shareMaterial)
+    {
         SceneObj group = ObjList.Find(o => o.name == groupName && o.isCombine);
-        if (group == null) {
+        if (group == null)
+        {
             GameObject go = new GameObject(groupName) { tag = "Combine", layer = PickLayer };
             group = new SceneObj { name = groupName, assetName = groupName, id = m_id++, isCombine = true, gameObject = go };
             ObjList.Add(group);
@@ -209,19 +248,25 @@ public class LQScene {
         }
         Renderer first = group.gameObject.GetComponentInChildren<Renderer>();
         Material shared = first != null ? first.sharedMaterial : null;
-        foreach (GameObject part in parts) {
+        foreach (GameObject part in parts)
+        {
             part.transform.SetParent(group.gameObject.transform);
             Renderer r = part.GetComponentInChildren<Renderer>();
-            if (shareMaterial && r != null) {
-                if (shared == null) {
+            if (shareMaterial && r != null)
+            {
+                if (shared == null)
+                {
                     shared = r.sharedMaterial;
-                } else {
+                }
+                else
+                {
                     r.sharedMaterial = shared;
                 }
             }
         }
         BoxCollider box = group.gameObject.GetComponent<BoxCollider>();
-        if (box != null) {
+        if (box != null)
+        {
             Object.DestroyImmediate(box);
         }
         group.gameObject.transform.AddBoxColliderWhenRootColliderNone();
@@ -231,31 +276,41 @@ public class LQScene {
     /// <summary>
     /// Places the objects of a scene JSON: {"objects": [SceneObj...]}.
     /// </summary>
-    public void ParseSceneJson(string sceneJsonStr) {
+    public void ParseSceneJson(string sceneJsonStr)
+    {
         this.sceneJsonStr = sceneJsonStr;
-        foreach (SceneObj o in JsonUtility.FromJson<SceneJson>(sceneJsonStr).objects) {
+        foreach (SceneObj o in JsonUtility.FromJson<SceneJson>(sceneJsonStr).objects)
+        {
             Quaternion rot = Quaternion.Euler(o.rotation);
-            if (o.isStatic) {
+            if (o.isStatic)
+            {
                 AddSceneStaticObject(o.assetName, null, o.plane, o.position, o.scale, rot, o.id, false);
-            } else {
+            }
+            else
+            {
                 AddPickObject(o.assetName, null, o.position, o.scale, rot, o.isCombine, o.text, o.plane, o.id, o.isReplaceable);
             }
         }
     }
 
-    public void Load(string path) {
+    public void Load(string path)
+    {
         ParseSceneJson(File.ReadAllText(path));
     }
 
-    public void Save() {
+    public void Save()
+    {
         SceneJson json = new SceneJson();
-        foreach (SceneObj o in ObjList) {
-            if (o.gameObject != null) {
+        foreach (SceneObj o in ObjList)
+        {
+            if (o.gameObject != null)
+            {
                 o.position = o.gameObject.transform.localPosition;
                 o.rotation = o.gameObject.transform.localEulerAngles;
                 o.scale = o.gameObject.transform.localScale;
             }
-            if (!o.isCombine) {
+            if (!o.isCombine)
+            {
                 json.objects.Add(o);
             }
         }
@@ -266,13 +321,16 @@ public class LQScene {
     /// <summary>
     /// Makes the scene's next camera the main one.
     /// </summary>
-    public void ChangeCamera() {
+    public void ChangeCamera()
+    {
         Object[] cameras = Object.FindObjectsOfType(typeof(Camera));
-        if (cameras.Length < 2) {
+        if (cameras.Length < 2)
+        {
             return;
         }
         int next = (Array.IndexOf(cameras, _mainCamera) + 1) % cameras.Length;
-        foreach (Camera cam in cameras) {
+        foreach (Camera cam in cameras)
+        {
             cam.enabled = false;
             cam.tag = "Untagged";
         }
@@ -285,20 +343,25 @@ public class LQScene {
 /// <summary>
 /// Holds the LQ scene being edited: the one made last.
 /// </summary>
-public class LQSceneManager {
+public class LQSceneManager
+{
     private static LQSceneManager _instance;
     internal LQScene currentScene;
 
-    public static LQSceneManager Instance {
-        get {
-            if (_instance == null) {
+    public static LQSceneManager Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
                 _instance = new LQSceneManager();
             }
             return _instance;
         }
     }
 
-    public LQScene GetCurrentScene() {
+    public LQScene GetCurrentScene()
+    {
         return currentScene;
     }
 }

@@ -1,11 +1,13 @@
 using UnityEngine;
 using UnityEngine.Events;
 
-namespace com.jalvator.alpha {
+namespace com.jalvator.alpha
+{
     /// <summary>
     /// Raises onLongPress once a press on this object has lasted durationThreshold seconds.
     /// </summary>
-    public class LongPressEventTrigger : MonoBehaviour {
+    public class LongPressEventTrigger : MonoBehaviour
+    {
         public float durationThreshold = 1f;
         public UnityEvent onLongPress = new UnityEvent();
 
@@ -13,14 +15,17 @@ namespace com.jalvator.alpha {
         private bool longPressTriggered;
         private float timePressStarted;
 
-        void Update() {
-            if (isPointerDown && !longPressTriggered && Time.time - timePressStarted >= durationThreshold) {
+        void Update()
+        {
+            if (isPointerDown && !longPressTriggered && Time.time - timePressStarted >= durationThreshold)
+            {
                 longPressTriggered = true;
                 onLongPress.Invoke();
             }
         }
 
-        public void OnPointerDown() {
+        public void OnPointerDown()
+        {
             timePressStarted = Time.time;
             isPointerDown = true;
             longPressTriggered = false;

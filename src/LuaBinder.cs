@@ -4,8 +4,10 @@ using LuaInterface;
 /// Registers the wraps with a Lua state. The engine's come first: a class joins its base only
 /// once the base is registered.
 /// </summary>
-public static class LuaBinder {
-    public static void Bind(LuaState L) {
+public static class LuaBinder
+{
+    public static void Bind(LuaState L)
+    {
         UnityEngine_ComponentWrap.Register(L);
         UnityEngine_TransformWrap.Register(L);
         UnityEngine_GameObjectWrap.Register(L);

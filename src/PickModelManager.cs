@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum PickState {
+public enum PickState
+{
     Normal,
     Selected,
     Moving,
@@ -12,17 +13,20 @@ public enum PickState {
 /// <summary>
 /// A model that can be picked, with its base plate (dipan) and its id.
 /// </summary>
-public class PickObject {
+public class PickObject
+{
     public int modelID;
     public GameObject GameObjectPick;
     public GameObject GameObjectDipan;
     public PickState State = PickState.Normal;
 
-    public PickObject(GameObject pick) {
+    public PickObject(GameObject pick)
+    {
         GameObjectPick = pick;
     }
 
-    public PickObject(GameObject pick, GameObject dipan) {
+    public PickObject(GameObject pick, GameObject dipan)
+    {
         GameObjectPick = pick;
         GameObjectDipan = dipan;
     }
@@ -31,12 +35,16 @@ public class PickObject {
 /// <summary>
 /// The models that can be picked, and the one picked now.
 /// </summary>
-public class PickModelManager {
+public class PickModelManager
+{
     private static PickModelManager _instance;
 
-    public static PickModelManager Instance {
-        get {
-            if (_instance == null) {
+    public static PickModelManager Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
                 _instance = new PickModelManager();
             }
             return _instance;
@@ -50,65 +58,82 @@ public class PickModelManager {
 
     private PickObject currentPickObject;
 
-    public PickObject CurrentPickObject {
+    public PickObject CurrentPickObject
+    {
         get { return currentPickObject; }
-        set {
-            if (value != currentPickObject) {
+        set
+        {
+            if (value != currentPickObject)
+            {
                 HideInfo();
             }
-            if (currentPickObject != null) {
+            if (currentPickObject != null)
+            {
                 currentPickObject.State = PickState.Normal;
             }
             currentPickObject = value;
-            if (currentPickObject != null) {
+            if (currentPickObject != null)
+            {
                 currentPickObject.State = PickState.Selected;
             }
         }
     }
 
-    private void Add(PickObject pick) {
-        if (FindPickObject(pick.GameObjectPick) == null) {
+    private void Add(PickObject pick)
+    {
+        if (FindPickObject(pick.GameObjectPick) == null)
+        {
             pickObjectList.Add(pick);
         }
     }
 
-    public void AddPickObject(GameObject pick) {
+    public void AddPickObject(GameObject pick)
+    {
         Add(new PickObject(pick));
     }
 
-    public void AddPickObject(GameObject pick, int modelID) {
+    public void AddPickObject(GameObject pick, int modelID)
+    {
         Add(new PickObject(pick) { modelID = modelID });
     }
 
-    public void AddPickObject(GameObject pick, GameObject dipan) {
+    public void AddPickObject(GameObject pick, GameObject dipan)
+    {
         Add(new PickObject(pick, dipan));
     }
 
-    public void AddPickObject(GameObject pick, GameObject dipan, int modelID) {
+    public void AddPickObject(GameObject pick, GameObject dipan, int modelID)
+    {
         Add(new PickObject(pick, dipan) { modelID = modelID });
     }
 
-    public PickObject FindPickObject(GameObject go) {
+    public PickObject FindPickObject(GameObject go)
+    {
         return pickObjectList.Find(p => p.GameObjectPick == go);
     }
 
-    public void RemovePickObject(GameObject go) {
+    public void RemovePickObject(GameObject go)
+    {
         PickObject pick = FindPickObject(go);
-        if (pick == null) {
+        if (pick == null)
+        {
             return;
         }
-        if (pick == currentPickObject) {
+        if (pick == currentPickObject)
+        {
             CurrentPickObject = null;
         }
         pickObjectList.Remove(pick);
     }
 
-    public void Init() {
+    public void Init()
+    {
         Reset();
         EnableTouchMove = EnableTouchEnlarge = EnableTouchRotate = true;
     }
 
-    public void Reset() {
+    public void Reset()
+    {
         CurrentPickObject = null;
         pickObjectList.Clear();
     }
@@ -119,17 +144,20 @@ public class PickModelManager {
     public float rotateSpeed = 0.5f;
     private Vector2 lastTouch;
 
-    static Vector2 TouchPosition {
+    static Vector2 TouchPosition
+    {
         get { return Input.touchCount > 0 ? Input.GetTouch(0).position : (Vector2)Input.mousePosition; }
     }
 
     /// <summary>
     /// A press starts: where it is, and the model under it, if any, becomes the pick.
     /// </summary>
-    public void TouchBegin(object sender, EventArgs args) {
+    public void TouchBegin(object sender, EventArgs args)
+    {
         lastTouch = TouchPosition;
         PickObject pick = Helper.PickModel(lastTouch);
-        if (pick != null) {
+        if (pick != null)
+        {
             CurrentPickObject = pick;
         }
     }
@@ -137,10 +165,12 @@ public class PickModelManager {
     /// <summary>
     /// After a hold: picks the model under the finger and shows its info, or lets the pick go.
     /// </summary>
-    public void DelayPickModel(object sender, EventArgs args) {
+    public void DelayPickModel(object sender, EventArgs args)
+    {
         PickObject pick = Helper.PickModel(TouchPosition);
         CurrentPickObject = pick;
-        if (pick != null) {
+        if (pick != null)
+        {
             ShowInfo();
         }
     }
@@ -148,15 +178,18 @@ public class PickModelManager {
     /// <summary>
     /// Moves the pick on its floor (the plane at its height) to where the finger points.
     /// </summary>
-    public void MovePick(object sender, EventArgs args) {
-        if (currentPickObject == null || !EnableTouchMove) {
+    public void MovePick(object sender, EventArgs args)
+    {
+        if (currentPickObject == null || !EnableTouchMove)
+        {
             return;
         }
         Transform t = currentPickObject.GameObjectPick.transform;
         currentPickObject.State = PickState.Moving;
         t.position = Helper.GetHitTerrainWorldPos(t.position, TouchPosition, t.position.y, Camera.main.nearClipPlane);
         ProcessCollision collision = t.GetComponent<ProcessCollision>();
-        if (collision != null) {
+        if (collision != null)
+        {
             collision.UpdateSphereAndBound();
         }
     }
@@ -164,9 +197,11 @@ public class PickModelManager {
     /// <summary>
     /// Turns the pick about the vertical by the finger's sideways movement.
     /// </summary>
-    public void RotPick(object sender, EventArgs args) {
+    public void RotPick(object sender, EventArgs args)
+    {
         Vector2 touch = TouchPosition;
-        if (currentPickObject != null && EnableTouchRotate) {
+        if (currentPickObject != null && EnableTouchRotate)
+        {
             currentPickObject.State = PickState.Rotating;
             currentPickObject.GameObjectPick.transform.Rotate(0, -(touch.x - lastTouch.x) * rotateSpeed, 0);
         }
@@ -176,22 +211,28 @@ public class PickModelManager {
     /// <summary>
     /// The pick's size labels and its info panel.
     /// </summary>
-    public void ShowInfo() {
-        if (currentPickObject == null) {
+    public void ShowInfo()
+    {
+        if (currentPickObject == null)
+        {
             return;
         }
         GameObject go = currentPickObject.GameObjectPick;
-        foreach (SizeFont label in go.GetComponentsInChildren<SizeFont>()) {
+        foreach (SizeFont label in go.GetComponentsInChildren<SizeFont>())
+        {
             label.SetFontPos();
         }
         Unity2Ios.ShowModelInfo(go.name, Helper.GetPickObjectScreenPosition(go), Helper.GetPickObjectChangeTextureUIButtonScreenPosition(go));
     }
 
-    public void HideInfo() {
-        if (currentPickObject == null || currentPickObject.GameObjectPick == null) {
+    public void HideInfo()
+    {
+        if (currentPickObject == null || currentPickObject.GameObjectPick == null)
+        {
             return;
         }
-        foreach (SizeFont label in currentPickObject.GameObjectPick.GetComponentsInChildren<SizeFont>()) {
+        foreach (SizeFont label in currentPickObject.GameObjectPick.GetComponentsInChildren<SizeFont>())
+        {
             label.Reset();
         }
     }
@@ -200,10 +241,13 @@ public class PickModelManager {
 /// <summary>
 /// Shows the model's base plate while the model is the current pick.
 /// </summary>
-public class PickModelShow : MonoBehaviour {
-    void Update() {
+public class PickModelShow : MonoBehaviour
+{
+    void Update()
+    {
         PickObject pick = PickModelManager.Instance.FindPickObject(gameObject);
-        if (pick != null && pick.GameObjectDipan != null) {
+        if (pick != null && pick.GameObjectDipan != null)
+        {
             pick.GameObjectDipan.SetActive(pick == PickModelManager.Instance.CurrentPickObject);
         }
     }
@@ -213,12 +257,15 @@ public class PickModelShow : MonoBehaviour {
 /// The corners of the model's box collider, for its size labels. Corner 0 is the minimum and 4 the
 /// maximum; 0 to 3 lie on the near (minimum z) face and 4 to 7 on the far one, as in Room.
 /// </summary>
-public class PickSizeShow : MonoBehaviour {
-    public Vector3[] GetCorners() {
+public class PickSizeShow : MonoBehaviour
+{
+    public Vector3[] GetCorners()
+    {
         BoxCollider box = GetComponent<BoxCollider>();
         Vector3 min = box.center - box.size * 0.5f;
         Vector3 max = box.center + box.size * 0.5f;
-        return new Vector3[] {
+        return new Vector3[]
+        {
             min,
             new Vector3(min.x, max.y, min.z),
             new Vector3(max.x, max.y, min.z),
@@ -233,7 +280,8 @@ public class PickSizeShow : MonoBehaviour {
     /// <summary>
     /// Corner index in world space, where the model stands now.
     /// </summary>
-    public Vector3 GetNewCorners(int index) {
+    public Vector3 GetNewCorners(int index)
+    {
         return transform.TransformPoint(GetCorners()[index]);
     }
 }

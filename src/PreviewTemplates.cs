@@ -5,7 +5,8 @@ using UnityEngine;
 /// The preview's first template (template1.json): a model that reacts to touches.
 /// </summary>
 [Serializable]
-public class ImuModel {
+public class ImuModel
+{
     public float instanceDuration;
     public float instanceLookAtCamera;
     public float modelMoveSpeed;
@@ -18,7 +19,8 @@ public class ImuModel {
     public int clickScreenAction;
     public int disableAutoScale;
 
-    public static ImuModel CreateFromJSON(string json) {
+    public static ImuModel CreateFromJSON(string json)
+    {
         return JsonUtility.FromJson<ImuModel>(json);
     }
 
@@ -39,7 +41,8 @@ public class ImuModel {
 /// The preview's second template (template2.json): an environment of objects.
 /// </summary>
 [Serializable]
-public class EnvModel {
+public class EnvModel
+{
     public float groundDistance;
     public float instanceDuration;
     public float instanceLookAtCamera;
@@ -51,7 +54,8 @@ public class EnvModel {
     public int animTriggerMode;
     public int disableAutoScale;
 
-    public static EnvModel CreateFromJSON(string json) {
+    public static EnvModel CreateFromJSON(string json)
+    {
         return JsonUtility.FromJson<EnvModel>(json);
     }
 

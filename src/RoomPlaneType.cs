@@ -1,7 +1,8 @@
 /// <summary>
 /// The kind of a Room3D plane.
 /// </summary>
-public enum RoomPlaneType {
+public enum RoomPlaneType
+{
     Wall,
     Ground
 }

@@ -4,11 +4,14 @@ using UnityEngine;
 /// A scroll view of several views, its children: SetViewCom shows the view of that index and hides
 /// the others.
 /// </summary>
-public class ScrollCom : MonoBehaviour {
+public class ScrollCom : MonoBehaviour
+{
     public int id;
 
-    public void SetViewCom(int viewId) {
-        for (int i = 0; i < transform.childCount; i++) {
+    public void SetViewCom(int viewId)
+    {
+        for (int i = 0; i < transform.childCount; i++)
+        {
             transform.GetChild(i).gameObject.SetActive(i == viewId);
         }
     }

@@ -1,7 +1,8 @@
 /// <summary>
 /// The room's planes. The values are the indices of Room's planes (Room.GetPlane).
 /// </summary>
-public enum TargetPlane {
+public enum TargetPlane
+{
     Ground = 0,
     Ceiling = 1,
     WallLeft = 2,

@@ -1,20 +1,24 @@
 using UnityEngine;
 
-namespace LuaFramework {
+namespace LuaFramework
+{
     /// <summary>
     /// Plays sounds on one audio source and background music on another.
     /// </summary>
-    public class AudioManager : SingletonMonoBehaviour<AudioManager> {
+    public class AudioManager : SingletonMonoBehaviour<AudioManager>
+    {
         private AudioSource sound;
         private AudioSource bgm;
 
-        protected override void Awake() {
+        protected override void Awake()
+        {
             base.Awake();
             sound = gameObject.AddComponent<AudioSource>();
             bgm = gameObject.AddComponent<AudioSource>();
         }
 
-        static void Play(AudioSource source, AudioClip clip, float volume, float pitch, bool loop) {
+        static void Play(AudioSource source, AudioClip clip, float volume, float pitch, bool loop)
+        {
             source.clip = clip;
             source.volume = volume;
             source.pitch = pitch;
@@ -22,23 +26,28 @@ namespace LuaFramework {
             source.Play();
         }
 
-        public void PlaySound(AudioClip clip, float volume, float pitch, bool loop) {
+        public void PlaySound(AudioClip clip, float volume, float pitch, bool loop)
+        {
             Play(sound, clip, volume, pitch, loop);
         }
 
-        public void PlayBgm(AudioClip clip, float volume, float pitch, bool loop) {
+        public void PlayBgm(AudioClip clip, float volume, float pitch, bool loop)
+        {
             Play(bgm, clip, volume, pitch, loop);
         }
 
-        public void PauseBgm() {
+        public void PauseBgm()
+        {
             bgm.Pause();
         }
 
-        public void ResumeBgm() {
+        public void ResumeBgm()
+        {
             bgm.UnPause();
         }
 
-        public void Reset() {
+        public void Reset()
+        {
             sound.Stop();
             bgm.Stop();
             sound.clip = null;

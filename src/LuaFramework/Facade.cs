@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace LuaFramework {
+namespace LuaFramework
+{
     /// <summary>
     /// A message sent to a command: its name and body.
     /// </summary>
-    public interface IMessage {
+    public interface IMessage
+    {
         string Name { get; }
         object Body { get; set; }
     }
@@ -14,8 +16,10 @@ namespace LuaFramework {
     /// <summary>
     /// Handles one message by name; the facade makes a new one for each message sent.
     /// </summary>
-    public class ControllerCommand {
-        public virtual void Execute(IMessage message) {
+    public class ControllerCommand
+    {
+        public virtual void Execute(IMessage message)
+        {
         }
     }
 
@@ -23,9 +27,12 @@ namespace LuaFramework {
     /// The framework's front: commands by message name, and managers by name. Managers that are
     /// components live on the one "GameManager" object, or on their own; all survive scene loads.
     /// </summary>
-    public class Facade {
-        class Message : IMessage {
-            public Message(string name, object body) {
+    public class Facade
+    {
+        class Message : IMessage
+        {
+            public Message(string name, object body)
+            {
                 Name = name;
                 Body = body;
             }
@@ -37,16 +44,21 @@ namespace LuaFramework {
         private readonly Dictionary<string, object> m_managers = new Dictionary<string, object>();
         private GameObject m_gameManager;
 
-        protected Facade() {
+        protected Facade()
+        {
             InitFramework();
         }
 
-        protected virtual void InitFramework() {
+        protected virtual void InitFramework()
+        {
         }
 
-        GameObject AppGameManager {
-            get {
-                if (m_gameManager == null) {
+        GameObject AppGameManager
+        {
+            get
+            {
+                if (m_gameManager == null)
+                {
                     m_gameManager = GameObject.Find("GameManager") ?? new GameObject("GameManager");
                     UnityEngine.Object.DontDestroyOnLoad(m_gameManager);
                 }
@@ -54,34 +66,43 @@ namespace LuaFramework {
             }
         }
 
-        public virtual void RegisterCommand(string commandName, Type commandType) {
+        public virtual void RegisterCommand(string commandName, Type commandType)
+        {
             m_commands[commandName] = commandType;
         }
 
-        public void RemoveMultiCommand(params string[] commandName) {
-            foreach (string name in commandName) {
+        public void RemoveMultiCommand(params string[] commandName)
+        {
+            foreach (string name in commandName)
+            {
                 m_commands.Remove(name);
             }
         }
 
-        public void SendMessageCommand(string message, object body = null) {
+        public void SendMessageCommand(string message, object body = null)
+        {
             Type commandType;
-            if (m_commands.TryGetValue(message, out commandType)) {
+            if (m_commands.TryGetValue(message, out commandType))
+            {
                 ((ControllerCommand)Activator.CreateInstance(commandType)).Execute(new Message(message, body));
             }
         }
 
-        public void AddManager(string typeName, object obj) {
+        public void AddManager(string typeName, object obj)
+        {
             m_managers[typeName] = obj;
             Component component = obj as Component;
-            if (component != null) {
+            if (component != null)
+            {
                 UnityEngine.Object.DontDestroyOnLoad(component.gameObject);
             }
         }
 
-        public T AddManager<T>(string typeName) where T : Component {
+        public T AddManager<T>(string typeName) where T : Component
+        {
             T manager = GetManager<T>(typeName);
-            if (manager == null) {
+            if (manager == null)
+            {
                 manager = AppGameManager.AddComponent<T>();
                 m_managers[typeName] = manager;
             }
@@ -91,26 +112,32 @@ namespace LuaFramework {
         /// <summary>
         /// The manager added under the name, or null (also once a component manager is destroyed).
         /// </summary>
-        public T GetManager<T>(string typeName) where T : class {
+        public T GetManager<T>(string typeName) where T : class
+        {
             object manager;
-            if (!m_managers.TryGetValue(typeName, out manager)) {
+            if (!m_managers.TryGetValue(typeName, out manager))
+            {
                 return null;
             }
             UnityEngine.Object unityObject = manager as UnityEngine.Object;
-            if (unityObject is object && unityObject == null) {
+            if (unityObject is object && unityObject == null)
+            {
                 return null;
             }
             return manager as T;
         }
 
-        public void RemoveManager(string typeName) {
+        public void RemoveManager(string typeName)
+        {
             object manager;
-            if (!m_managers.TryGetValue(typeName, out manager)) {
+            if (!m_managers.TryGetValue(typeName, out manager))
+            {
                 return;
             }
             m_managers.Remove(typeName);
             Component component = manager as Component;
-            if (component != null) {
+            if (component != null)
+            {
                 UnityEngine.Object.Destroy(component);
             }
         }
@@ -118,7 +145,8 @@ namespace LuaFramework {
         /// <summary>
         /// Shuts the framework down (the ShutDown command, when registered) and forgets everything.
         /// </summary>
-        public virtual void Dispose() {
+        public virtual void Dispose()
+        {
             SendMessageCommand("ShutDown");
             m_commands.Clear();
             m_managers.Clear();
@@ -128,8 +156,10 @@ namespace LuaFramework {
     /// <summary>
     /// Starts the framework: adds the managers and enters the content's Lua.
     /// </summary>
-    public class StartUpCommand : ControllerCommand {
-        public override void Execute(IMessage message) {
+    public class StartUpCommand : ControllerCommand
+    {
+        public override void Execute(IMessage message)
+        {
             AppFacade facade = AppFacade.Instance;
             facade.RegisterCommand("ShutDown", typeof(ShutDownCommand));
             facade.AddManager(ManagerName.Resource, AssetManager.Instance);
@@ -143,16 +173,20 @@ namespace LuaFramework {
     /// <summary>
     /// A manager reaches the others through the facade.
     /// </summary>
-    public class Manager : MonoBehaviour {
-        public PanelManager PanelMangager {
+    public class Manager : MonoBehaviour
+    {
+        public PanelManager PanelMangager
+        {
             get { return AppFacade.Instance.GetManager<PanelManager>(ManagerName.Panel); }
         }
 
-        public GameManager GameMangager {
+        public GameManager GameMangager
+        {
             get { return AppFacade.Instance.GetManager<GameManager>(ManagerName.Game); }
         }
 
-        public AssetManager ResManager {
+        public AssetManager ResManager
+        {
             get { return AppFacade.Instance.GetManager<AssetManager>(ManagerName.Resource); }
         }
     }
@@ -160,6 +194,7 @@ namespace LuaFramework {
     /// <summary>
     /// Base of the components that show the Lua UI.
     /// </summary>
-    public class View : MonoBehaviour {
+    public class View : MonoBehaviour
+    {
     }
 }

@@ -22,7 +22,8 @@ namespace SeldeRa.InsightAR
             public int mouthOpen;
             public int blink;
 
-            public float Area {
+            public float Area
+            {
                 get { return rect[2] * rect[3]; }
             }
         }
@@ -50,9 +51,12 @@ namespace SeldeRa.InsightAR
             get
             {
                 Face max = null;
-                if (faces != null) {
-                    foreach (Face f in faces) {
-                        if (max == null || f.Area > max.Area) {
+                if (faces != null)
+                {
+                    foreach (Face f in faces)
+                    {
+                        if (max == null || f.Area > max.Area)
+                        {
                             max = f;
                         }
                     }

@@ -56,7 +56,8 @@ namespace SeldeRa.InsightAR
         /// </summary>
         public static float[] GetCameraMatrixFromTrackResult(InsightARCameraPose camera)
         {
-            return new float[] {
+            return new float[]
+            {
                 camera.position.x, camera.position.y, -camera.position.z,
                 camera.rotation.x, camera.rotation.y, -camera.rotation.z, -camera.rotation.w
             };
