@@ -29,8 +29,8 @@ public class UISystemCreatorWrap
 		L.EndClass();
 	}
 	/// <summary>
-	/// The creator at 1, then nothing, a position, or a position and a size; a form that a create
-	/// function lacks is passed as null.
+	/// The creator at 1, then nothing, a position, or a position and a size; createSized is null
+	/// for a create function without that form.
 	/// </summary>
 	private static int Create(System.IntPtr L, string name, System.Func<UISystemCreator, UnityEngine.GameObject> create,
 		System.Func<UISystemCreator, UnityEngine.Vector2, UnityEngine.GameObject> createAt,
@@ -45,7 +45,7 @@ public class UISystemCreatorWrap
 			{
 				widget = create(creator);
 			}
-			else if (count == 2 && createAt != null)
+			else if (count == 2)
 			{
 				widget = createAt(creator, (UnityEngine.Vector2)LuaInterface.ToLua.CheckObject(L, 2, typeof(UnityEngine.Vector2)));
 			}

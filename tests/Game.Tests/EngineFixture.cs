@@ -38,8 +38,9 @@ namespace Game.Tests
             ihdr[8] = 8; ihdr[9] = 6;
             Chunk("IHDR", ihdr);
             var raw = new byte[h * (w * 4 + 1)];
+            byte[] pixel = { r, g, b, a };
             for (int y = 0; y < h; y++)
-                for (int x = 0; x < w; x++) new[] { r, g, b, a }.CopyTo(raw, y * (w * 4 + 1) + 1 + x * 4);
+                for (int x = 0; x < w; x++) pixel.CopyTo(raw, y * (w * 4 + 1) + 1 + x * 4);
             using (var z = new MemoryStream())
             {
                 using (var d = new System.IO.Compression.ZLibStream(z, System.IO.Compression.CompressionLevel.Fastest, true)) d.Write(raw);

@@ -199,6 +199,8 @@ namespace Game.Tests
                   recorder:StopRecording(function() print('saved ' .. recorder:GetVideoPath()) end)
                 end", "rec");
             Util.CallMethod("Rec", "Start");
+            // The recorder has loaded its logo and keeps it.
+            Resources.Root = shipped;
             Engine.Run(5);
             Assert.True((bool)Util.CallMethod("Rec", "Recording")[0]);
             Assert.InRange(ARDevice.RecordedFrames, 4, 5);
@@ -208,7 +210,6 @@ namespace Game.Tests
             Assert.StartsWith(videos + "/insight_", video);
             Assert.Equal(ARDevice.RecordedFrames * 360L * 640 * 4, new FileInfo(video).Length);
             byte[] frame = File.ReadAllBytes(video);
-            Resources.Root = shipped;
             Assert.Equal(new byte[] { 255, 0, 0, 255 }, frame.Skip((15 * 360 + 20) * 4).Take(4));
             Assert.Equal(new byte[] { 48, 76, 120, 0 }, frame.Skip((300 * 360 + 200) * 4).Take(4));
             Assert.Empty(Activity("scanFile"));
