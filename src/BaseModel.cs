@@ -60,6 +60,7 @@ public class AnimCom : MonoBehaviour
         if (animator != null)
         {
             animator.speed = speed;
+            animator.Play(animName);
         }
         StopAllCoroutines();
         if (!loop)

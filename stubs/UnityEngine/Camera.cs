@@ -135,6 +135,10 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public float speed { get; set; } = 1f;
+        // The state it was last told to play, for the host to read; nothing is drawn.
+        public string playedState { get; private set; }
+
+        public void Play(string stateName) => playedState = stateName;
     }
 
     public sealed class ParticleSystem : Component

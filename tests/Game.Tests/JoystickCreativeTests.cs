@@ -110,7 +110,7 @@ namespace Game.Tests
             scene.modelUIName = "ChuangyiCtrl";
             Open();
             GameObject canvas = GameObject.Find("Canvas");
-            CreativeCom diamond = Collectible(canvas, 1), slipper = Collectible(canvas, 2);
+            CreativeCom diamond = Collectible(canvas, 1), slipper = Collectible(canvas, 2), mystery = Collectible(canvas, 3);
             var uiCamera = new GameObject("UICamera").AddComponent<Camera>();
             Frame(S.InsightARState_Detecting);
             Frame(S.InsightARState_Tracking, new Vector3(0, 0, -1), frames: 3);
@@ -126,6 +126,8 @@ namespace Game.Tests
 
             diamond.UpdateMatchScore(1f);
             Assert.True(diamond.bFinished && diamond.bInAnim);
+            Animator animator = CreatureModel.Instance.GetCurrentObjCom().GetComponentInChildren<Animator>();
+            Assert.Equal("Diamond_anim", animator.playedState);
             Assert.True(diamond.txtSuccess.gameObject.activeSelf);
             Assert.True(diamond.effectMove.activeSelf);
             diamond.UpdateMatchScore(0.5f);
@@ -140,6 +142,13 @@ namespace Game.Tests
 
             // Tracking went on: the next item took the score.
             Assert.True(slipper.bUnlock);
+            slipper.UpdateMatchScore(1f);
+            Assert.Equal("Slipper_anim", animator.playedState);
+            Engine.Run(60);
+            mystery.UpdateMatchScore(1f);
+            Assert.Equal("women_anim", animator.playedState);
+            Engine.Run(60);
+            Assert.True(CtrlMgr.Instance.matchScoreManager.bAllFinished());
             diamond.Reset();
             Assert.False(diamond.bFinished || diamond.imgObj.gameObject.activeSelf);
             Assert.True(diamond.imgMystery.gameObject.activeSelf);
