@@ -184,7 +184,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint("first_page", string.Empty, string.Empty, attrs);
     }
     #endregion
@@ -195,7 +195,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint("track_lost", string.Empty, string.Empty, attrs);
     }
 
@@ -207,7 +207,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint("track_sucess", string.Empty, string.Empty, attrs);
     }
     #endregion
@@ -218,7 +218,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint("camera_request_1", string.Empty, string.Empty, attrs);
     }
 
@@ -227,7 +227,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint("camera_request_1_ok", string.Empty, string.Empty, attrs);
     }
 
@@ -236,7 +236,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint("camera_request_1_no", string.Empty, string.Empty, attrs);
     }
     #endregion
@@ -247,7 +247,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint("album_request_1", string.Empty, string.Empty, attrs);
     }
 
@@ -256,7 +256,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint("album_request_ok", string.Empty, string.Empty, attrs);
     }
 
@@ -265,7 +265,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint("album_request_no", string.Empty, string.Empty, attrs);
     }
     #endregion
@@ -276,7 +276,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint("audio_request_1", string.Empty, string.Empty, attrs);
     }
     #endregion
@@ -310,7 +310,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint(use, string.Empty, string.Empty, attrs);
     }
     #endregion
@@ -326,7 +326,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         // This is the only analytics event here that sets a category.
         UnityCall_BuryPoint("back_cartoon", "AR浏览", string.Empty, attrs);
     }
@@ -338,7 +338,7 @@ public static class Callback
         Dictionary<string, string> attrs = new Dictionary<string, string>();
         attrs.Add("uid", "123");
         attrs.Add("companyid", "zenvalor");
-        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+        attrs.Add("optime", System.DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
         UnityCall_BuryPoint("file_error", string.Empty, string.Empty, attrs);
     }
     #endregion

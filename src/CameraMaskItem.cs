@@ -495,9 +495,9 @@ public class CameraMaskItem : MonoBehaviour
                 });
                 FadeCameraMask(0.8f, 1f, null);
             }
-            else
+            else if (!bSuccess)
             {
-                // Every later tracking call hides all hints.
+                // Later tracking calls hide all hints once the success hint has faded.
                 SetModelMarkerState(modelMarkerState.none);
             }
 

@@ -2100,10 +2100,11 @@ public class EasyJoystickWrap
             } else if (arg.op == EventOp.Sub) {
                 // A "-=" can't rebuild the stored handler from the Lua function, because a freshly
                 // made delegate would not match the one held by the event. So the current
-                // invocation list is searched for the handler that wraps the same Lua function.
+                // invocation list, empty when nothing is subscribed, is searched for the handler
+                // that wraps the same Lua function.
                 // The instance argument is null because the event is static.
                 Delegate current = LuaMisc.GetEventHandler(null, typeof(EasyJoystick), eventName);
-                Delegate[] handlers = current.GetInvocationList();
+                Delegate[] handlers = current == null ? new Delegate[0] : current.GetInvocationList();
                 LuaState state = LuaState.Get(L);
                 for (int i = 0; i < handlers.Length; i++) {
                     // Handlers whose target is not a LuaDelegate were subscribed from C#. They are

@@ -14,7 +14,7 @@ public class LoadingSceneCtrl : MonoBehaviour {
         {
             if (_instance == null)
             {
-                _instance = new LoadingSceneCtrl();
+                _instance = FindObjectOfType(typeof(LoadingSceneCtrl)) as LoadingSceneCtrl;
             }
             return _instance;
         }

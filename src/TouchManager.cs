@@ -51,9 +51,10 @@ public class TouchManager : MonoBehaviour
 
 
     /// <summary>
-    /// Compared against the screen-space distance between press and release, so the unit is pixels.
+    /// Compared against the screen-space distance between press and release, so the unit is pixels:
+    /// a tap may drift as far as the engine's usual drag threshold.
     /// </summary>
-    public float maxClickDistance = 0.2f;
+    public float maxClickDistance = 10f;
 
     public float maxDoubleClickThreshold = 0.25f;
 

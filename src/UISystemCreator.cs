@@ -317,7 +317,7 @@ public class UISystemCreator
     public GameObject createRadioGroup(Vector2 pos)
     {
         GameObject radiogroup = createRadioGroup();
-        radiogroup.GetComponent<RectTransform>().anchoredPosition = new Vector2(pos.x, pos.y);
+        radiogroup.GetComponent<RectTransform>().anchoredPosition = new Vector2(pos.x * ui_screen_rate, pos.y * ui_screen_rate);
         return radiogroup;
     }
     public GameObject createRadioGroup(Vector2 pos, Vector2 size)
@@ -339,7 +339,7 @@ public class UISystemCreator
     public GameObject createDropdown(Vector2 pos)
     {
         GameObject dropdown = createDropdown();
-        dropdown.GetComponent<RectTransform>().anchoredPosition = new Vector2(pos.x, pos.y);
+        dropdown.GetComponent<RectTransform>().anchoredPosition = new Vector2(pos.x * ui_screen_rate, pos.y * ui_screen_rate);
         return dropdown;
     }
     public GameObject createDropdown(Vector2 pos, Vector2 size)

@@ -148,11 +148,12 @@ public class UI_Interact : MonoBehaviour
         modelInfo_Price.text = _price;
         curPID = _pid;
 
+        // Listeners are cleared before the toggle is set and the new one is added, so the old
+        // handler cannot send a collect request for the new pid, and repeated selections leave
+        // exactly one handler on the toggle.
+        modelInfo_IsCollected.onValueChanged.RemoveAllListeners();
         //这个isCollected参数不是object的那个属性，而是curPID这个pid下的记录，然后展示的时候虽然与诸多东西相关，只有这个是直接显示，所以更改的时候更改的是这个
         modelInfo_IsCollected.isOn = _isCollected;
-        // Listeners are cleared before the new one is added, so repeated selections leave exactly
-        // one handler on the toggle.
-        modelInfo_IsCollected.onValueChanged.RemoveAllListeners();
         modelInfo_IsCollected.onValueChanged.AddListener(value => { Page_3D_ModelInfo_Collect(value); });
     }
     /// <summary>
@@ -165,6 +166,8 @@ public class UI_Interact : MonoBehaviour
         // Empty name and price are what the show-info click checks to refuse opening the panel.
         modelInfo_Name.text = string.Empty;
         modelInfo_Price.text = string.Empty;
+        // The handler is removed first so clearing the toggle sends no request for pid -1.
+        modelInfo_IsCollected.onValueChanged.RemoveAllListeners();
         modelInfo_IsCollected.isOn = false;
         // With no target, Update stops moving the info panel and the material button.
         tarObj = null;
@@ -214,7 +217,7 @@ public class UI_Interact : MonoBehaviour
                             newTex.LoadImage(DynamicDownloadAssetManager.Instance.GetAsset("Icon_" + itm.model.name));
                             newObj.GetComponent<RawImage>().texture = newTex;
                         }
-                        newObj.GetComponent<Button>().onClick.AddListener(() => { Page_3D_FurnitureList_Model_Item_Click(newObj.name, newObj.transform); });
+                        newObj.GetComponent<Button>().onClick.AddListener(() => { Page_3D_FurnitureList_Model_Item_Click(itm.model.name, newObj.transform); });
 
                         Transform pTransform = newObj.transform.Find("Heart");
                         pTransform.GetComponent<Image>().enabled = true;
@@ -276,11 +279,11 @@ public class UI_Interact : MonoBehaviour
                             textureIconGroupInfos.Add(new TextureIconGroupInfo(itm.pid, item.tid, newObj));
                         }
                     }
-                    // Only the icons recorded for the current product go into the list. All others
-                    // are detached from it.
+                    // Only the icons of the current product's textures go into the list, shared ones
+                    // included. All others are detached from it.
                     foreach (var pItem in textureIconGroupInfos)
                     {
-                        if (pItem.pid == curPID)
+                        if (itm.textures.Exists(t => t.tid == pItem.tid))
                             pItem.obj.transform.SetParent(page_3D_ModelInfo_ChangeMaterial_List_Content.transform);
                         else
                             pItem.obj.transform.SetParent(null);
@@ -305,11 +308,11 @@ public class UI_Interact : MonoBehaviour
     /// <param name="sender">当前材质图标的transform</param>
     void Page_3D_ModelInfo_ChangeMaterial_Panel_Item_Click(int curTID, Transform sender)
     {
-        // The selection marker is cleared on every icon of the current product before the clicked
-        // one is marked, so at most one shows as selected.
+        // The selection marker is cleared on every icon in the current product's list before the
+        // clicked one is marked, so at most one shows as selected.
         foreach (var item in textureIconGroupInfos)
         {
-            if (item.pid == curPID)
+            if (item.obj.transform.parent == page_3D_ModelInfo_ChangeMaterial_List_Content.transform)
             {
                 item.obj.transform.Find("ForeGround").GetComponent<Image>().enabled = false;
             }
@@ -458,6 +461,10 @@ public class UI_Interact : MonoBehaviour
                     // in the Collect list by itm.name.
                     GameObject newObjCopy = Instantiate(newObj);
                     newObjCopy.name = itm.name;
+                    // Instantiate does not copy the listeners added at run time, so the copy gets
+                    // its own.
+                    newObjCopy.GetComponent<Button>().onClick.AddListener(() => { Page_3D_FurnitureList_Model_Item_Click(itm.model.name, newObjCopy.transform); });
+                    newObjCopy.transform.Find("Heart").GetComponent<Button>().onClick.AddListener(() => { CancelCollect(itm.pid); });
                     newObjCopy.transform.SetParent(page_3D_FurnitureShowList_Collect_Content.transform);
                 }
 

@@ -10,10 +10,10 @@ public static class Unity2Ios {
     //It updata the Model infomation from unity to UI .
     public static void ShowModelInfo(string modelName, Vector2 UIScreenPos = default(Vector2), Vector3 buttonScreenPos = default(Vector3))
     {
-        // Replace removes every "_ar", not only the trailing one, so "x_arm_ar" becomes "xm".
+        // Only the trailing "_ar" is removed, so "x_arm_ar" becomes "x_arm".
         if (modelName.EndsWith("_ar"))
         {
-            modelName = modelName.Replace("_ar", string.Empty);
+            modelName = modelName.Substring(0, modelName.Length - "_ar".Length);
         }
         // Calls Lua functions by module and name; these strings must match the script side.
         Util.CallMethod("SceneCtrl", "ShowModelInfoAndDeleteButtons");
@@ -37,7 +37,7 @@ public static class Unity2Ios {
     {
         if (modelName.EndsWith("_ar"))
         {
-            modelName = modelName.Replace("_ar", string.Empty);
+            modelName = modelName.Substring(0, modelName.Length - "_ar".Length);
         }
         Util.CallMethod("ModelInfoPanel", "UpdateView", modelName, UIScreenPos);
         Util.CallMethod("ChangeMatCtrl", "UpdatePosition", UIScreenPos);

@@ -203,6 +203,12 @@ namespace LuaFramework
             //移除Button事件
             if (buttons.TryGetValue(go.name, out luafunc))
             {
+                // The listener holds the function itself, so it is removed before the function
+                // is disposed; toggles share this container.
+                if (go.GetComponent<Button>() != null)
+                    go.GetComponent<Button>().onClick.RemoveAllListeners();
+                else
+                    go.GetComponent<Toggle>().onValueChanged.RemoveAllListeners();
                 //清理
                 luafunc.Dispose();
                 luafunc = null;

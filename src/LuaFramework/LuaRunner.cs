@@ -11,7 +11,7 @@ namespace LuaFramework
     public class LuaRunner : MonoBehaviour
     {
 
-        public string m_luaFileName;
+        public string m_luaFileName = string.Empty;
         private string m_luaFileContent;
 
         LuaManager luamanager;

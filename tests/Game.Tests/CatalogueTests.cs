@@ -30,7 +30,8 @@ namespace Game.Tests
                 "{\"pid\":1,\"name\":\"Oak chair\",\"price\":99.5,\"sortid\":2,\"collected\":true,\"piclist\":[\"" + u + "icons/p1.png\"]," +
                 "\"textures\":[{\"tid\":7,\"name\":\"oak\",\"pic\":\"" + u + "icons/oak.png\",\"chartlet\":\"" + u + "tex/oak.png\"}]," +
                 "\"model\":{\"name\":\"chair_model\",\"url\":\"" + u + "models/chair\"},\"category\":{\"name\":\"Chair\"}}," +
-                "{\"pid\":2,\"name\":\"Grey sofa\",\"price\":300,\"sortid\":1,\"piclist\":[\"" + u + "icons/p2.png\"],\"textures\":[]," +
+                "{\"pid\":2,\"name\":\"Grey sofa\",\"price\":300,\"sortid\":1,\"piclist\":[\"" + u + "icons/p2.png\"]," +
+                "\"textures\":[{\"tid\":7,\"name\":\"oak\",\"pic\":\"" + u + "icons/oak.png\",\"chartlet\":\"" + u + "tex/oak.png\"}]," +
                 "\"model\":{\"name\":\"sofa_model\",\"url\":\"" + u + "models/sofa\"},\"category\":{\"name\":\"Sofa\"}}]}");
             foreach (string icon in new[] { "icons/sofa.png", "icons/p1.png", "icons/p2.png", "icons/oak.png", "tex/oak.png" })
                 server.Answer(icon, Png(16, 16));
@@ -150,6 +151,13 @@ namespace Game.Tests
             Assert.Equal("Chair", ui.page_3D_FurnitureShowList_Models_Title.text);
             Assert.Equal(new[] { "chair_model" }, Names(ui.page_3D_FurnitureShowList_Models_Content));
             Assert.True(ui.ModelListGameObject.activeSelf);
+
+            Transform collected = ui.page_3D_FurnitureShowList_Collect_Content.transform.GetChild(0);
+            Click(collected);
+            Until(() => collected.Find("Downloaded").GetComponent<Image>().enabled);
+            Click(collected.Find("Heart"));
+            Engine.Frame();
+            Assert.Empty(Names(ui.page_3D_FurnitureShowList_Collect_Content));
         }
 
         [Fact]
@@ -202,6 +210,21 @@ namespace Game.Tests
 
             ui.page_3D_ShowModelInfo.isOn = false;
             Assert.False(ui.page_3D_ModelInfo_InfoPanel.activeSelf);
+
+            Click(ui.page_3D_FurnitureShowList_Collect_Content.transform.GetChild(0));
+            Assert.Equal(2, Object.FindObjectsOfType(typeof(BoxCollider)).Length);
+            Transform sofa = ui.furnitureIconGroupInfos[0].obj.transform;
+            Click(sofa);
+            Until(() => sofa.Find("Downloaded").GetComponent<Image>().enabled);
+            Click(sofa);
+            Assert.Equal(2, placed.pid);
+            Click(ui.page_3D_ModelInfo_ChangeMaterial.transform);
+            Assert.Equal(new[] { "oak" }, Names(ui.page_3D_ModelInfo_ChangeMaterial_List_Content));
+            ui.modelInfo_IsCollected.isOn = true;
+            ui.CancelSetCurrentModelInfo();
+            Until(() => server.Requests.Count(r => r.path == "productCollect") >= 3);
+            System.Threading.Thread.Sleep(200);
+            Assert.Equal(3, server.Requests.Count(r => r.path == "productCollect"));
         }
     }
 }

@@ -71,6 +71,7 @@ namespace Game.Tests
                   ui.ui_screen_rate = 1.5
                   group = ui:createRadioGroup(Vector2.New(10, 20), Vector2.New(100, 40))
                   for i = 1, 3 do UnityEngine_UI_RadioGroupWrap.AddRadioItem(group) end
+                  drop = ui:createDropdown(Vector2.New(10, 20))
                   img = ui:createRawImage():GetComponent('RawImage')
                   img:SetSize(Vector2.New(100, 50))
                   img:SetPosition(Vector2.New(30, 40))
@@ -88,6 +89,8 @@ namespace Game.Tests
             GameObject group = (GameObject)Eval(lua, "group");
             RawImage image = (RawImage)Eval(lua, "img");
             Assert.Equal(new Vector2(150, 60), group.GetComponent<RectTransform>().sizeDelta);
+            Assert.Equal(new Vector2(15, 30), group.GetComponent<RectTransform>().anchoredPosition);
+            Assert.Equal(new Vector2(15, 30), ((GameObject)Eval(lua, "drop")).GetComponent<RectTransform>().anchoredPosition);
             Toggle[] toggles = group.GetComponentsInChildren<Toggle>();
             Assert.Equal(new[] { -50f, -100f, -150f }, toggles.Select(t => t.GetComponent<RectTransform>().anchoredPosition.y));
             Assert.Equal(new[] { true, false, false }, toggles.Select(t => t.isOn));

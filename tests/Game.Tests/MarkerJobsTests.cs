@@ -152,10 +152,10 @@ namespace Game.Tests
             Open();
             var mask = (CameraMaskItem)Object.FindObjectOfType(typeof(CameraMaskItem));
             Frame(S.InsightARState_Detecting);
-            Frame(S.InsightARState_Tracking);
+            Frame(S.InsightARState_Tracking, frames: 2);
             Assert.True(mask.bSuccess);
             Assert.True(mask.bCameraMask);
-            Frame(S.InsightARState_Tracking, frames: 55);
+            Frame(S.InsightARState_Tracking, frames: 54);
             Assert.False(mask.bSuccess);
             Assert.Equal(0f, mask.imgSuccess.color.a, 3);
             Assert.Equal(0.8f, mask.imgCameramask.color.a, 3);
@@ -304,7 +304,8 @@ namespace Game.Tests
             Assert.Contains(Activity("trackEvent"), a => (string)a[0] == "share");
 
             lua.State.DoString("panel:RemoveClick(panel.transform:Find('Ok').gameObject)", "remove");
-            Assert.Throws<LuaInterface.LuaException>(() => t.Find("Ok").GetComponent<Button>().onClick.Invoke());
+            t.Find("Ok").GetComponent<Button>().onClick.Invoke();
+            Assert.Single(Lua, l => l == "clicked Ok");
             Object.Destroy(dialog);
             Engine.Frame();
             Assert.Equal("Dialog.OnDestroy", Lua.Last());
@@ -336,6 +337,8 @@ namespace Game.Tests
             Assert.Empty(calls[6].args);
             Assert.Equal("replay", calls[7].args[0]);
             Assert.Matches("^{uid=[^,]*, companyid=[^,]*, optime=[^,]*}$", calls[7].args[3].ToString());
+            string optime = calls[7].args[3].ToString().Split("optime=")[1].TrimEnd('}');
+            Assert.InRange(System.DateTime.ParseExact(optime, "yyyy_MM_dd_HH_mm_ss", null), System.DateTime.Now.AddMinutes(-1), System.DateTime.Now);
         }
     }
 }

@@ -153,7 +153,7 @@ namespace Game.Tests
             Engine.Frame();
             Engine.SetTouches(T(TouchPhase.Moved, 500, 900, 0, 3, 4));
             Engine.Frame();
-            Engine.SetTouches(T(TouchPhase.Ended, 500, 900));
+            Engine.SetTouches(T(TouchPhase.Ended, 503, 904));
             Engine.Frame();
             Engine.SetTouches(T(TouchPhase.Began, 100, 200), T(TouchPhase.Began, 300, 400, 1));
             Engine.Frame();
