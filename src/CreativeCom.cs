@@ -103,9 +103,13 @@ public class CreativeCom : MonoBehaviour {
             if(creatureObj != null)
             {
                 var uiPos = creatureObj.GetComponentInChildren<AnimCom>();
-                // Returning here also skips the ring animation below.
+                // Without an AnimCom there is no place to start the effect, so only the ring
+                // animation runs.
                 if (uiPos == null)
+                {
+                    StartCoroutine(iStartRotAnim());
                     return;
+                }
 
                 var worldUIPos = uiPos.transform.position;
                 // Projects the model's AnimCom onto the screen, then back into UICamera space at
@@ -196,7 +200,7 @@ public class CreativeCom : MonoBehaviour {
                 if (imgRots[i].gameObject.activeSelf)
                 {
                     float currentZ = imgRots[i].transform.localEulerAngles.z;
-                    float speed = (i == 4 ? (fRotSpeed + addRotSpeed) : fRotSpeed) * Time.deltaTime;
+                    float speed = (i == 4 ? (fRotSpeed + addRotSpeed) : fRotSpeed) * 0.05f;
                     imgRots[i].transform.localEulerAngles = new Vector3(0, 0, currentZ + (imgRots[i].gameObject.activeSelf ? speed : 0));
                 }
             }
@@ -211,7 +215,7 @@ public class CreativeCom : MonoBehaviour {
             for (int i = 0; i < imgRots.Length; i++)
             {
                 float currentZ = imgRots[i].transform.localEulerAngles.z;
-                float speed = (i == 4 ? (fRotSpeed + addRotSpeed) : fRotSpeed) * Time.deltaTime;
+                float speed = (i == 4 ? (fRotSpeed + addRotSpeed) : fRotSpeed) * 0.1f;
                 imgRots[i].transform.localEulerAngles = new Vector3(0, 0, currentZ + (imgRots[i].gameObject.activeSelf ? speed : 0));
             }
 

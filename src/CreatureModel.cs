@@ -65,11 +65,12 @@ public class CreatureModel : BaseModel
         // A missing file skips this model with no callback and no error.
         if (!File.Exists(abpath))
             yield break;
+        int loadVersion = m_loadVersion;
         AssetManager.Instance.LoadAssetAsync<GameObject>(abpath, null, (objs)=> 
         {
-            // The load can finish after DestroyModels or a newer InitModels. m_showModels false
-            // drops the stale result.
-            if (!m_showModels)
+            // The load can finish after DestroyModels or a newer InitModels. m_showModels false,
+            // or a version that DestroyModels has moved on, drops the stale result.
+            if (!m_showModels || loadVersion != m_loadVersion)
                 return;
             Vector3 pos = info.GetPosition();
             Quaternion rot = Quaternion.Euler(info.GetRotation());
@@ -213,6 +214,7 @@ public class CreatureModel : BaseModel
     }
 
     private bool m_showModels = true;
+    private int m_loadVersion;
     /// <summary>
     /// Hiding sets scale to zero instead of deactivating, so the models' components keep running.
     /// </summary>
@@ -239,8 +241,10 @@ public class CreatureModel : BaseModel
 
     public void DestroyModels()
     {
-        // Stops pending loads. m_showModels false below then discards callbacks already in flight.
+        // Stops pending loads. m_showModels false and the new version below then discard callbacks
+        // already in flight.
         StopAllCoroutines();
+        m_loadVersion++;
         for (int i = 0; i < m_modelList.Count; i++)
         {
             // Destroy takes effect at the end of the frame. Deactivating first hides the model

@@ -74,7 +74,7 @@ public class CullCom : MonoBehaviour
             {
                 var g = GameObject.CreatePrimitive(PrimitiveType.Cube);
                 g.name = "cube " + p.ToString();
-                g.transform.position = this.transform.TransformPoint(vertices[p]);
+                g.transform.position = objForTest.gameObject.transform.TransformPoint(vertices[p]);
                 g.SetActive(false);
             });
         }

@@ -23,7 +23,7 @@ public class GrabTexCom : MonoBehaviour
         {
             if (mesh == null || mesh.material == null)
             {
-                return;
+                continue;
             }
             if (mesh.material.shader.name == shaderName)
             {

@@ -106,7 +106,7 @@ public static class MathHelper {
             return false;
         }
         //判断点是否在凸多边形的内部 
-        float direction = Cross(center, p[0], p[1]);
+        float direction = Cross(p[0], p[1], p[2]);
         for (int i = 0; i < len - 1; i++) {
             if (direction * Cross(center, p[i], p[i + 1]) < -Mathf.Epsilon) {
                 return false;

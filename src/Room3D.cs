@@ -29,7 +29,7 @@ public class RoomPlaneGround
 
     public Vector3 GetCenter()
     {
-        if (verts.Length < 3)
+        if (verts == null || verts.Length < 3)
         {
             return Vector3.zero;
         }

@@ -48,6 +48,7 @@ public class SquidCtrl : MonoBehaviour {
         _targetRotation = Quaternion.identity;
         _maxVelocity = maxVelocity;
         _attractSpeedMultiplier = attractSpeedMultiplier;
+        _targetSpeedMultiplier = targetSpeedMultiplier;
         _prevPos = transform.position;
 
         // EmissionModule is a struct, but setting its properties still drives the particle system.

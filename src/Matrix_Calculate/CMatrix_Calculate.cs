@@ -465,11 +465,11 @@ namespace Matrix_Calculate
 
             int index_Row, index_Column;
 
-            double Determinate = det3(Matrix_A);
             if (Matrix_A.Matrix_Size_Row != Matrix_A.Matrix_Size_Column)
             {
                 return Inside_Matrix;
             }
+            double Determinate = det3(Matrix_A);
 
             Inside_Matrix.Matrix_Size_Row = Matrix_A.Matrix_Size_Row;
             Inside_Matrix.Matrix_Size_Column = Matrix_A.Matrix_Size_Column;

@@ -31,6 +31,7 @@ namespace Game.Tests
             Assert.False(r.is_Matrix_Exist());
             Assert.Equal("error of dot: error size of matrix", r.Matrix_Error_Inform);
             Assert.False(CMatrix_Operations.inv(M(3, 4, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12)).is_Matrix_Exist());
+            Assert.False(CMatrix_Operations.inv(M(2, 3, 1, 2, 3, 4, 5, 6)).is_Matrix_Exist());
             Assert.True(M(1, 1, 5).is_Matrix_Exist());
         }
     }

@@ -130,6 +130,11 @@ namespace Game.Tests
             Frame(S.InsightARState_Detecting, sceneType: 11);
             Frame(S.InsightARState_Tracking, sceneType: 11, frames: 3);
             Assert.Equal(new Vector3(1, 0, 3), Robot.transform.position);
+
+            ARSceneManager.Instance.CurrentScene.LoadResources(Vector3.zero, 0, null);
+            ARSceneManager.Instance.CurrentScene.LoadResources(Vector3.zero, 0, null);
+            Engine.Run(3);
+            Assert.Single(Object.FindObjectsOfType(typeof(ObjectCom)));
         }
 
         [Fact]

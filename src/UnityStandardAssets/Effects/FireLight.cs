@@ -24,6 +24,7 @@ namespace UnityStandardAssets.Effects
 			float x = Mathf.PerlinNoise(this.m_Rnd + Time.time * 2f, this.m_Rnd + 1f + Time.time * 2f) - 0.5f;
 			float y = Mathf.PerlinNoise(this.m_Rnd + 2f + Time.time * 2f, this.m_Rnd + 3f + Time.time * 2f) - 0.5f;
 			float z = Mathf.PerlinNoise(this.m_Rnd + 4f + Time.time * 2f, this.m_Rnd + 5f + Time.time * 2f) - 0.5f;
+			this.transform.localPosition = new Vector3(x, y, z);
 		}
 
 
