@@ -10,7 +10,7 @@ namespace UnityEngine.StandIn
     {
         [DllImport("AREngine")] static extern void arHostPushFrame(int state, int reason, int sceneType, int width, int height, float fovX, float fovY,
             float aperture, float exposure, float iso, float[] position, float[] rotation);
-        [DllImport("AREngine")] static extern void arHostPushAnchor(int kind, IntPtr identifier, float[] matrix, float[] center, float[] extent);
+        [DllImport("AREngine")] static extern void arHostPushAnchor(int kind, string identifier, float[] matrix, float[] center, float[] extent);
         [DllImport("AREngine")] static extern void arHostPushFace(string json);
         [DllImport("AREngine")] static extern void arHostSetHit(float x, float y, float z, int isValid, string identifier);
         [DllImport("AREngine")] static extern void arHostSetCameraAccess(int access);
@@ -30,11 +30,11 @@ namespace UnityEngine.StandIn
 
         public enum AnchorEvent { Added = 0, Updated = 1, Removed = 2 }
 
-        public static void PushAnchor(AnchorEvent kind, int identifier, Matrix4x4 transform, Vector3 center, Vector3 extent)
+        public static void PushAnchor(AnchorEvent kind, string identifier, Matrix4x4 transform, Vector3 center, Vector3 extent)
         {
             var m = new float[16];
             for (int i = 0; i < 16; i++) m[i] = transform[i];
-            arHostPushAnchor((int)kind, new IntPtr(identifier), m, new[] { center.x, center.y, center.z }, new[] { extent.x, extent.y, extent.z });
+            arHostPushAnchor((int)kind, identifier, m, new[] { center.x, center.y, center.z }, new[] { extent.x, extent.y, extent.z });
         }
 
         public static void PushFace(string json) => arHostPushFace(json);

@@ -135,7 +135,7 @@ void arHostPushFrame(int state, int reason, int sceneType, int width, int height
 }
 
 /* kind: 0 added, 1 updated, 2 removed; matrix: 16 floats, column by column */
-void arHostPushAnchor(int kind, intptr_t identifier, const float *matrix, const float *center, const float *extent)
+void arHostPushAnchor(int kind, const char *identifier, const float *matrix, const float *center, const float *extent)
 {
     AnchorData anchor;
     memset(&anchor, 0, sizeof anchor);

@@ -158,20 +158,30 @@ namespace Game.Tests
             Open();
             AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua).State.DoString("InsightARPlaneManager.Instance.ShowPlanes = true", "planes");
             Engine.Frame();
-            ARDevice.PushAnchor(ARDevice.AnchorEvent.Added, 7, Matrix4x4.TRS(new Vector3(1, 0, -2), Quaternion.identity, Vector3.one), Vector3.zero, new Vector3(2, 0, 3));
+            ARDevice.PushAnchor(ARDevice.AnchorEvent.Added, "plane-7", Matrix4x4.TRS(new Vector3(1, 0, -2), Quaternion.identity, Vector3.one), Vector3.zero, new Vector3(2, 0, 3));
             Engine.Frame();
-            GameObject plane = GameObject.Find("7");
+            GameObject plane = GameObject.Find("plane-7");
             Assert.True(plane.activeSelf);
             Assert.Equal(new Vector3(1, 0, 2), plane.transform.position);
             Assert.Equal(new Vector3(2, 1, 3), plane.transform.localScale);
 
-            ARDevice.PushAnchor(ARDevice.AnchorEvent.Updated, 7, Matrix4x4.TRS(new Vector3(4, 0, -2), Quaternion.identity, Vector3.one), Vector3.zero, new Vector3(2, 0, 3));
+            ARDevice.PushAnchor(ARDevice.AnchorEvent.Updated, "plane-7", Matrix4x4.TRS(new Vector3(4, 0, -2), Quaternion.identity, Vector3.one), Vector3.zero, new Vector3(2, 0, 3));
             Engine.Frame();
             Assert.Equal(new Vector3(4, 0, 2), plane.transform.position);
-            ARDevice.PushAnchor(ARDevice.AnchorEvent.Removed, 7, Matrix4x4.identity, Vector3.zero, Vector3.zero);
+            ARDevice.PushAnchor(ARDevice.AnchorEvent.Removed, "plane-7", Matrix4x4.identity, Vector3.zero, Vector3.zero);
             Engine.Frame();
             Assert.True(plane == null);
             Assert.Equal(0, InsightARPlaneManager.Instance.GetCurrentPlaneCount());
+
+            var planes = InsightARPlaneManager.Instance;
+            new GameObject("Second").AddComponent<InsightARPlaneManager>();
+            Engine.Frame();
+            Assert.Same(planes, InsightARPlaneManager.Instance);
+            foreach (var kind in new[] { ARDevice.AnchorEvent.Added, ARDevice.AnchorEvent.Removed, ARDevice.AnchorEvent.Added })
+                ARDevice.PushAnchor(kind, "plane-8", Matrix4x4.identity, Vector3.zero, Vector3.one);
+            Engine.Frame();
+            Assert.Equal(1, InsightARPlaneManager.Instance.GetCurrentPlaneCount());
+            Assert.Empty(Engine.Errors);
         }
 
         [Fact]

@@ -30,7 +30,8 @@ public class InsightARCaptureRecordManager : MonoBehaviour
     //录制的视频路径
     private string m_recordPath;
     //录制结果
-    private InsightARCaptureRecordResult m_recordResult;
+    // SaveSuccess while idle: only the plugin's report of init success starts a session.
+    private InsightARCaptureRecordResult m_recordResult = InsightARCaptureRecordResult.InsightARRecordSaveSuccess;
     //是否正在录制
     private bool m_recording;
     //是否保存结束
@@ -159,6 +160,7 @@ public class InsightARCaptureRecordManager : MonoBehaviour
     {
         // Does nothing unless a recording is in progress.
         StopRecording();
+        InsightARPluginFunctions.InsightARCaptureRecordEvent -= RecordCallback;
     }
 
     void InitRecording()
@@ -211,8 +213,8 @@ public class InsightARCaptureRecordManager : MonoBehaviour
             Directory.CreateDirectory(directory);
         }
 
-        // The name is precise to the second and uses a 12-hour hour field with no AM/PM marker.
-        m_recordPath = directory + "/insight_" + DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss") + ".mp4";
+        // The name is precise to the second, on a 24-hour clock.
+        m_recordPath = directory + "/insight_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss") + ".mp4";
 
         //注册当前录制发生事件回调
         InsightARPluginFunctions.InsightARCaptureRecordEvent += RecordCallback;
@@ -301,7 +303,8 @@ public class InsightARCaptureRecordManager : MonoBehaviour
             m_videoTexture = null;
         }
 
-        m_recordResult = InsightARCaptureRecordResult.InsightARRecordInitSuccess;
+        // Back to the idle result, so the next session waits for the plugin's own init success.
+        m_recordResult = InsightARCaptureRecordResult.InsightARRecordSaveSuccess;
 
         InsightARPluginFunctions.InsightARCaptureRecordEvent -= RecordCallback;
 

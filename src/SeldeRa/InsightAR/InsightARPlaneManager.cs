@@ -88,7 +88,8 @@ namespace SeldeRa.InsightAR
         {
             #region 对 当前Anchor 进行处理 
             // Adds run before updates and removals. An anchor added and updated in the same frame
-            // gets the update, and one added and removed is destroyed before it is ever shown.
+            // gets the update, and a removal cancels an add still queued, so one added and removed
+            // is never created.
             for (int i = 0; i < listAnchorsToAdd.Count; i++)
             {
                 InsightARPlaneAnchor anchor = listAnchorsToAdd[i];
@@ -150,6 +151,8 @@ namespace SeldeRa.InsightAR
         }
         private void OnDestroy()
         {
+            // A second manager destroyed in Awake never ran Start and owns nothing.
+            if (planeAnchorMap == null) return;
             var currentAnchor = GetCurrentPlaneAnchors();
             foreach (InsightARPlaneAnchorGameObject entry in currentAnchor)
             {
@@ -162,7 +165,7 @@ namespace SeldeRa.InsightAR
             InsightARPluginFunctions.InsightARAnchorRemovedEvent -= RemoveAnchor;
 
             // Clearing the static lets Instance build a fresh manager later.
-            _instance = null;
+            if (_instance == this) _instance = null;
         }
 
         public void Init()
@@ -185,7 +188,8 @@ namespace SeldeRa.InsightAR
         {
             Debug.Log("Unity Call Remove Anchor " + arPlaneAnchor.identifier);
             var tPlaneAnchor = DuplicateAnchor(arPlaneAnchor);
-            listAnchorsToRemove.Add(tPlaneAnchor);
+            if (listAnchorsToAdd.RemoveAll(a => a.identifier == tPlaneAnchor.identifier) == 0)
+                listAnchorsToRemove.Add(tPlaneAnchor);
         }
 
         public void UpdateAnchor(InsightARPlaneAnchor arPlaneAnchor, System.IntPtr pHandler)

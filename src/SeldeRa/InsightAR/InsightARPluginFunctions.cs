@@ -128,7 +128,7 @@ namespace SeldeRa.InsightAR
         {
 
             var anchorData = new InsightARPlaneAnchor();
-            anchorData.identifier = anchor.identifier.ToString();
+            anchorData.identifier = Marshal.PtrToStringAuto(anchor.identifier);
             var rotateMatrix = new Matrix4x4();
             rotateMatrix.SetColumn(0, new Vector4(anchor.transform.column0.x, anchor.transform.column0.y, anchor.transform.column0.z, anchor.transform.column0.w));
             rotateMatrix.SetColumn(1, new Vector4(anchor.transform.column1.x, anchor.transform.column1.y, anchor.transform.column1.z, anchor.transform.column1.w));
