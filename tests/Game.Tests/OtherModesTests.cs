@@ -31,7 +31,8 @@ namespace Game.Tests
             InsightARKitManager.Instance.ResetAR();
             Frame(S.InsightARState_Tracking);
             Assert.Equal(2, Lua.Count(l => l == "RobotCtrl.CreateUI"));
-            InsightARKitManager.Instance.StopAR();
+            Object.Destroy(InsightARKitManager.Instance.gameObject);
+            Engine.Frame();
             Assert.False(ARDevice.Running);
         }
 
@@ -132,9 +133,10 @@ namespace Game.Tests
             Assert.Contains("SceneCtrl.UpdateTrackState 3 0", Lua);
             Assert.Null(GameObject.Find("Robot"));
 
-            ARDevice.PushFace("{\"status\":0,\"faces\":[" +
+            const string faces = "{\"status\":0,\"faces\":[" +
                 "{\"rect\":[0,0,10,10]}," +
-                "{\"rect\":[100,200,240,320],\"leftEye\":[180,320],\"rightEye\":[300,320],\"nose\":[240,400],\"mouthOpen\":95,\"blink\":3}]}");
+                "{\"rect\":[100,200,240,320],\"leftEye\":[180,320],\"rightEye\":[300,320],\"nose\":[240,400],\"mouthOpen\":95,\"blink\":3}]}";
+            ARDevice.PushFace(faces);
             Frame(S.InsightARState_Tracking, frames: 4);
             Assert.NotNull(GameObject.Find("Robot"));
             Assert.Contains("RobotCtrl.UpdateMouthAndEyeOpen 80 1", Lua);
@@ -145,10 +147,17 @@ namespace Game.Tests
             Assert.Equal(1 - 320f / 640, eyes.y, 3);
             Assert.Same(InsightARCamera.Instance.CameraRenderTexture, mask.GetTexture("_MainTex"));
             Assert.Single(Lua, l => l == "RobotCtrl.CreateUI");
+            InsightARFaceManager.Instance.ResetAR();
+            ARDevice.PushFace(faces);
+            Frame(S.InsightARState_Tracking, frames: 4);
+            Assert.Equal(180f / 480, GameObject.Find("Robot").transform.Find("Mask").GetComponent<MeshRenderer>().material.GetVector("_EyePosition").x, 3);
 
             ARDevice.PushFace("{\"status\":-1,\"faces\":[]}");
             Frame(S.InsightARState_Tracking);
             Assert.Equal("SceneCtrl.UpdateTrackState 3 0", Lua.Last());
+            Object.Destroy(InsightARFaceManager.Instance.gameObject);
+            Engine.Frame();
+            Assert.False(ARDevice.Running);
         }
 
         [Fact]

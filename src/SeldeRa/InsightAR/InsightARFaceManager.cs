@@ -93,7 +93,7 @@ namespace SeldeRa.InsightAR
       }
     }
 
-    private void Destroy()
+    private void OnDestroy()
     {
       StopAR();
     }
@@ -206,6 +206,8 @@ namespace SeldeRa.InsightAR
               });
             }
             m_firstShowModel = false;
+            // The new model brings its own face mask materials.
+            m_faceMaterials = null;
           }
         }
       }
@@ -418,8 +420,7 @@ namespace SeldeRa.InsightAR
 
       RenderTexture InsightARRenderTexture = InsightARCamera.Instance.CameraRenderTexture;
       Vector4 leftEyeUVNormalised2Screen = faceResult.GetMaxAreaFaceEyesUVs(_videoHeight0, _videoWidth0);
-      // The cache is filled only while it is empty. Materials on a model shown later are picked up
-      // only if the earlier lookup found none.
+      // The cache is filled only while it is empty; it is emptied when the model is loaded again.
       if (m_faceMaterials == null || m_faceMaterials.Length == 0)
       {
         m_faceMaterials = GetFaceMaskMaterials();

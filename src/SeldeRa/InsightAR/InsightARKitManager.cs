@@ -63,7 +63,7 @@ namespace SeldeRa.InsightAR
       }
     }
 
-    private void Destroy()
+    private void OnDestroy()
     {
       StopAR();
     }
