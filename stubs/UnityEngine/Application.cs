@@ -94,18 +94,21 @@ namespace UnityEngine.Rendering
 
     public class CommandBuffer
     {
-        readonly List<(Texture source, RenderTargetIdentifier dest, Material mat)> m_Blits = new List<(Texture, RenderTargetIdentifier, Material)>();
+        readonly List<(RenderTargetIdentifier source, RenderTargetIdentifier dest, Material mat)> m_Blits = new List<(RenderTargetIdentifier, RenderTargetIdentifier, Material)>();
 
         public string name { get; set; } = "";
         public void Blit(Texture source, RenderTargetIdentifier dest) => m_Blits.Add((source, dest, null));
         public void Blit(Texture source, RenderTargetIdentifier dest, Material mat) => m_Blits.Add((source, dest, mat));
+        public void Blit(RenderTargetIdentifier source, RenderTargetIdentifier dest) => m_Blits.Add((source, dest, null));
+        public void Release() => m_Blits.Clear();
 
         // Each blit copies its source's pixels, scaled, into its destination (the camera's target
-        // for CurrentActive); the material's shader is not run.
+        // for CurrentActive, on either side); the material's shader is not run.
         internal void Execute(RenderTexture cameraTarget)
         {
-            foreach ((Texture source, RenderTargetIdentifier dest, Material _) in m_Blits)
+            foreach ((RenderTargetIdentifier from, RenderTargetIdentifier dest, Material _) in m_Blits)
             {
+                Texture source = from.m_Texture ?? (from.m_Type == 0 ? null : cameraTarget ?? RenderTexture.active);
                 Texture target = dest.m_Texture ?? cameraTarget ?? RenderTexture.active;
                 if (source == null || target == null || source.m_Pixels.Length == 0) continue;
                 if (target is RenderTexture rt) rt.Create();

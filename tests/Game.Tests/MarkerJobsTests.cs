@@ -257,6 +257,14 @@ namespace Game.Tests
             Assert.Equal(0.75f, video.GetFloat("_texCoordScaleX"), 3);
             Assert.Equal(1f, video.GetFloat("_texCoordScaleY"));
             Assert.Equal(-1f, video.GetMatrix("_TextureRotation")[1, 0], 3);
+            Camera.main.targetTexture = new RenderTexture(8, 8, 0);
+            Camera.main.backgroundColor = new Color(1, 0, 0, 1);
+            Engine.Frame();
+            var copy = new Texture2D(8, 8);
+            RenderTexture.active = arCamera.CameraRenderTexture;
+            copy.ReadPixels(new Rect(0, 0, 8, 8), 0, 0, false);
+            RenderTexture.active = null;
+            Assert.Equal(new Color(1, 0, 0, 1), copy.GetPixel(0, 0));
 
             Engine.Reset();
             AppFacade.Instance.Dispose();

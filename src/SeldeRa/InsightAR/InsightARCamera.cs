@@ -34,7 +34,7 @@ public class InsightARCamera : MonoBehaviour {
 
     private int _videoHeight0 = 480;
 
-    private int m_textureHandlerY = 0;
+    private IntPtr m_textureHandlerY = IntPtr.Zero;
 
     private int m_textureHanlderCbCr = 0;    
 
@@ -55,7 +55,7 @@ public class InsightARCamera : MonoBehaviour {
         get {
             if (_instance == null)
             {
-                _instance = new InsightARCamera();
+                _instance = FindObjectOfType(typeof(InsightARCamera)) as InsightARCamera;
             }
             return _instance;
         }
@@ -69,7 +69,7 @@ public class InsightARCamera : MonoBehaviour {
     void Awake() 
     {        
         // The first instance wins. Any later one destroys its whole GameObject.
-        if (_instance != null)
+        if (_instance != null && _instance != this)
         {
             GameObject.Destroy(gameObject);
             return;
@@ -156,11 +156,14 @@ public class InsightARCamera : MonoBehaviour {
 
         Resolution _currentResolution = Screen.currentResolution;
 
-        // The external texture is rebuilt only when the native handle changes. Otherwise the same
-        // wrapper is repointed below. Its size comes from the screen resolution.
-        if (_videoTextureY == null || m_textureHandlerY != handles.textureY.ToInt32())
+        // The external texture is rebuilt only when the native handle changes, and the old wrapper
+        // is destroyed. Otherwise the same wrapper is repointed below. Its size comes from the
+        // screen resolution.
+        if (_videoTextureY == null || m_textureHandlerY != handles.textureY)
  
         {
+            if (_videoTextureY != null)
+                GameObject.Destroy(_videoTextureY);
             _videoTextureY = Texture2D.CreateExternalTexture(_currentResolution.width, _currentResolution.height, TextureFormat.RGBA32, false, false,handles.textureY);
             _videoTextureY.hideFlags = HideFlags.DontSaveInBuild | HideFlags.DontUnloadUnusedAsset |HideFlags.HideAndDontSave;
 
@@ -180,7 +183,7 @@ public class InsightARCamera : MonoBehaviour {
         }
 
         // Stored after the check so that the next frame compares against this handle.
-        m_textureHandlerY = handles.textureY.ToInt32();
+        m_textureHandlerY = handles.textureY;
 
 
         _videoTextureY.UpdateExternalTexture(handles.textureY);
@@ -280,13 +283,14 @@ public class InsightARCamera : MonoBehaviour {
 	
 
     /// <summary>
-    /// The command buffer is detached before the textures it draws with are released.
+    /// The command buffer, once built, is detached and released before the textures it draws with.
     /// </summary>
     void OnDestroy() 
     {
 
-		if(GetComponent<Camera>() != null){
+		if(GetComponent<Camera>() != null && m_VideoCommandBuffer != null){
 			GetComponent<Camera>().RemoveCommandBuffer(CameraEvent.BeforeForwardOpaque, m_VideoCommandBuffer);
+			m_VideoCommandBuffer.Release();
 		}
 		if (m_cam_renderTexture != null) {
 			m_cam_renderTexture.Release();
@@ -329,7 +333,8 @@ public class InsightARCamera : MonoBehaviour {
 			m_cam_renderTexture.Create();
 		}
 
-		m_VideoCommandBuffer.Blit(RenderTexture.active, m_cam_renderTexture);
+		// The source is whatever target is active when the buffer runs, the video just drawn.
+		m_VideoCommandBuffer.Blit(BuiltinRenderTextureType.CurrentActive, m_cam_renderTexture);
 		Shader.SetGlobalTexture("_VideoTexture", m_cam_renderTexture);
 		RenderTexture.active = null;
         GetComponent<Camera>().AddCommandBuffer(CameraEvent.BeforeForwardOpaque, m_VideoCommandBuffer);

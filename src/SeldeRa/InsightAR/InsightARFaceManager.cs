@@ -56,7 +56,7 @@ namespace SeldeRa.InsightAR
       {
         if (_instance == null)
         {
-          _instance = new InsightARFaceManager();
+          _instance = FindObjectOfType(typeof(InsightARFaceManager)) as InsightARFaceManager;
         }
 
         return _instance;
@@ -67,7 +67,7 @@ namespace SeldeRa.InsightAR
     #region Mono Behaviour
     private void Awake()
     {
-      if (_instance != null)
+      if (_instance != null && _instance != this)
       {
         Destroy(gameObject);
         return;

@@ -26,7 +26,7 @@ namespace SeldeRa.InsightAR
       {
         if (_instance == null)
         {
-          _instance = new InsightARKitManager();
+          _instance = FindObjectOfType(typeof(InsightARKitManager)) as InsightARKitManager;
         }
 
         return _instance;
@@ -37,7 +37,7 @@ namespace SeldeRa.InsightAR
     #region Mono Behaviour
     private void Awake()
     {
-      if (_instance != null)
+      if (_instance != null && _instance != this)
       {
         Destroy(gameObject);
         return;

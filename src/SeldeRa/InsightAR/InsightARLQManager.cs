@@ -31,7 +31,7 @@ namespace SeldeRa.InsightAR
       {
         if (_instance == null)
         {
-          _instance = new InsightARLQManager();
+          _instance = FindObjectOfType(typeof(InsightARLQManager)) as InsightARLQManager;
         }
 
         return _instance;
@@ -42,7 +42,7 @@ namespace SeldeRa.InsightAR
     #region Mono Behaviour
     private void Awake()
     {
-      if (_instance != null)
+      if (_instance != null && _instance != this)
       {
         Destroy(gameObject);
         return;
@@ -118,9 +118,10 @@ namespace SeldeRa.InsightAR
 
     private void OnDestroy()
     {
-      // This calls the plugin's stop whether or not _running is set, and leaves the frame handler
-      // subscribed.
+      // This calls the plugin's stop whether or not _running is set, and detaches the frame
+      // handler.
       InsightARPluginFunctions.StopAR();
+      InsightARPluginFunctions.InsightARFrameUpdatedEvent -= FrameUpdate;
     }
     #endregion Mono Behaviour
 

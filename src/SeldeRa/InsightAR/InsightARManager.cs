@@ -48,7 +48,7 @@ namespace SeldeRa.InsightAR
       {
         if (_instance == null)
         {
-          _instance = new InsightARManager();
+          _instance = FindObjectOfType(typeof(InsightARManager)) as InsightARManager;
         }
 
         return _instance;
@@ -76,7 +76,7 @@ namespace SeldeRa.InsightAR
     #region Mono Behaviour
     private void Awake()
     {
-      if (_instance != null)
+      if (_instance != null && _instance != this)
       {
         Destroy(gameObject);
         return;

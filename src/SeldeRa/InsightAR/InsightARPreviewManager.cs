@@ -16,7 +16,7 @@ namespace SeldeRa.InsightAR
             {
                 if (_instance == null)
                 {
-                    _instance = new InsightARPreviewManager();
+                    _instance = FindObjectOfType(typeof(InsightARPreviewManager)) as InsightARPreviewManager;
 
                 }
                 return _instance;
@@ -25,7 +25,7 @@ namespace SeldeRa.InsightAR
         #endregion
         void Awake()
         {
-            if (_instance != null)   //如果实例存在，则粗暴的销毁重复的
+            if (_instance != null && _instance != this)   //如果实例存在，则粗暴的销毁重复的
             {
                 Destroy(gameObject);
                 return;
