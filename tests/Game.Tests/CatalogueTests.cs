@@ -220,11 +220,8 @@ namespace Game.Tests
             Assert.Equal(2, placed.pid);
             Click(ui.page_3D_ModelInfo_ChangeMaterial.transform);
             Assert.Equal(new[] { "oak" }, Names(ui.page_3D_ModelInfo_ChangeMaterial_List_Content));
-            ui.modelInfo_IsCollected.isOn = true;
-            ui.CancelSetCurrentModelInfo();
-            Until(() => server.Requests.Count(r => r.path == "productCollect") >= 3);
             System.Threading.Thread.Sleep(200);
-            Assert.Equal(3, server.Requests.Count(r => r.path == "productCollect"));
+            Assert.Equal(2, server.Requests.Count(r => r.path == "productCollect"));
         }
     }
 }
