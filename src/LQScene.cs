@@ -129,21 +129,21 @@ public class LQScene
     }
 
     /// <summary>
-    /// Makes an object already in the scene one of its objects; flag makes it pickable.
+    /// Makes an object already in the scene one of its objects, one that can be picked if pickable.
     /// </summary>
-    public void AddLoadedObject(string itemName, bool flag)
+    public void AddLoadedObject(string itemName, bool pickable)
     {
         GameObject go = GameObject.Find(itemName);
         if (go == null)
         {
             return;
         }
-        if (flag)
+        if (pickable)
         {
             go.layer = PickLayer;
             PickModelManager.Instance.AddPickObject(go, m_id);
         }
-        ObjList.Add(new SceneObj { name = itemName, assetName = itemName, id = m_id++, isStatic = !flag, gameObject = go });
+        ObjList.Add(new SceneObj { name = itemName, assetName = itemName, id = m_id++, isStatic = !pickable, gameObject = go });
     }
 
     public SceneObj GetSceneObject(GameObject pickGameObj)
