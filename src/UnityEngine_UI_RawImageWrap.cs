@@ -13,19 +13,19 @@ public class UnityEngine_UI_RawImageWrap
 		// Exposed to scripts as RawImage with MaskableGraphic as its base. mainTexture gets no
 		// setter, so it is read-only from Lua.
 		L.BeginClass(typeof(UnityEngine.UI.RawImage), typeof(UnityEngine.UI.MaskableGraphic), null);
-		L.RegFunction("SetNativeSize", (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.SetNativeSize);
-		L.RegFunction("__eq", (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.op_Equality);
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
-		L.RegVar("mainTexture", (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.get_mainTexture, null);
-		L.RegVar("texture", (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.get_texture, (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.set_texture);
-		L.RegVar("uvRect", (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.get_uvRect, (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.set_uvRect);
-		L.RegFunction("SetSize", (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.SetSize);
-		L.RegFunction("GetSize", (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.GetSize);
-		L.RegFunction("SetPosition", (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.SetPosition);
+		L.RegFunction("SetNativeSize", SetNativeSize);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
+		L.RegVar("mainTexture", get_mainTexture, null);
+		L.RegVar("texture", get_texture, set_texture);
+		L.RegVar("uvRect", get_uvRect, set_uvRect);
+		L.RegFunction("SetSize", SetSize);
+		L.RegFunction("GetSize", GetSize);
+		L.RegFunction("SetPosition", SetPosition);
 		// Scripts reach GetPosition under the name "GetPostion".
-		L.RegFunction("GetPostion", (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.GetPosition);
-		L.RegFunction("SetTexture", (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.SetTexture);
-		L.RegVar("color", (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.get_color, (LuaInterface.LuaCSFunction)UnityEngine_UI_RawImageWrap.set_color);
+		L.RegFunction("GetPostion", GetPosition);
+		L.RegFunction("SetTexture", SetTexture);
+		L.RegVar("color", get_color, set_color);
 		L.EndClass();
 	}
 
@@ -33,7 +33,6 @@ public class UnityEngine_UI_RawImageWrap
 	static int SetSize(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
@@ -45,20 +44,18 @@ public class UnityEngine_UI_RawImageWrap
 			// Size is scaled by ui_screen_rate: (100, 50) at rate 1.5 becomes (150, 75). GetSize
 			// then returns (150, 75), not the value passed in.
 			rawImage.gameObject.GetComponent<UnityEngine.RectTransform>().sizeDelta = v * UISystemCreator.Instance.ui_screen_rate;
-			result = 0;
+			return 0;
 		}
 		catch (System.Exception e)
 		{
-			result = LuaInterface.LuaDLL.toluaL_exception(L, e, null);
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int GetSize(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
@@ -67,20 +64,18 @@ public class UnityEngine_UI_RawImageWrap
 			// Returned as stored, without dividing out ui_screen_rate.
 			UnityEngine.Vector2 sizeDelta = rawImage.gameObject.GetComponent<UnityEngine.RectTransform>().sizeDelta;
 			LuaInterface.ToLua.Push(L, sizeDelta);
-			result = 1;
+			return 1;
 		}
 		catch (System.Exception e)
 		{
-			result = LuaInterface.LuaDLL.toluaL_exception(L, e, null);
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int SetPosition(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
@@ -89,20 +84,18 @@ public class UnityEngine_UI_RawImageWrap
 			UnityEngine.Vector2 v = LuaInterface.ToLua.ToVector2(L, 2);
 			// Same scaling as SetSize; GetPosition reads back the scaled anchoredPosition.
 			rawImage.gameObject.GetComponent<UnityEngine.RectTransform>().anchoredPosition = v * UISystemCreator.Instance.ui_screen_rate;
-			result = 0;
+			return 0;
 		}
 		catch (System.Exception e)
 		{
-			result = LuaInterface.LuaDLL.toluaL_exception(L, e, null);
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int GetPosition(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
@@ -110,80 +103,72 @@ public class UnityEngine_UI_RawImageWrap
 			UnityEngine.UI.RawImage rawImage = (UnityEngine.UI.RawImage)obj;
 			UnityEngine.Vector2 anchoredPosition = rawImage.gameObject.GetComponent<UnityEngine.RectTransform>().anchoredPosition;
 			LuaInterface.ToLua.Push(L, anchoredPosition);
-			result = 1;
+			return 1;
 		}
 		catch (System.Exception e)
 		{
-			result = LuaInterface.LuaDLL.toluaL_exception(L, e, null);
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int get_color(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			// Unlike most getters here, this one type-checks the argument.
 			UnityEngine.UI.RawImage rawImage = (UnityEngine.UI.RawImage)LuaInterface.ToLua.CheckObject(L, 1, typeof(UnityEngine.UI.RawImage));
-			UnityEngine.Color o = rawImage.color;
-			LuaInterface.ToLua.Push(L, o);
-			result = 1;
+			UnityEngine.Color color = rawImage.color;
+			LuaInterface.ToLua.Push(L, color);
+			return 1;
 		}
 		catch (System.Exception e)
 		{
-			result = LuaInterface.LuaDLL.toluaL_exception(L, e, null);
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int set_color(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			UnityEngine.UI.RawImage rawImage = (UnityEngine.UI.RawImage)LuaInterface.ToLua.CheckObject(L, 1, typeof(UnityEngine.UI.RawImage));
 			UnityEngine.Color color = LuaInterface.ToLua.ToColor(L, 2);
 			rawImage.color = color;
-			result = 0;
+			return 0;
 		}
-		catch (System.Exception arg)
+		catch (System.Exception e)
 		{
 			// A nil self gets an "index on nil" message instead of the raw exception text.
-			string extraInfo = (obj != null) ? arg.Message : "attempt to index color on a nil value";
-			result = LuaInterface.LuaDLL.toluaL_exception(L, arg, extraInfo);
+			string extraInfo = (obj != null) ? e.Message : "attempt to index color on a nil value";
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, extraInfo);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int SetNativeSize(System.IntPtr L)
 	{
-		int result;
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 1);
-			var arg0 = (UnityEngine.UI.RawImage)LuaInterface.ToLua.CheckObject(L, 1, typeof(UnityEngine.UI.RawImage));
-			arg0.SetNativeSize();
-			result = 0;
+			var rawImage = (UnityEngine.UI.RawImage)LuaInterface.ToLua.CheckObject(L, 1, typeof(UnityEngine.UI.RawImage));
+			rawImage.SetNativeSize();
+			return 0;
 		}
 		catch (System.Exception e)
 		{
-			result = LuaInterface.LuaDLL.toluaL_exception(L, e, null);
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int op_Equality(System.IntPtr L)
 	{
-		int result;
 		try
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
@@ -191,151 +176,138 @@ public class UnityEngine_UI_RawImageWrap
 			UnityEngine.Object rhs = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
 			// The static type UnityEngine.Object selects Unity's == overload, so a destroyed
 			// object compares equal to nil and to another destroyed object.
-			bool b = lhs == rhs;
-			LuaInterface.LuaDLL.lua_pushboolean(L, b);
-			result = 1;
+			bool equal = lhs == rhs;
+			LuaInterface.LuaDLL.lua_pushboolean(L, equal);
+			return 1;
 		}
 		catch (System.Exception e)
 		{
-			result = LuaInterface.LuaDLL.toluaL_exception(L, e, null);
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int get_mainTexture(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			UnityEngine.UI.RawImage rawImage = (UnityEngine.UI.RawImage)obj;
-			UnityEngine.Texture o = rawImage.mainTexture;
-			LuaInterface.ToLua.Push(L, o);
-			result = 1;
+			UnityEngine.Texture mainTexture = rawImage.mainTexture;
+			LuaInterface.ToLua.Push(L, mainTexture);
+			return 1;
 		}
-		catch (System.Exception arg)
+		catch (System.Exception e)
 		{
-			string extraInfo = (obj != null) ? arg.Message : "attempt to index mainTexture on a nil value";
-			result = LuaInterface.LuaDLL.toluaL_exception(L, arg, extraInfo);
+			string extraInfo = (obj != null) ? e.Message : "attempt to index mainTexture on a nil value";
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, extraInfo);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int get_texture(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			UnityEngine.UI.RawImage rawImage = (UnityEngine.UI.RawImage)obj;
-			UnityEngine.Texture value = rawImage.texture;
-			LuaInterface.ToLua.Push(L, value);
-			result = 1;
+			UnityEngine.Texture texture = rawImage.texture;
+			LuaInterface.ToLua.Push(L, texture);
+			return 1;
 		}
-		catch (System.Exception arg)
+		catch (System.Exception e)
 		{
-			string extraInfo = (obj != null) ? arg.Message : "attempt to index texture on a nil value";
-			result = LuaInterface.LuaDLL.toluaL_exception(L, arg, extraInfo);
+			string extraInfo = (obj != null) ? e.Message : "attempt to index texture on a nil value";
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, extraInfo);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int get_uvRect(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			UnityEngine.UI.RawImage rawImage = (UnityEngine.UI.RawImage)obj;
-			UnityEngine.Rect value = rawImage.uvRect;
+			UnityEngine.Rect uvRect = rawImage.uvRect;
 			// Rect is a struct, so it is pushed by value.
-			LuaInterface.ToLua.PushValue(L, value);
-			result = 1;
+			LuaInterface.ToLua.PushValue(L, uvRect);
+			return 1;
 		}
-		catch (System.Exception arg)
+		catch (System.Exception e)
 		{
-			string extraInfo = (obj != null) ? arg.Message : "attempt to index uvRect on a nil value";
-			result = LuaInterface.LuaDLL.toluaL_exception(L, arg, extraInfo);
+			string extraInfo = (obj != null) ? e.Message : "attempt to index uvRect on a nil value";
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, extraInfo);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int set_texture(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			UnityEngine.UI.RawImage rawImage = (UnityEngine.UI.RawImage)obj;
 			// A value of another type raises a Lua error and leaves the current texture unchanged.
-			var texture = (UnityEngine.Texture)(UnityEngine.Object)LuaInterface.ToLua.CheckUnityObject(L, 2, typeof(UnityEngine.Texture));
+			var texture = (UnityEngine.Texture)LuaInterface.ToLua.CheckUnityObject(L, 2, typeof(UnityEngine.Texture));
 			rawImage.texture = texture;
-			result = 0;
+			return 0;
 		}
-		catch (System.Exception arg)
+		catch (System.Exception e)
 		{
-			string extraInfo = (obj != null) ? arg.Message : "attempt to index texture on a nil value";
-			result = LuaInterface.LuaDLL.toluaL_exception(L, arg, extraInfo);
+			string extraInfo = (obj != null) ? e.Message : "attempt to index texture on a nil value";
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, extraInfo);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int set_uvRect(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			UnityEngine.UI.RawImage rawImage = (UnityEngine.UI.RawImage)obj;
 			var uvRect = (UnityEngine.Rect)LuaInterface.ToLua.CheckObject(L, 2, typeof(UnityEngine.Rect));
 			rawImage.uvRect = uvRect;
-			result = 0;
+			return 0;
 		}
-		catch (System.Exception arg)
+		catch (System.Exception e)
 		{
-			string extraInfo = (obj != null) ? arg.Message : "attempt to index uvRect on a nil value";
-			result = LuaInterface.LuaDLL.toluaL_exception(L, arg, extraInfo);
+			string extraInfo = (obj != null) ? e.Message : "attempt to index uvRect on a nil value";
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, extraInfo);
 		}
-		return result;
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	static int SetTexture(System.IntPtr L)
 	{
 		object obj = null;
-		int result;
 		try
 		{
 			// No argument count is checked here.
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			UnityEngine.UI.RawImage rawImage = (UnityEngine.UI.RawImage)obj;
-			string text = LuaInterface.ToLua.ToString(L, 2);
+			string bundleName = LuaInterface.ToLua.ToString(L, 2);
 			string assetPath = LuaInterface.ToLua.ToString(L, 3);
-			var x = AssetManager.Instance.LoadAsset<UnityEngine.Texture>(text, assetPath);
+			var texture = AssetManager.Instance.LoadAsset<UnityEngine.Texture>(bundleName, assetPath);
 			// Unity's == null also catches a destroyed texture. Either way the "BaseTexture/green"
 			// texture from Resources stands in. If that load fails too, the image ends up with a
 			// null texture.
-			if (x == null)
+			if (texture == null)
 			{
-				x = (UnityEngine.Resources.Load("BaseTexture/green", typeof(UnityEngine.Texture)) as UnityEngine.Texture);
+				texture = UnityEngine.Resources.Load("BaseTexture/green", typeof(UnityEngine.Texture)) as UnityEngine.Texture;
 			}
-			rawImage.texture = x;
-			result = 0;
+			rawImage.texture = texture;
+			return 0;
 		}
 		catch (System.Exception e)
 		{
-			result = LuaInterface.LuaDLL.toluaL_exception(L, e, null);
+			return LuaInterface.LuaDLL.toluaL_exception(L, e, null);
 		}
-		return result;
 	}
 }
