@@ -152,7 +152,7 @@ public static class Helper
     {
         // Degrees to radians, then 1/cos. For example, 80° gives about 5.76 and 60° gives 2. The
         // 100 cap keeps the value finite as the angle nears 90°.
-        float radian = 0.017453292f * maxDegree;
+        float radian = Mathf.Deg2Rad * maxDegree;
         float scale = Mathf.Cos(radian);
         scale = 1 / scale;
         scale = Mathf.Min(Mathf.Abs(scale), 100.0f);
@@ -169,10 +169,8 @@ public static class Helper
 
     public static Vector3 GetWorldPos(Vector3 screenPos)
     {
-        Vector3 vector;
         // screenPos.z is taken as the depth in world units in front of the camera.
-        vector = Camera.main.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, screenPos.z));
-        return vector;
+        return Camera.main.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, screenPos.z));
     }
 
     /// <summary>
@@ -330,17 +328,17 @@ public static class Helper
     public static bool GetWorldPos(Vector2 screenPos, Plane plane, out Vector3 worldPos)
     {
         worldPos = Vector3.zero;
-        bool flag = false;
+        bool hit = false;
 
         Ray ray = Camera.main.ScreenPointToRay(screenPos);
         float t;
         if (plane.Raycast(ray, out t))
         {
-            flag = true;
+            hit = true;
             worldPos = ray.GetPoint(t);
         }
 
-        return flag;
+        return hit;
     }
 
     public static PickObject Pick(Vector2 screenPos)
@@ -665,21 +663,21 @@ public static class Helper
         float radius = sphere.radius;
         Vector3 min = box.min;
         Vector3 max = box.max;
-        float num = 0.0f;
+        float sqrDist = 0.0f;
         for (int i = 0; i < 3; ++i)
         {
             if (center[i] < min[i])
             {
                 float s = center[i] - min[i];
-                num += s * s;
+                sqrDist += s * s;
             }
             else if (center[i] > max[i])
             {
                 float s = center[i] - max[i];
-                num += s * s;
+                sqrDist += s * s;
             }
         }
-        return num <= radius * radius;
+        return sqrDist <= radius * radius;
     }
 
     /// <summary>
@@ -774,12 +772,12 @@ public static class Helper
         for (int j = 0; j < objs.Length; ++j)
         {
             UnityEngine.Object tmpObj = objs[j];
-            GameObject tmpobj2 = tmpObj as GameObject;
-            if (tmpobj2 != null)
+            GameObject go = tmpObj as GameObject;
+            if (go != null)
             {
-                if (tmpobj2.name == modelStr)
+                if (go.name == modelStr)
                 {
-                    matchAsset = tmpobj2;
+                    matchAsset = go;
                     break;
                 }
             }

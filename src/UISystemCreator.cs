@@ -106,15 +106,15 @@ public class UISystemCreator
 
     public GameObject createSwitch(Vector2 pos)
     {
-        GameObject text = createSwitch();
-        text.GetComponent<RectTransform>().anchoredPosition = new Vector2(pos.x * ui_screen_rate, pos.y * ui_screen_rate);
-        return text;
+        GameObject switchObj = createSwitch();
+        switchObj.GetComponent<RectTransform>().anchoredPosition = new Vector2(pos.x * ui_screen_rate, pos.y * ui_screen_rate);
+        return switchObj;
     }
     public GameObject createSwitch(Vector2 pos, Vector2 size)
     {
-        GameObject text = createSwitch(pos);
-        text.GetComponent<RectTransform>().sizeDelta = new Vector2(size.x * ui_screen_rate, size.y * ui_screen_rate);
-        return text;
+        GameObject switchObj = createSwitch(pos);
+        switchObj.GetComponent<RectTransform>().sizeDelta = new Vector2(size.x * ui_screen_rate, size.y * ui_screen_rate);
+        return switchObj;
     }
 
     public GameObject createText()
