@@ -19,8 +19,7 @@ public class InitLogEvCom : MonoBehaviour
     {
         // Waits until the end of the first frame before firing LoadingSceneManager.evDone.
         yield return new WaitForEndOfFrame();
-        var ev = LoadingSceneManager.evDone;
-        ev?.Invoke();
+        LoadingSceneManager.evDone?.Invoke();
         LoadingSceneManager.evDone = null;
     }
 }

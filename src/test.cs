@@ -29,7 +29,7 @@ public class test : MonoBehaviour
 			AssetManager.Instance.LoadAsset<GameObject>( path, null, delegate(UnityEngine.Object[] objects){
 				Debug.Log ("Unity Call Clone == " + Time.time);
 				// Null when the first object is no GameObject.
-				var obj = GameObject.Instantiate(objects[0] as GameObject) as GameObject;
+				var obj = GameObject.Instantiate(objects[0] as GameObject);
 			});
 		}
     }

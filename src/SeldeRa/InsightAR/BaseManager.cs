@@ -61,7 +61,7 @@ public abstract class BaseManager : MonoBehaviour {
     {
         // The camera access check runs at the end of the next frame, not inside InitAR.
         yield return new WaitForEndOfFrame();
-        int getAuthorization = (int)InsightARNativePluginStatic.getCameraAccessAndroid();
+        int getAuthorization = InsightARNativePluginStatic.getCameraAccessAndroid();
         // StartAR runs only when the check returns 0. Any other value leaves AR stopped, with no
         // retry here.
         if (getAuthorization == 0)

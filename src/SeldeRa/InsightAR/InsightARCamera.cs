@@ -143,7 +143,7 @@ public class InsightARCamera : MonoBehaviour {
 
 		// Asks the native plugin to refresh the video texture on the render thread before its
 		// handles are read.
-		GL.IssuePluginEvent(InsightARPluginFunctions.UpdateVideoTexture(), (int)1);	
+		GL.IssuePluginEvent(InsightARPluginFunctions.UpdateVideoTexture(), 1);	
 		
 		handles = InsightARPluginFunctions.GetARVideoTextureHandles();
 
@@ -278,7 +278,7 @@ public class InsightARCamera : MonoBehaviour {
 	IEnumerator updateVideoAtEndOfFrame()
 	{
 		yield return new WaitForEndOfFrame();
-		GL.IssuePluginEvent(InsightARPluginFunctions.UpdateVideoTexture(), (int)1);
+		GL.IssuePluginEvent(InsightARPluginFunctions.UpdateVideoTexture(), 1);
 	}
 	
 

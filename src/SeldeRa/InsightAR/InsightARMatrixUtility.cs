@@ -4,8 +4,7 @@ public class InsightARMatrixUtility
     {
         public static Vector3 GetPosition(Matrix4x4 matrix)
         {
-            Vector4 vector4 = matrix.GetColumn(3);
-            Vector3 ret = vector4;
+            Vector3 ret = matrix.GetColumn(3);
             // Negating z mirrors across the xy plane, switching between right- and left-handed
             // frames.
             ret.z = -ret.z;
