@@ -8,23 +8,23 @@ namespace UnityStandardAssets.Effects
 		private void Start()
 		{
 			// A random offset keeps several fires from flickering in step.
-			this.m_Rnd = UnityEngine.Random.value * 100f;
-			this.m_Light = base.GetComponent<Light>();
+			m_Rnd = UnityEngine.Random.value * 100f;
+			m_Light = GetComponent<Light>();
 		}
 
 
 		private void Update()
 		{
-			if (!this.m_Burning)
+			if (!m_Burning)
 			{
 				return;
 			}
 			// PerlinNoise is roughly 0..1, so intensity ranges roughly 0..2.
-			this.m_Light.intensity = 2f * Mathf.PerlinNoise(this.m_Rnd + Time.time, this.m_Rnd + 1f + Time.time * 3f);
-			float x = Mathf.PerlinNoise(this.m_Rnd + Time.time * 2f, this.m_Rnd + 1f + Time.time * 2f) - 0.5f;
-			float y = Mathf.PerlinNoise(this.m_Rnd + 2f + Time.time * 2f, this.m_Rnd + 3f + Time.time * 2f) - 0.5f;
-			float z = Mathf.PerlinNoise(this.m_Rnd + 4f + Time.time * 2f, this.m_Rnd + 5f + Time.time * 2f) - 0.5f;
-			this.transform.localPosition = new Vector3(x, y, z);
+			m_Light.intensity = 2f * Mathf.PerlinNoise(m_Rnd + Time.time, m_Rnd + 1f + Time.time * 3f);
+			float x = Mathf.PerlinNoise(m_Rnd + Time.time * 2f, m_Rnd + 1f + Time.time * 2f) - 0.5f;
+			float y = Mathf.PerlinNoise(m_Rnd + 2f + Time.time * 2f, m_Rnd + 3f + Time.time * 2f) - 0.5f;
+			float z = Mathf.PerlinNoise(m_Rnd + 4f + Time.time * 2f, m_Rnd + 5f + Time.time * 2f) - 0.5f;
+			transform.localPosition = new Vector3(x, y, z);
 		}
 
 
@@ -33,8 +33,8 @@ namespace UnityStandardAssets.Effects
 		/// </summary>
 		public void Extinguish()
 		{
-			this.m_Burning = false;
-			this.m_Light.enabled = false;
+			m_Burning = false;
+			m_Light.enabled = false;
 		}
 
 
