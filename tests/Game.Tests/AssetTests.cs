@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class AssetJobsTests : EngineTest
+    public class AssetTests : EngineTest
     {
         static string TempDir()
         {

@@ -11,12 +11,12 @@ using Xunit;
 namespace Game.Tests
 {
     // Each test starts the framework the way the app does (UIManager.Init) over Lua content it writes.
-    public class LuaJobsTests : EngineTest
+    public class LuaTests : EngineTest
     {
         readonly string content;
         UIManager ui;
 
-        public LuaJobsTests()
+        public LuaTests()
         {
             AppFacade.Instance.Dispose();
             content = Path.Combine(Path.GetTempPath(), "luacontent-" + Guid.NewGuid().ToString("N"));

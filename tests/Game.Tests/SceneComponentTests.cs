@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class SceneJobsTests : EngineTest
+    public class SceneComponentTests : EngineTest
     {
         static Camera MainCamera(Vector3 position)
         {

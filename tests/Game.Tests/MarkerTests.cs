@@ -14,7 +14,7 @@ namespace Game.Tests
         void OnEnable() => Debug.Log("shown " + name);
     }
 
-    public class MarkerJobsTests : SceneTest
+    public class MarkerTests : SceneTest
     {
         static GameObject Robot => GameObject.Find("Robot");
 
