@@ -83,8 +83,7 @@ public static class Callback
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        bool b = jo.Call<bool>("isMeizuDevice");
-        return b;
+        return jo.Call<bool>("isMeizuDevice");
     }
 
     /// <summary>

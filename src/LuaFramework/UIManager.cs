@@ -51,7 +51,7 @@ public class UIManager : Manager
         // Every clip is loaded from one bundle whose name is lowercased, giving
         // "gamescene_asset_audio.unity3d".
         string path = "GameScene_Asset_Audio".ToLower() + ".unity3d";
-        AudioClip obj = (AudioClip)ResManager.LoadAsset<AudioClip>(path, audioName);
+        AudioClip obj = ResManager.LoadAsset<AudioClip>(path, audioName);
         return obj;
     }
     public void PlayAudio(string audioName)
