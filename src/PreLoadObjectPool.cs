@@ -57,37 +57,37 @@ public class PreLoadObjectPool : SingletonMonoBehaviour<PreLoadObjectPool> {
 
         List<GameObject> _pooledList = _pooledGoDic[key];
 
-        GameObject spanwedGo = null;
+        GameObject spawnedGo = null;
         if (!forceInstantiate) {
             // Walks backwards so removing a destroyed entry does not skip unvisited items.
             // Destroyed objects compare equal to null here.
             for (int i = _pooledList.Count - 1; i >= 0; i--) {
-                spanwedGo = _pooledList[i];
-                if (spanwedGo == null) {
-                    _pooledList.Remove(spanwedGo);
-                } else if (!spanwedGo.activeInHierarchy) {
-                    Transform spanwedGoTransform = spanwedGo.transform;
+                spawnedGo = _pooledList[i];
+                if (spawnedGo == null) {
+                    _pooledList.Remove(spawnedGo);
+                } else if (!spawnedGo.activeInHierarchy) {
+                    Transform spawnedGoTransform = spawnedGo.transform;
 
-                    spanwedGoTransform.position = position;
-                    spanwedGoTransform.rotation = rotation;
+                    spawnedGoTransform.position = position;
+                    spawnedGoTransform.rotation = rotation;
 
-                    spanwedGo.SetActive(true);
+                    spawnedGo.SetActive(true);
 
                     instantiated = false;
 
-                    return spanwedGo;
+                    return spawnedGo;
                 }
             }
         }
 
         // New instances stay listed while in use. Releasing only deactivates them.
-        spanwedGo = GameObject.Instantiate(prefab, position, rotation) as GameObject;
-        spanwedGo.transform.parent = Transform;
-        _pooledList.Add(spanwedGo);
+        spawnedGo = GameObject.Instantiate(prefab, position, rotation);
+        spawnedGo.transform.parent = Transform;
+        _pooledList.Add(spawnedGo);
 
         instantiated = true;
 
-        return spanwedGo;
+        return spawnedGo;
     }
 
     /// <summary>
