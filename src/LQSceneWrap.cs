@@ -180,7 +180,7 @@ public class LQSceneWrap
 		try
 		{
 			// The count of 9 is the scene plus eight parameters. Lua numbers are doubles, so the
-			// cast on the order value below truncates toward zero: 3.9 becomes 3.
+			// cast on the id below truncates toward zero: 3.9 becomes 3.
 			ToLua.CheckArgsCount(L, 9);
 			LQScene scene = (LQScene)ToLua.CheckObject(L, 1, typeof(LQScene));
 			string assetName = ToLua.CheckString(L, 2);
